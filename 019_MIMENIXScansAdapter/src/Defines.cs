@@ -1,0 +1,39 @@
+using MIMENIX.Data;
+using MIMENIX.Device.DetectorArray;
+using MIMENIXDefinesTlb51;
+
+namespace MIMENIX.Scans.Adapter
+{
+    /// <summary>
+    /// Shared constants and the scan-to-device unit mapping.
+    /// </summary>
+    public static class Defines
+    {
+        public const string DECIMALSEPERATORFILE = ".";
+        public const string NO_SAWTOOTH_CORRECTION_TEXT = "NSTC";
+
+        public const mimenixGantryUpRightPosition DEFAULT_GANTRYUPRIGHT = mimenixGantryUpRightPosition.mimenixGantryUpRight_Standing;
+        public const mimenixGantryRotation DEFAULT_GANTRYROTATION = mimenixGantryRotation.mimenixGantryRotation_Normal;
+
+        /// <summary>
+        /// Reverse of Conversion.GetMeasUnit: trigger maps back to the trigger unit, and unknown
+        /// units become none instead of throwing.
+        /// </summary>
+        public static mimenixDetectorUnit GetDeviceUnit(mimenixMeasUnit p_eUnit)
+        {
+            switch (p_eUnit)
+            {
+                case mimenixMeasUnit.mimenixSECONDS:
+                    return mimenixDetectorUnit.mimenixDetectorUnitSeconds;
+                case mimenixMeasUnit.mimenixFLUENCE:
+                    return mimenixDetectorUnit.mimenixDetectorUnitMonitorUnits;
+                case mimenixMeasUnit.mimenixTRIGGER:
+                    return mimenixDetectorUnit.mimenixDetectorUnitTigger;
+                case mimenixMeasUnit.mimenixCOULOMB:
+                    return mimenixDetectorUnit.mimenixDetectorUnitCoulomb;
+                default:
+                    return mimenixDetectorUnit.mimenixDetectorUnitNone;
+            }
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.ViewModels;
+
+namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.TemplateSelectors
+{
+    public class DynamicPrecisionTemplateSelector : DataTemplateSelector
+    {
+        public DataTemplate PrecisionDataTemplateTextBox { get; set; }
+        public DataTemplate PrecisionDataTemplateTextBlock { get; set; }
+
+		/// <summary>
+		/// Template parameters show their precision read-only; other parameters get the editable
+		/// text box.
+		/// </summary>
+		public override DataTemplate SelectTemplate(Object p_oItem, DependencyObject p_oContainer)
+        {
+            if ( p_oItem == null )
+                return base.SelectTemplate(null, p_oContainer);
+
+            var vm = p_oItem as TrackItParameterViewModel;
+            if ( vm == null)
+                return base.SelectTemplate(p_oItem, p_oContainer);
+
+			// Throws if the view model has no OriginalParameter.
+			return vm.OriginalParameter.IsTemplate ? PrecisionDataTemplateTextBlock : PrecisionDataTemplateTextBox;
+        }
+    }
+}
