@@ -19,8 +19,8 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         {
             Name = p_strName;
             Definition = p_strDefinition;
-            // A missing value type means Int32.
-            ValueType = p_eValueType ?? AnalyzeValueType.Int32;
+            // A missing value type means Long (integer).
+            ValueType = p_eValueType ?? AnalyzeValueType.Long;
             // Precision is kept only for Double values and defaults to 3; for other kinds it stays
             // null and any passed precision is ignored.
             if (ValueType == AnalyzeValueType.Double)

@@ -204,7 +204,13 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         /// Modality
         /// </summary>
         [EnumMember, Display(Name = "Modality")]
-        Modality
+        Modality,
+
+        /// <summary>
+        /// One of the parameter's possible values
+        /// </summary>
+        [EnumMember, Display(Name = "Selection")]
+        Enum
     }
 
     /// <summary>
@@ -303,5 +309,23 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         /// </summary>
         [Display(Name = "Enum_Application_BeamAdjust", ResourceType = typeof(Resources))]
         BeamAdjust = 12,
+        [Display(Name = "SBA")]
+        SBA = 13,
+        [Display(Name = "PDD")]
+        PDD = 14,
+        [Display(Name = "Profile")]
+        Profile = 15,
+        [Display(Name = "Verifier Cube Beam")]
+        VerifierCubeBeam = 16,
+        [Display(Name = "Homogeneity test")]
+        HomogeneityTest = 17,
+        [Display(Name = "Leakage")]
+        Leakage = 18,
+        [Display(Name = "Verifier Cube Machine QC")]
+        VerifierCubeMachineQC = 19,
+        [Display(Name = "MLC weekly QC test")]
+        MLCWeeklyQCTest = 20,
+        [Display(Name = "RFW QA")]
+        RFWQAA = 21,
     }
 }

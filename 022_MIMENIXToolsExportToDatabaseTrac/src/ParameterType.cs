@@ -2,7 +2,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
 {
     using System;
     using System.Collections.Generic;
-    using Validation;
+    using static Validation;
 
     /// <summary>
     /// Represents a (measurement) parameter type.

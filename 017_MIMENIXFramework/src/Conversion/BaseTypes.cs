@@ -125,7 +125,7 @@ namespace MIMENIX.Framework.Conversion
         /// <param name="p_strNumber">Number to convert</param>
         /// <returns>Converted long value</returns>
         /// <exception cref="ArgumentException"> if unable parse number to Int64</exception>
-        public static long ToLong(string p_strNumber)
+        public static long ToLong(this string p_strNumber)
         {
             try
             {
@@ -819,7 +819,7 @@ namespace MIMENIX.Framework.Conversion
         /// <param name="p_cTime">Local time to convert.</param>
         /// <returns>number of seconds since begin of 1.1.1970 without respect of daylight saving time in local time zone.</returns>
         [Obsolete("Use member ToTimeTotalSeconds to avoid rounding issues.")]
-        public static int ToTime(System.DateTime p_cTime)
+        public static int ToTime(this System.DateTime p_cTime)
         {
             // Convert.ToInt32 rounds to the nearest second and throws OverflowException past the
             // Int32 range of seconds after 1970.

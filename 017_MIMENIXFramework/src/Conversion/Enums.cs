@@ -16,7 +16,7 @@ namespace MIMENIX.Framework.Conversion
 		/// </summary>
 		/// <param name="p_oEnum">The enum</param>
 		/// <returns>The description attribute text of the enum or the string representation of the enum if not available.</returns>
-		public static string GetDescription(Enum p_oEnum)
+		public static string GetDescription(this Enum p_oEnum)
 		{
 			// Relies on p_oEnum.ToString() naming a single declared field. A combined [Flags]
 			// value or an undefined numeric value gives no field, so oFieldInfo is null and the

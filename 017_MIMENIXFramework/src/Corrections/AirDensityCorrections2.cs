@@ -56,20 +56,20 @@ namespace MIMENIX.Framework.Corrections
         #region constructors
 
         /// <summary>
-        /// noInitialize starts with the default values and no flags. Every other mode starts with
+        /// ContructToDefaults starts with the default values and no flags. Every other mode starts with
         /// all values at -10000 and no flags, so nothing reads as valid until it is set or copied.
         /// </summary>
         public AirDensityCorrections2(ConstructMode p_eConstructionMode) :
-            this(p_eConstructionMode == ConstructMode.noInitialize ? (float)TEMPERATURE_DEFAULT_CELSIUS : -10000f,
-                p_eConstructionMode == ConstructMode.noInitialize ? (float)REFERENCE_TEMPERATURE_DEFAULT_CELSIUS : -10000f,
-                p_eConstructionMode == ConstructMode.noInitialize ? (float)PRESSURE_DEFAULT_HPA : -10000f,
-                p_eConstructionMode == ConstructMode.noInitialize ? (float)REFERENCE_PRESSURE_DEFAULT_HPA : -10000f,
-                p_eConstructionMode == ConstructMode.noInitialize ? KUSER_DEFAULT : -10000f)
+            this(p_eConstructionMode == ConstructMode.ContructToDefaults ? (float)TEMPERATURE_DEFAULT_CELSIUS : -10000f,
+                p_eConstructionMode == ConstructMode.ContructToDefaults ? (float)REFERENCE_TEMPERATURE_DEFAULT_CELSIUS : -10000f,
+                p_eConstructionMode == ConstructMode.ContructToDefaults ? (float)PRESSURE_DEFAULT_HPA : -10000f,
+                p_eConstructionMode == ConstructMode.ContructToDefaults ? (float)REFERENCE_PRESSURE_DEFAULT_HPA : -10000f,
+                p_eConstructionMode == ConstructMode.ContructToDefaults ? KUSER_DEFAULT : -10000f)
         {
             m_strXMLNode = "CorrectionParameters/";
             switch (p_eConstructionMode)
             {
-                case ConstructMode.noInitialize:
+                case ConstructMode.ContructToDefaults:
                     {
                         m_oFlags = new List<mimenixCorrections>();
                         m_fTemperature = (float)TEMPERATURE_DEFAULT_CELSIUS;
@@ -89,7 +89,7 @@ namespace MIMENIX.Framework.Corrections
         }
 
         public AirDensityCorrections2()
-            : this(ConstructMode.noInitialize)
+            : this(ConstructMode.ContructToDefaults)
         {
         }
 
@@ -127,7 +127,7 @@ namespace MIMENIX.Framework.Corrections
         /// flag list from the source. A null source throws ArgumentException.
         /// </summary>
         public AirDensityCorrections2(IAirDensityCorrectionsImmutable2 p_oAirDensityCorrections)
-            : this(ConstructMode.copyData)
+            : this(ConstructMode.ConstructToInvalid)
         {
             if (p_oAirDensityCorrections == null)
                 throw new ArgumentException("Can not intialize air- density correction from source object.");
