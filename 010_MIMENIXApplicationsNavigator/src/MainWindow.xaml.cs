@@ -1714,7 +1714,7 @@ namespace MIMENIX.Applications.Navigator {
         return;
 
       // external file (Shortcut, File, Folder)
-      object l_DragDropData = p_oE.Data.GetData(DataFormats.FileDrop);
+      object l_DragDropData = p_oE.Data.GetData(System.Windows.DataFormats.FileDrop);
       // Files from outside are handled before internal data. Only the first dropped path is used,
       // and it must exist as a file or folder.
       if (l_DragDropData is string[] files) {
