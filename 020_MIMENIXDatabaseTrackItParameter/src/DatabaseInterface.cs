@@ -5,6 +5,7 @@ using MIMENIX.Tools.ExportToDatabase.TrackitDataModel;
 using MIMENIX.Database.TrackItParameter.Tables;
 
 namespace MIMENIX.Database.TrackItParameter {
+	using TrackItParameter = Tables.TrackItParameter;
 	/// <summary>
 	/// Each call opens and disposes its own context, so returned entities are detached and later
 	/// lazy navigation access fails.

@@ -8,6 +8,7 @@ using MIMENIX.Database.TrackItParameter.Tables;
 using MIMENIX.Database.TrackItParameter.Properties;
 
 namespace MIMENIX.Database.TrackItParameter {
+	using TrackItParameter = Tables.TrackItParameter;
 	public class TrackItParametersContext : ContextBase {
 		/// <summary>
 		/// Runs once per AppDomain, before the first context is built, so the initializer and the

@@ -28,6 +28,12 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         /// </summary>
         [EnumMember, Display(Name = "Floating-point number")]
         Double = 3,
+
+        /// <summary>
+        /// String
+        /// </summary>
+        [EnumMember, Display(Name = "String")]
+        String = 4,
     }
 
     /// <summary>
@@ -89,6 +95,36 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         /// </summary>
         [EnumMember, Display(Name = "User-defined")]
         UserDefined = 9,
+
+        /// <summary>
+        /// Image file
+        /// </summary>
+        [EnumMember, Display(Name = "Image")]
+        Image = 10,
+
+        /// <summary>
+        /// XY value
+        /// </summary>
+        [EnumMember, Display(Name = "XY value")]
+        XYValue = 11,
+
+        /// <summary>
+        /// XY value series
+        /// </summary>
+        [EnumMember, Display(Name = "XY value series")]
+        XYValueSeries = 12,
+
+        /// <summary>
+        /// Spectral value
+        /// </summary>
+        [EnumMember, Display(Name = "Spectral value")]
+        SpectralValue = 13,
+
+        /// <summary>
+        /// Spectral value series
+        /// </summary>
+        [EnumMember, Display(Name = "Spectral value series")]
+        SpectralValueSeries = 14,
     }
 
     /// <summary>
@@ -162,6 +198,42 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         /// </summary>
         [EnumMember, Display(Name = "MAM")]
         Mam,
+
+        /// <summary>
+        /// EPID
+        /// </summary>
+        [EnumMember, Display(Name = "EPID")]
+        EPID,
+
+        /// <summary>
+        /// Cone beam CT
+        /// </summary>
+        [EnumMember, Display(Name = "CBCT")]
+        CBCT,
+
+        /// <summary>
+        /// KDK
+        /// </summary>
+        [EnumMember, Display(Name = "KDK")]
+        KDK,
+
+        /// <summary>
+        /// MR
+        /// </summary>
+        [EnumMember, Display(Name = "MR")]
+        MR,
+
+        /// <summary>
+        /// Nuclear medicine
+        /// </summary>
+        [EnumMember, Display(Name = "NM")]
+        NM,
+
+        /// <summary>
+        /// kV imaging
+        /// </summary>
+        [EnumMember, Display(Name = "kV")]
+        KV,
     }
 
     /// <summary>
@@ -291,6 +363,8 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         /// </summary>
         [Display(Name = "Enum_Application_Qcw", ResourceType = typeof(Resources))]
         QuickCheck = 7,
+        [Display(Name = "BeamScan")]
+        BeamScan = 8,
         
         /// <summary>
         /// VeriSoft

@@ -20,7 +20,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         /// <param name="p_oMeasuringSoftware">Measuring software (Software-ID).</param>
         /// <param name="p_oParameters">The parameters (Par-ID).</param>
         public Limit(DataType p_oDataType, TreatmentUnit p_oTreatmentUnit, MeasuringEquipment p_oMeasuringEquipment,
-            MeasuringSoftware p_oMeasuringSoftware, IEnumerable<Parameter> p_oParameters)
+            MeasuringSoftware p_oMeasuringSoftware, IEnumerable<Parameter> p_oParameters = null)
             : this()
         {
             // Each missing link leaves both its id and the link null. A given link's Id is copied

@@ -201,7 +201,7 @@ namespace MIMENIX.Database.TrackItParameter.Migration
 
       // Create new TrackItParameter.
       TrackItParameter.Tables.TrackItParameter l_oNewAnalysisField = new TrackItParameter.Tables.TrackItParameter("Analysis field");
-      l_oNewAnalysisField.ValueType = ParameterValueType.NumberInteger;
+      l_oNewAnalysisField.ValueType = ParameterValueType.Long;
       l_oNewAnalysisField.Precision = 0;
       l_oNewAnalysisField.TrackItUnit = l_oTrackItUnit;
       l_oNewAnalysisField.IsTemplate = true;
@@ -249,7 +249,7 @@ namespace MIMENIX.Database.TrackItParameter.Migration
 
       // Create new TrackItParameter.
       TrackItParameter.Tables.TrackItParameter l_oNewDoseLevel = new TrackItParameter.Tables.TrackItParameter("Dose level selection");
-      l_oNewDoseLevel.ValueType = ParameterValueType.NumberInteger;
+      l_oNewDoseLevel.ValueType = ParameterValueType.Long;
       l_oNewDoseLevel.Precision = 0;
       l_oNewDoseLevel.TrackItUnit = l_oTrackItUnit;
       l_oNewDoseLevel.IsTemplate = true;
