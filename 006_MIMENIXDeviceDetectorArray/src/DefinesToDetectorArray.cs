@@ -18,38 +18,38 @@ namespace MIMENIX.Device.DetectorArray
             switch (p_eDetector)
             {
                 case mimenixDetector.mimenixLA48:
-                    return mimenixDetectorKey.mimenixKTLA48;
+                    return mimenixDetectorKey.LA48;
                 case mimenixDetector.mimenix2D729:
-                    return mimenixDetectorKey.mimenixKT2DArray729;
+                    return mimenixDetectorKey.TwoDArray;
                 case mimenixDetector.mimenixSTCheck:
-                    return mimenixDetectorKey.mimenixKTStarCheck;
+                    return mimenixDetectorKey.StarCheck;
                 case mimenixDetector.mimenixQASTAR:
-                    return mimenixDetectorKey.mimenixKTStarCheckMaxi;
+                    return mimenixDetectorKey.StarCheckMaxi;
                 case mimenixDetector.mimenixEPIDdose1000SRDemo:
-                    return mimenixDetectorKey.mimenixKTEpidDose1000SRDemo;
+                    return mimenixDetectorKey.StarCheckMaxiMR;
                 case mimenixDetector.mimenixOctavius1D:
-                    return mimenixDetectorKey.mimenixKTOctavius729;
+                    return mimenixDetectorKey.Octavius_729;
                 case mimenixDetector.mimenixOctavius1DX:
-                    return mimenixDetectorKey.mimenixKTOctavius729XDR;
+                    return mimenixDetectorKey.Octavius_729XDR;
                 case mimenixDetector.mimenix2D729X:
-                    return mimenixDetectorKey.mimenixKT2DArray729XDR;
+                    return mimenixDetectorKey.TwoDArrayXDR;
                 case mimenixDetector.mimenix2D729Demo:
-                    return mimenixDetectorKey.mimenixKT2DArray729Demo;
+                    return mimenixDetectorKey.TwoDArrayDemo;
                 case mimenixDetector.mimenixOCTAVIUS_1000:
-                    return mimenixDetectorKey.mimenixKTOCTAVIUS_1000;
+                    return mimenixDetectorKey.Octavius_1000;
                 case mimenixDetector.mimenixOCTAVIUS_1000Demo:
-                    return mimenixDetectorKey.mimenixKTOCTAVIUS_1000Demo;
+                    return mimenixDetectorKey.Octavius_1000XDR;
                 case mimenixDetector.mimenixSUN729:
-                    return mimenixDetectorKey.mimenixKTSun729;
+                    return mimenixDetectorKey.Octavius_1500;
                 case mimenixDetector.mimenixSUN1024:
-                    return mimenixDetectorKey.mimenixKTSUN1024;
+                    return mimenixDetectorKey.Octavius_1500MR;
                 case mimenixDetector.mimenixSUN977:
-                    return mimenixDetectorKey.mimenixKTSun977;
+                    return mimenixDetectorKey.Octavius_1500XDR;
                 case mimenixDetector.mimenixSUN1155:
-                    return mimenixDetectorKey.mimenixKTSun1155;
+                    return mimenixDetectorKey.Octavius_3000;
                 // This is also reached for mimenixNoDetector, giving mimenixNoDevice.
                 default:
-                    return mimenixDetectorKey.mimenixNoDevice;
+                    return mimenixDetectorKey.None;
             }
 
         }
@@ -63,12 +63,12 @@ namespace MIMENIX.Device.DetectorArray
             // other unmapped units give UndefinedDetectorUnit.
             switch (p_eUnit)
             {
-                case mimenixMeasUnit.mimenixUnit_Gy: return mimenixDetectorUnit.mimenixDetectorUnit_Gy;
-                case mimenixMeasUnit.mimenixUnit_Volt: return mimenixDetectorUnit.mimenixDetectorUnit_Volt;
-                case mimenixMeasUnit.mimenixUnit_AU: return mimenixDetectorUnit.mimenixDetectorUnit_AU;
-                case mimenixMeasUnit.mimenixUnit_A: return mimenixDetectorUnit.mimenixDetectorUnit_A;
+                case mimenixMeasUnit.mimenixUnit_Gy: return mimenixDetectorUnit.Gray;
+                case mimenixMeasUnit.mimenixUnit_Volt: return mimenixDetectorUnit.Volt;
+                case mimenixMeasUnit.mimenixUnit_AU: return mimenixDetectorUnit.ArbitraryUnit;
+                case mimenixMeasUnit.mimenixUnit_A: return mimenixDetectorUnit.Ampere;
                 default:
-                    return mimenixDetectorUnit.UndefinedDetectorUnit;
+                    return mimenixDetectorUnit.Invalid;
             }
         }
 
@@ -85,7 +85,7 @@ namespace MIMENIX.Device.DetectorArray
             // a tank inclinometer.
             if (p_oAccessories == mimenixAccessories.mimenixScanAccessory_RotationUnit)
             {
-                return mimenixDetectorInclinometer.mimenixBuiltInRotationUnit;
+                return mimenixDetectorInclinometer.RotationUnitModular5Planar;
             }
             else
             {
@@ -95,16 +95,16 @@ namespace MIMENIX.Device.DetectorArray
                 switch (p_eScanDevice)
                 {
                     case mimenixScanDevice.mimenixScanMP2DCurved:
-                        return mimenixDetectorInclinometer.mimenixInternalRotationUnit;
+                        return mimenixDetectorInclinometer.RotationUnit;
 
                     case mimenixScanDevice.mimenixScanOctavius1DX:
-                        return mimenixDetectorInclinometer.mimenixInternalTank;
+                        return mimenixDetectorInclinometer.Inclinometer;
 
                     case mimenixScanDevice.mimenixScanOctavius1DXDemo:
-                        return mimenixDetectorInclinometer.mimenixInternalTankDEMO;
+                        return mimenixDetectorInclinometer.InclinometerDemo;
 
                     default:
-                        return mimenixDetectorInclinometer.mimenixNoInclinometer;
+                        return mimenixDetectorInclinometer.None;
                 }
             }
         }
@@ -118,12 +118,12 @@ namespace MIMENIX.Device.DetectorArray
             // UndefinedElectrometer.
             switch (p_oDetectorElectrometer)
             {
-                case mimenixElectrometer.mimenixElectrometer_Windstib: return mimenixDetectorElectrometer.mimenixWindstib;
-                case mimenixElectrometer.mimenixElectrometer_Keithley: return mimenixDetectorElectrometer.mimenixKeithley;
-                case mimenixElectrometer.mimenixElectrometer_MultiDos: return mimenixDetectorElectrometer.mimenixMultidos;
-                case mimenixElectrometer.mimenixElectrometer_Mephista: return mimenixDetectorElectrometer.mimenixMephista;
+                case mimenixElectrometer.mimenixElectrometer_Windstib: return mimenixDetectorElectrometer.Windstib;
+                case mimenixElectrometer.mimenixElectrometer_Keithley: return mimenixDetectorElectrometer.Keithley;
+                case mimenixElectrometer.mimenixElectrometer_MultiDos: return mimenixDetectorElectrometer.MultidosMe48;
+                case mimenixElectrometer.mimenixElectrometer_Mephista: return mimenixDetectorElectrometer.Mephista;
                 default:
-                    return mimenixDetectorElectrometer.UndefinedElectrometer;
+                    return mimenixDetectorElectrometer.None;
             }
         }
 
@@ -136,11 +136,11 @@ namespace MIMENIX.Device.DetectorArray
             // give UndefinedBeamDataType.
             switch (p_eMeasPreset)
             {
-                case mimenixMeasPreset.mimenixMeasPreset_Fast: return mimenixDetectorMeasPreset.mimenixMeasPreset_Fast;
-                case mimenixMeasPreset.mimenixMeasPreset_VeryFast: return mimenixDetectorMeasPreset.mimenixMeasPreset_VeryFast;
-                case mimenixMeasPreset.mimenixMeasPreset_Stat: return mimenixDetectorMeasPreset.mimenixMeasPreset_Stat;
+                case mimenixMeasPreset.mimenixMeasPreset_Fast: return mimenixDetectorMeasPreset.Fast;
+                case mimenixMeasPreset.mimenixMeasPreset_VeryFast: return mimenixDetectorMeasPreset.VeryFast;
+                case mimenixMeasPreset.mimenixMeasPreset_Stat: return mimenixDetectorMeasPreset.Stat;
                 default:
-                    return mimenixDetectorMeasPreset.UndefinedBeamDataType;
+                    return mimenixDetectorMeasPreset.None;
             }
         }
 
@@ -154,37 +154,37 @@ namespace MIMENIX.Device.DetectorArray
             switch (p_eDetector)
             {
                 case mimenixDetector.mimenixLA48:
-                    return mimenixDetectorKey.mimenixKTLA48;
+                    return mimenixDetectorKey.LA48;
                 case mimenixDetector.mimenix2D729:
-                    return mimenixDetectorKey.mimenixKT2DArray729;
+                    return mimenixDetectorKey.TwoDArray;
                 case mimenixDetector.mimenix2D729X:
-                    return mimenixDetectorKey.mimenixKT2DArray729XDR;
+                    return mimenixDetectorKey.TwoDArrayXDR;
                 case mimenixDetector.mimenix2D729Demo:
-                    return mimenixDetectorKey.mimenixKT2DArray729Demo;
+                    return mimenixDetectorKey.TwoDArrayDemo;
                 case mimenixDetector.mimenixSTCheck:
-                    return mimenixDetectorKey.mimenixKTStarCheck;
+                    return mimenixDetectorKey.StarCheck;
                 case mimenixDetector.mimenixQASTAR:
-                    return mimenixDetectorKey.mimenixKTStarCheckMaxi;
+                    return mimenixDetectorKey.StarCheckMaxi;
                 case mimenixDetector.mimenixEPIDdose1000SRDemo:
-                    return mimenixDetectorKey.mimenixKTEpidDose1000SRDemo;
+                    return mimenixDetectorKey.StarCheckMaxiMR;
                 case mimenixDetector.mimenixOctavius1D:
-                    return mimenixDetectorKey.mimenixKTOctavius729;
+                    return mimenixDetectorKey.Octavius_729;
                 case mimenixDetector.mimenixOctavius1DX:
-                    return mimenixDetectorKey.mimenixKTOctavius729XDR;
+                    return mimenixDetectorKey.Octavius_729XDR;
                 case mimenixDetector.mimenixOCTAVIUS_1000:
-                    return mimenixDetectorKey.mimenixKTOCTAVIUS_1000;
+                    return mimenixDetectorKey.Octavius_1000;
                 case mimenixDetector.mimenixOCTAVIUS_1000Demo:
-                    return mimenixDetectorKey.mimenixKTOCTAVIUS_1000Demo;
+                    return mimenixDetectorKey.Octavius_1000XDR;
                 case mimenixDetector.mimenixSUN729:
-                    return mimenixDetectorKey.mimenixKTSun729;
+                    return mimenixDetectorKey.Octavius_1500;
                 case mimenixDetector.mimenixSUN977:
-                    return mimenixDetectorKey.mimenixKTSun977;
+                    return mimenixDetectorKey.Octavius_1500XDR;
                 case mimenixDetector.mimenixSUN1024:
-                    return mimenixDetectorKey.mimenixKTSUN1024;
+                    return mimenixDetectorKey.Octavius_1500MR;
                 case mimenixDetector.mimenixSUN1155:
-                    return mimenixDetectorKey.mimenixKTSun1155;
+                    return mimenixDetectorKey.Octavius_3000;
                 default:
-                    return mimenixDetectorKey.mimenixNoDevice;
+                    return mimenixDetectorKey.None;
             }
         }
 
@@ -208,27 +208,27 @@ namespace MIMENIX.Device.DetectorArray
             switch (p_eScanDevice)
             {
                 case mimenixScanDevice.mimenixScanMP1D:
-                    return mimenixDetectorDesignType.mimenixDDLine;
+                    return mimenixDetectorDesignType.LA48;
                 case mimenixScanDevice.mimenixScanMP2DPlus:
                 case mimenixScanDevice.mimenixScanOctavius:
                 case mimenixScanDevice.mimenixScanOctavius1D:
-                    return mimenixDetectorDesignType.mimenixDDMatrix;
+                    return mimenixDetectorDesignType.TwoDArray;
                 case mimenixScanDevice.mimenixScanQAPlus1000:
-                    return mimenixDetectorDesignType.mimenixDDCross;
+                    return mimenixDetectorDesignType.StarCheck;
                 case mimenixScanDevice.mimenixScanQAPlusMaxi:
                 case mimenixScanDevice.mimenixScanEpidDose1000SR:
-                    return mimenixDetectorDesignType.mimenixDDMatrix2;
+                    return mimenixDetectorDesignType.StarCheckMaxi;
                 case mimenixScanDevice.mimenixScanOctavius1D1000:
                 case mimenixScanDevice.mimenixScanOctavius1D1000Demo:
-                    return mimenixDetectorDesignType.mimenixDDMatrix2B;
+                    return mimenixDetectorDesignType.Octavius_1000;
                 case mimenixScanDevice.mimenixScanSUN729:
                 case mimenixScanDevice.mimenixScanSUN1024:
                 case mimenixScanDevice.mimenixScanSUN977:
-                    return mimenixDetectorDesignType.mimenixDDFlex;
+                    return mimenixDetectorDesignType.Octavius_1500;
                 case mimenixScanDevice.mimenixScanSUN1155:
-                    return mimenixDetectorDesignType.mimenixDDProfile;
+                    return mimenixDetectorDesignType.Octavius_3000;
                 default:
-                    return mimenixDetectorDesignType.UndefinedDesignType;
+                    return mimenixDetectorDesignType.None;
             }
         }
 

@@ -32,16 +32,16 @@ namespace MIMENIX.Device.DetectorArray
             // device, and only inclinometers not listed fall back to the key.
             switch (p_eInclinometer)
             {
-                case mimenixDetectorInclinometer.mimenixInternalRotationUnit:
-                case mimenixDetectorInclinometer.mimenixExternalRotationUnit:
+                case mimenixDetectorInclinometer.RotationUnit:
+                case mimenixDetectorInclinometer.RotationUnitModular17Diam:
                     return mimenixScanDevice.mimenixScanMP2DCurved;
 
-                case mimenixDetectorInclinometer.mimenixInternalTank:
-                case mimenixDetectorInclinometer.mimenixExternalTank:
+                case mimenixDetectorInclinometer.Inclinometer:
+                case mimenixDetectorInclinometer.InclinometerExternal:
                     return mimenixScanDevice.mimenixScanOctavius1DX;
 
-                case mimenixDetectorInclinometer.mimenixInternalTankDEMO:
-                case mimenixDetectorInclinometer.mimenixExternalTankDEMO:
+                case mimenixDetectorInclinometer.InclinometerDemo:
+                case mimenixDetectorInclinometer.InclinometerExternalDemo:
                     return mimenixScanDevice.mimenixScanOctavius1DXDemo;
 
                 default:
@@ -59,35 +59,35 @@ namespace MIMENIX.Device.DetectorArray
             // Internal, so COM clients reach it only through the two public overloads.
             switch (p_eDetectorKey)
             {
-                case mimenixDetectorKey.mimenixKTLA48:
+                case mimenixDetectorKey.LA48:
                     return mimenixScanDevice.mimenixScanMP1D;
-                case mimenixDetectorKey.mimenixKTStarCheck:
+                case mimenixDetectorKey.StarCheck:
                     return mimenixScanDevice.mimenixScanQAPlus1000;
-                case mimenixDetectorKey.mimenixKTStarCheckMaxi:
+                case mimenixDetectorKey.StarCheckMaxi:
                     return mimenixScanDevice.mimenixScanQAPlusMaxi;
-                case mimenixDetectorKey.mimenixKTEpidDose1000SRDemo:
+                case mimenixDetectorKey.StarCheckMaxiMR:
                     return mimenixScanDevice.mimenixScanEpidDose1000SR;
-                case mimenixDetectorKey.mimenixKT2DArray729:
-                case mimenixDetectorKey.mimenixKT2DArray729XDR:
+                case mimenixDetectorKey.TwoDArray:
+                case mimenixDetectorKey.TwoDArrayXDR:
                 // All three 2D array 729 variants, including XDR and Demo, collapse to
                 // mimenixScanMP2DPlus, so this mapping cannot be reversed.
-                case mimenixDetectorKey.mimenixKT2DArray729Demo:
+                case mimenixDetectorKey.TwoDArrayDemo:
                     return mimenixScanDevice.mimenixScanMP2DPlus;
-                case mimenixDetectorKey.mimenixKTOctavius729:
+                case mimenixDetectorKey.Octavius_729:
                     return mimenixScanDevice.mimenixScanOctavius;
-                case mimenixDetectorKey.mimenixKTOctavius729XDR:
+                case mimenixDetectorKey.Octavius_729XDR:
                     return mimenixScanDevice.mimenixScanOctavius1D;
-                case mimenixDetectorKey.mimenixKTOCTAVIUS_1000:
+                case mimenixDetectorKey.Octavius_1000:
                     return mimenixScanDevice.mimenixScanOctavius1D1000;
-                case mimenixDetectorKey.mimenixKTOCTAVIUS_1000Demo:
+                case mimenixDetectorKey.Octavius_1000XDR:
                     return mimenixScanDevice.mimenixScanOctavius1D1000Demo;
-                case mimenixDetectorKey.mimenixKTSun729:
+                case mimenixDetectorKey.Octavius_1500:
                     return mimenixScanDevice.mimenixScanSUN729;
-                case mimenixDetectorKey.mimenixKTSun977:
+                case mimenixDetectorKey.Octavius_1500XDR:
                     return mimenixScanDevice.mimenixScanSUN977;
-                case mimenixDetectorKey.mimenixKTSUN1024:
+                case mimenixDetectorKey.Octavius_1500MR:
                     return mimenixScanDevice.mimenixScanSUN1024;
-                case mimenixDetectorKey.mimenixKTSun1155:
+                case mimenixDetectorKey.Octavius_3000:
                     return mimenixScanDevice.mimenixScanSUN1155;
                 // mimenixNoDevice and unlisted keys give mimenixScanNone.
                 default:
@@ -116,7 +116,7 @@ namespace MIMENIX.Device.DetectorArray
         {
             // Only ampere data is treated as the Stat preset. For example, Gy, Volt and AU all
             // give Fast.
-            if (p_oDeviceUnit == mimenixDetectorUnit.mimenixDetectorUnit_A)
+            if (p_oDeviceUnit == mimenixDetectorUnit.Ampere)
             {
                 return mimenixMeasPreset.mimenixMeasPreset_Stat;
             }
@@ -132,10 +132,10 @@ namespace MIMENIX.Device.DetectorArray
             // round-trip unchanged.
             switch (p_eUnit)
             {
-                case mimenixDetectorUnit.mimenixDetectorUnit_Gy: return mimenixMeasUnit.mimenixUnit_Gy;
-                case mimenixDetectorUnit.mimenixDetectorUnit_Volt: return mimenixMeasUnit.mimenixUnit_Volt;
-                case mimenixDetectorUnit.mimenixDetectorUnit_AU: return mimenixMeasUnit.mimenixUnit_AU;
-                case mimenixDetectorUnit.mimenixDetectorUnit_A: return mimenixMeasUnit.mimenixUnit_A;
+                case mimenixDetectorUnit.Gray: return mimenixMeasUnit.mimenixUnit_Gy;
+                case mimenixDetectorUnit.Volt: return mimenixMeasUnit.mimenixUnit_Volt;
+                case mimenixDetectorUnit.ArbitraryUnit: return mimenixMeasUnit.mimenixUnit_AU;
+                case mimenixDetectorUnit.Ampere: return mimenixMeasUnit.mimenixUnit_A;
                 default:
                     return mimenixMeasUnit.mimenixUnit_NoUnit;
             }
@@ -150,10 +150,10 @@ namespace MIMENIX.Device.DetectorArray
             // round-trip unchanged.
             switch (p_oDetectorElectrometer)
             {
-                case mimenixDetectorElectrometer.mimenixWindstib: return mimenixElectrometer.mimenixElectrometer_Windstib;
-                case mimenixDetectorElectrometer.mimenixKeithley: return mimenixElectrometer.mimenixElectrometer_Keithley;
-                case mimenixDetectorElectrometer.mimenixMultidos: return mimenixElectrometer.mimenixElectrometer_MultiDos;
-                case mimenixDetectorElectrometer.mimenixMephista: return mimenixElectrometer.mimenixElectrometer_Mephista;
+                case mimenixDetectorElectrometer.Windstib: return mimenixElectrometer.mimenixElectrometer_Windstib;
+                case mimenixDetectorElectrometer.Keithley: return mimenixElectrometer.mimenixElectrometer_Keithley;
+                case mimenixDetectorElectrometer.MultidosMe48: return mimenixElectrometer.mimenixElectrometer_MultiDos;
+                case mimenixDetectorElectrometer.Mephista: return mimenixElectrometer.mimenixElectrometer_Mephista;
                 default:
                     return mimenixElectrometer.mimenixElectrometer_NotAvailable;
             }
@@ -168,21 +168,21 @@ namespace MIMENIX.Device.DetectorArray
             // distinct detector, so the two stay round-trip consistent.
             switch (p_eDetectorKey)
             {
-                case mimenixDetectorKey.mimenixKTLA48: return mimenixDetector.mimenixLA48;
-                case mimenixDetectorKey.mimenixKTStarCheck: return mimenixDetector.mimenixSTCheck; 
-                case mimenixDetectorKey.mimenixKTStarCheckMaxi: return mimenixDetector.mimenixQASTAR; 
-                case mimenixDetectorKey.mimenixKTEpidDose1000SRDemo: return mimenixDetector.mimenixEPIDdose1000SRDemo;
-                case mimenixDetectorKey.mimenixKT2DArray729Demo: return mimenixDetector.mimenix2D729Demo;
-                case mimenixDetectorKey.mimenixKT2DArray729: return mimenixDetector.mimenix2D729;
-                case mimenixDetectorKey.mimenixKT2DArray729XDR: return mimenixDetector.mimenix2D729X;
-                case mimenixDetectorKey.mimenixKTOctavius729: return mimenixDetector.mimenixOctavius1D;
-                case mimenixDetectorKey.mimenixKTOctavius729XDR: return mimenixDetector.mimenixOctavius1DX;
-                case mimenixDetectorKey.mimenixKTOCTAVIUS_1000: return mimenixDetector.mimenixOCTAVIUS_1000;
-                case mimenixDetectorKey.mimenixKTOCTAVIUS_1000Demo: return mimenixDetector.mimenixOCTAVIUS_1000Demo;
-                case mimenixDetectorKey.mimenixKTSun729: return mimenixDetector.mimenixSUN729;
-                case mimenixDetectorKey.mimenixKTSun977: return mimenixDetector.mimenixSUN977;
-                case mimenixDetectorKey.mimenixKTSUN1024: return mimenixDetector.mimenixSUN1024;
-                case mimenixDetectorKey.mimenixKTSun1155: return mimenixDetector.mimenixSUN1155;
+                case mimenixDetectorKey.LA48: return mimenixDetector.mimenixLA48;
+                case mimenixDetectorKey.StarCheck: return mimenixDetector.mimenixSTCheck; 
+                case mimenixDetectorKey.StarCheckMaxi: return mimenixDetector.mimenixQASTAR; 
+                case mimenixDetectorKey.StarCheckMaxiMR: return mimenixDetector.mimenixEPIDdose1000SRDemo;
+                case mimenixDetectorKey.TwoDArrayDemo: return mimenixDetector.mimenix2D729Demo;
+                case mimenixDetectorKey.TwoDArray: return mimenixDetector.mimenix2D729;
+                case mimenixDetectorKey.TwoDArrayXDR: return mimenixDetector.mimenix2D729X;
+                case mimenixDetectorKey.Octavius_729: return mimenixDetector.mimenixOctavius1D;
+                case mimenixDetectorKey.Octavius_729XDR: return mimenixDetector.mimenixOctavius1DX;
+                case mimenixDetectorKey.Octavius_1000: return mimenixDetector.mimenixOCTAVIUS_1000;
+                case mimenixDetectorKey.Octavius_1000XDR: return mimenixDetector.mimenixOCTAVIUS_1000Demo;
+                case mimenixDetectorKey.Octavius_1500: return mimenixDetector.mimenixSUN729;
+                case mimenixDetectorKey.Octavius_1500XDR: return mimenixDetector.mimenixSUN977;
+                case mimenixDetectorKey.Octavius_1500MR: return mimenixDetector.mimenixSUN1024;
+                case mimenixDetectorKey.Octavius_3000: return mimenixDetector.mimenixSUN1155;
 
             }
             // Reached for any key not listed above, since the switch has no default.
@@ -199,9 +199,9 @@ namespace MIMENIX.Device.DetectorArray
             // it.
             switch (p_eMeasPreset)
             {
-                case mimenixDetectorMeasPreset.mimenixMeasPreset_Fast: return mimenixMeasPreset.mimenixMeasPreset_Fast;
-                case mimenixDetectorMeasPreset.mimenixMeasPreset_VeryFast: return mimenixMeasPreset.mimenixMeasPreset_VeryFast;
-                case mimenixDetectorMeasPreset.mimenixMeasPreset_Stat: return mimenixMeasPreset.mimenixMeasPreset_Stat;
+                case mimenixDetectorMeasPreset.Fast: return mimenixMeasPreset.mimenixMeasPreset_Fast;
+                case mimenixDetectorMeasPreset.VeryFast: return mimenixMeasPreset.mimenixMeasPreset_VeryFast;
+                case mimenixDetectorMeasPreset.Stat: return mimenixMeasPreset.mimenixMeasPreset_Stat;
                 default:
                     return mimenixMeasPreset.mimenixMeasPreset_NotAvailable;
             }
@@ -216,10 +216,10 @@ namespace MIMENIX.Device.DetectorArray
             // Both profile data types count as scanning. Other data types give NotAvailable.
             switch (p_eMeasType)
             {
-                case mimenixDetectorDataTypes.ProfileBeamDataType:
-                case mimenixDetectorDataTypes.CrossProfileBeamDataType:
+                case mimenixDetectorDataTypes.Dose:
+                case mimenixDetectorDataTypes.DosePerInterval:
                     return mimenixMeasMode.mimenixMeasMode_Scanning;
-                case mimenixDetectorDataTypes.PointBeamDataType:
+                case mimenixDetectorDataTypes.Doserate:
                     return mimenixMeasMode.mimenixMeasMode_SingleMeas;
                 default:
                     return mimenixMeasMode.mimenixMeasMode_NotAvailable;
@@ -247,22 +247,22 @@ namespace MIMENIX.Device.DetectorArray
             {
                 // An X profile is reported as inline with diagonal Y. The Y profile also uses
                 // diagonal Y and differs only in being crossline.
-                case mimenixDetectorProfileDirections.mimenixProfileDirectionX:
+                case mimenixDetectorProfileDirections.LR:
                     p_oInplaneAxisDir = mimenixInplaneAxisDir.mimenixOriginal;
                     p_oProfileType = mimenixProfileType.mimenixInline;
                     p_oScanDiagonal = mimenixScanDiagonal.mimenixScanDiagonal_Y;
                     break;
-                case mimenixDetectorProfileDirections.mimenixProfileDirectionY:
+                case mimenixDetectorProfileDirections.TG:
                     p_oInplaneAxisDir = mimenixInplaneAxisDir.mimenixOriginal;
                     p_oProfileType = mimenixProfileType.mimenixCrossline;
                     p_oScanDiagonal = mimenixScanDiagonal.mimenixScanDiagonal_Y;
                     break;
-                case mimenixDetectorProfileDirections.mimenixProfileDirectionXminusY:
+                case mimenixDetectorProfileDirections.TL_GR:
                     p_oInplaneAxisDir = mimenixInplaneAxisDir.mimenixOriginal;
                     p_oProfileType = mimenixProfileType.mimenixCrossline;
                     p_oScanDiagonal = mimenixScanDiagonal.mimenixScanDiagonal_XminusY;
                     break;
-                case mimenixDetectorProfileDirections.mimenixProfileDirectionXplusY:
+                case mimenixDetectorProfileDirections.TR_GL:
                     // Only the X+Y diagonal flips the inplane axis to the opposite orientation.
                     // The other known directions keep it original.
                     p_oInplaneAxisDir = mimenixInplaneAxisDir.mimenixOppositeOrientation;

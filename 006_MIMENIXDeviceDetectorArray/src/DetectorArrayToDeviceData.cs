@@ -12,16 +12,16 @@ namespace MIMENIX.Device.DetectorArray
         /// <summary>Dictionary to map detector key to DeviceType string</summary>
         public static readonly Dictionary<mimenixDetectorKey, string> DeviceTypeDictionary = new Dictionary<mimenixDetectorKey, string>()
         {
-            {mimenixDetectorKey.mimenixNoDevice, "mimenixNoDevice"},
-            {mimenixDetectorKey.mimenixKTLA48, "mimenixKTLA48"},
-            {mimenixDetectorKey.mimenixKTStarCheck, "mimenixKTStarCheck"},
-            {mimenixDetectorKey.mimenixKTStarCheckMaxi, "mimenixKTStarCheckMaxi"},
-            {mimenixDetectorKey.mimenixKT2DArray729Demo, "mimenixKT2DArray729Demo"},
-            {mimenixDetectorKey.mimenixKT2DArray729, "mimenixKT2DArray729"},
-            {mimenixDetectorKey.mimenixKT2DArray729XDR, "mimenixKT2DArray729XDR"},
-            {mimenixDetectorKey.mimenixKTOctavius729, "mimenixKTOctavius729"},
-            {mimenixDetectorKey.mimenixKTOctavius729XDR, "mimenixKTOctavius729XDR"},
-            {mimenixDetectorKey.mimenixKTOCTAVIUS_1000, "mimenixKTOCTAVIUS_1000"}
+            {mimenixDetectorKey.None, "mimenixNoDevice"},
+            {mimenixDetectorKey.LA48, "mimenixKTLA48"},
+            {mimenixDetectorKey.StarCheck, "mimenixKTStarCheck"},
+            {mimenixDetectorKey.StarCheckMaxi, "mimenixKTStarCheckMaxi"},
+            {mimenixDetectorKey.TwoDArrayDemo, "mimenixKT2DArray729Demo"},
+            {mimenixDetectorKey.TwoDArray, "mimenixKT2DArray729"},
+            {mimenixDetectorKey.TwoDArrayXDR, "mimenixKT2DArray729XDR"},
+            {mimenixDetectorKey.Octavius_729, "mimenixKTOctavius729"},
+            {mimenixDetectorKey.Octavius_729XDR, "mimenixKTOctavius729XDR"},
+            {mimenixDetectorKey.Octavius_1000, "mimenixKTOCTAVIUS_1000"}
         };
 
         /// <summary>Obtain the string of the DeviceType based on the DetectorKey.</summary>
@@ -33,7 +33,7 @@ namespace MIMENIX.Device.DetectorArray
             // KeyNotFoundException.
             if (!DeviceTypeDictionary.ContainsKey(p_eDetectorKey))
             {
-                return DeviceTypeDictionary[mimenixDetectorKey.mimenixNoDevice];
+                return DeviceTypeDictionary[mimenixDetectorKey.None];
             }
             return DeviceTypeDictionary[p_eDetectorKey];
         }

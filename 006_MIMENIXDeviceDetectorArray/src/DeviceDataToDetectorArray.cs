@@ -26,7 +26,7 @@ namespace MIMENIX.Device.DetectorArray
                 }
             }
             //not found
-            return mimenixDetectorKey.mimenixNoDevice;
+            return mimenixDetectorKey.None;
         }
     } // end static class DeviceDataToDetectorArray
 

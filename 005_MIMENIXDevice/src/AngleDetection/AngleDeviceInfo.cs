@@ -31,16 +31,20 @@ namespace MIMENIX.Device.AngleDetection
                     retVal = mimenixDetectorInclinometer.Inclinometer;
                     break;
                 
-                case mimenixDetectorInclinometer.RotationUnitFVLDemo: 
-                    retVal = mimenixDetectorInclinometer.RotationUnitFVL;
+                case mimenixDetectorInclinometer.RotationUnitDemo: 
+                    retVal = mimenixDetectorInclinometer.RotationUnit;
                     break;
                 
-                case mimenixDetectorInclinometer.RotationUnitHVLDemo: 
-                    retVal = mimenixDetectorInclinometer.RotationUnitHVL;
+                case mimenixDetectorInclinometer.RotationUnitModular17DiamDemo: 
+                    retVal = mimenixDetectorInclinometer.RotationUnitModular17Diam;
                     break;
                 
-                case mimenixDetectorInclinometer.EDGE_HDRotationUnitDemo: 
-                    retVal = mimenixDetectorInclinometer.EDGE_HDRotationUnit;
+                case mimenixDetectorInclinometer.RotationUnitModular5PlanarDemo: 
+                    retVal = mimenixDetectorInclinometer.RotationUnitModular5Planar;
+                    break;
+
+                case mimenixDetectorInclinometer.InclinometerExternalDemo:
+                    retVal = mimenixDetectorInclinometer.InclinometerExternal;
                     break;
                 
                 default:
@@ -56,7 +60,7 @@ namespace MIMENIX.Device.AngleDetection
         /// </summary>
         public static bool IsAngleDetectionDeviceUsed(this mimenixDetectorInclinometer p_oDetectorInclinometerType)
         {
-            return (p_oDetectorInclinometerType != mimenixDetectorInclinometer.NoAngleDetectionDevice);
+            return (p_oDetectorInclinometerType != mimenixDetectorInclinometer.None);
         }
 
         /// <summary>
@@ -66,9 +70,9 @@ namespace MIMENIX.Device.AngleDetection
         {
             switch (p_oDetectorInclinometerType.ToNonDemo())
             {
-                case mimenixDetectorInclinometer.RotationUnitFVL:
-                case mimenixDetectorInclinometer.RotationUnitHVL:
-                case mimenixDetectorInclinometer.EDGE_HDRotationUnit:
+                case mimenixDetectorInclinometer.RotationUnit:
+                case mimenixDetectorInclinometer.RotationUnitModular17Diam:
+                case mimenixDetectorInclinometer.RotationUnitModular5Planar:
                     return true;
 
                 default:
@@ -81,7 +85,7 @@ namespace MIMENIX.Device.AngleDetection
         /// </summary>
         public static bool IsInclinometerUsed(this mimenixDetectorInclinometer p_oDetectorInclinometerType)
         {
-            return p_oDetectorInclinometerType.ToNonDemo() == mimenixDetectorInclinometer.Inclinometer;
+            return p_oDetectorInclinometerType.ToNonDemo().IsAny(mimenixDetectorInclinometer.Inclinometer, mimenixDetectorInclinometer.InclinometerExternal);
         }
 
     }

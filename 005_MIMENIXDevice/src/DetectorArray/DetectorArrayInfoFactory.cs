@@ -22,33 +22,33 @@ namespace MIMENIX.Device.DetectorArray
       {
         switch (p_eDetectorKey)
         {
-          case mimenixDetectorKey.La48:
+          case mimenixDetectorKey.LA48:
             msro_oMatrixInfoDictionary.Add(p_eDetectorKey, new La48DetectorArrayInfo());
             break;
-          case mimenixDetectorKey.Starcheck:
+          case mimenixDetectorKey.StarCheck:
             msro_oMatrixInfoDictionary.Add(p_eDetectorKey, new StarcheckDetectorArrayInfo());
             break;
-          case mimenixDetectorKey.StarcheckMaxi:
-          case mimenixDetectorKey.StarcheckMaxiEMF:
+          case mimenixDetectorKey.StarCheckMaxi:
+          case mimenixDetectorKey.StarCheckMaxiMR:
             msro_oMatrixInfoDictionary.Add(p_eDetectorKey, new StarcheckMaxiDetectorArrayInfo(p_eDetectorKey));
             break;
-          case mimenixDetectorKey.Seven29:
-          case mimenixDetectorKey.Seven29OCTAVIUS:
-          case mimenixDetectorKey.Seven29FlatMaxi:
-          case mimenixDetectorKey.Seven29FlatMaxi_72_758:
-          case mimenixDetectorKey.Seven29FlatMaxi_EdgeDetection:
+          case mimenixDetectorKey.TwoDArray:
+          case mimenixDetectorKey.Octavius_729:
+          case mimenixDetectorKey.TwoDArrayXDR:
+          case mimenixDetectorKey.Octavius_729XDR:
+          case mimenixDetectorKey.TwoDArrayDemo:
             msro_oMatrixInfoDictionary.Add(p_eDetectorKey, new Seven29FamilyDetectorArrayInfo(p_eDetectorKey));
             break;
-          case mimenixDetectorKey.Octavius1000:
-          case mimenixDetectorKey.Octavius4DPC:
+          case mimenixDetectorKey.Octavius_1000:
+          case mimenixDetectorKey.Octavius_1000XDR:
             msro_oMatrixInfoDictionary.Add(p_eDetectorKey, new Octavius1000DetectorArrayInfo(p_eDetectorKey));
             break;
-          case mimenixDetectorKey.Octavius1500:
-          case mimenixDetectorKey.OCTAVIUS1500_mr2:
-          case mimenixDetectorKey.Octavius4DPC_1500_mr2:
+          case mimenixDetectorKey.Octavius_1500:
+          case mimenixDetectorKey.Octavius_1500MR:
+          case mimenixDetectorKey.Octavius_1500XDR:
             msro_oMatrixInfoDictionary.Add(p_eDetectorKey, new Octavius1500DetectorArrayInfo(p_eDetectorKey));
             break;
-          case mimenixDetectorKey.Octavius3000:
+          case mimenixDetectorKey.Octavius_3000:
             msro_oMatrixInfoDictionary.Add(p_eDetectorKey, new Octavius3000DetectorArrayInfo());
             break;
           // Unsupported keys are never cached, so every later request for them throws again.

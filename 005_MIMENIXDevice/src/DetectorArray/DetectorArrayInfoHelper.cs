@@ -125,16 +125,16 @@ namespace MIMENIX.Device.DetectorArray
       // step used to walk one row or one column.
       switch (p_eDesignType)
       {
-        case mimenixDetectorDesignType.Unspecific:
-        case mimenixDetectorDesignType.INVALID:
-        case mimenixDetectorDesignType.BeamqaIndependent:
-        case mimenixDetectorDesignType.Field4McomplexEnergyResponseDemo:
+        case mimenixDetectorDesignType.None:
+        case mimenixDetectorDesignType.LA48:
+        case mimenixDetectorDesignType.StarCheck:
+        case mimenixDetectorDesignType.StarCheckMaxi:
           throw new ArgumentException(string.Format("Can not get number of chambers in cross plane direction for design type {0}.", p_eDesignType));
-        case mimenixDetectorDesignType.Field4m:
+        case mimenixDetectorDesignType.TwoDArray:
           return NoOfChambersCrossplaneForRegionChambernumbersIncrementInplane(p_lstChamberInfos, p_oRegion, p_iCountOfPhysicalChambersInplane, p_iCountOfPhysicalChambersCrossplane);
-        case mimenixDetectorDesignType.Circular:
-        case mimenixDetectorDesignType.Linear:
-        case mimenixDetectorDesignType.Field4mr:
+        case mimenixDetectorDesignType.Octavius_1000:
+        case mimenixDetectorDesignType.Octavius_3000:
+        case mimenixDetectorDesignType.Octavius_1500:
           return NoOfChambersCrossplaneForRegionChambernumbersIncrementCrossplane(p_lstChamberInfos, p_oRegion, p_iCountOfPhysicalChambersCrossplane);
         default:
           throw new ArgumentException(string.Format("Can not get number of chambers in cross plane direction. Design type {0} is not supported.", p_eDesignType));
@@ -241,16 +241,16 @@ namespace MIMENIX.Device.DetectorArray
     {
       switch (p_eDesignType)
       {
-        case mimenixDetectorDesignType.Unspecific:
-        case mimenixDetectorDesignType.INVALID:
-        case mimenixDetectorDesignType.BeamqaIndependent:
-        case mimenixDetectorDesignType.Field4McomplexEnergyResponseDemo:
+        case mimenixDetectorDesignType.None:
+        case mimenixDetectorDesignType.LA48:
+        case mimenixDetectorDesignType.StarCheck:
+        case mimenixDetectorDesignType.StarCheckMaxi:
           throw new ArgumentException(string.Format("Can not get number of chambers in cross plane direction for design type {0}.", p_eDesignType));
-        case mimenixDetectorDesignType.Field4m:
+        case mimenixDetectorDesignType.TwoDArray:
           return NoOfChambersInplaneForRegionChambernumbersIncrementInplane(p_lstChamberInfos, p_oRegion, p_iCountOfPhysicalChambersCrossplane);
-        case mimenixDetectorDesignType.Circular:
-        case mimenixDetectorDesignType.Linear:
-        case mimenixDetectorDesignType.Field4mr:
+        case mimenixDetectorDesignType.Octavius_1000:
+        case mimenixDetectorDesignType.Octavius_3000:
+        case mimenixDetectorDesignType.Octavius_1500:
           return NoOfChambersInplaneForRegionChambernumbersIncrementCrossplane(p_lstChamberInfos, p_oRegion, p_iCountOfPhysicalChambersInplane, p_iCountOfPhysicalChambersCrossplane);
         default:
           throw new ArgumentException(string.Format("Can not get number of chambers in cross plane direction. Design type {0} is not supported.", p_eDesignType));

@@ -86,7 +86,7 @@ namespace MIMENIX.Device.DetectorArray
         public static bool ContainsProfile(this mimenixDetectorProfileDirections p_eDataSubSet, mimenixDetectorProfileDirections p_eProfileToCheckIfContained)
         {
             // The None direction means no subset was chosen, so every profile counts as contained.
-            if (p_eDataSubSet == mimenixDetectorProfileDirections.mimenixDetProfNone)
+            if (p_eDataSubSet == mimenixDetectorProfileDirections.None)
             {
                 return true; // None nethermeans 'Take all data'.
             }

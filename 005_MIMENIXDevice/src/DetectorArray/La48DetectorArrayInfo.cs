@@ -40,7 +40,7 @@ namespace MIMENIX.Device.DetectorArray
 
         public mimenixDetectorKey DetectorKey
         {
-            get { return mimenixDetectorKey.La48; }
+            get { return mimenixDetectorKey.LA48; }
         }
 
         /// <summary>

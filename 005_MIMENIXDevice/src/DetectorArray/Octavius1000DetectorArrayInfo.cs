@@ -16,7 +16,7 @@ namespace MIMENIX.Device.DetectorArray
     {
         #region Members
         private readonly mimenixDetectorKey m_eDetectorKey;
-        internal const mimenixDetectorKey LEGACY_DEVICEKEY = mimenixDetectorKey.MIMENIX_OCTAVIUS_4D;
+        internal const mimenixDetectorKey LEGACY_DEVICEKEY = mimenixDetectorKey.Octavius_1000;
         public const int COUNTOFCHAMBERS = 977;
         public const int COUNTOFROWS = 45;
         public const int COUNTOFCOLUMNS = 45;
@@ -47,7 +47,7 @@ namespace MIMENIX.Device.DetectorArray
         public Octavius1000DetectorArrayInfo(mimenixDetectorKey p_eDetectorKey)
         {
             mimenixDetectorDesignType eDesignType = Conversion.GetDesignType(p_eDetectorKey);
-            if (eDesignType != mimenixDetectorDesignType.Octavius1000)
+            if (eDesignType != mimenixDetectorDesignType.Octavius_1000)
             {
                 throw new ArgumentOutOfRangeException(string.Format("Unsupported type of Ocatvius Detector 1000 {0} detected.", p_eDetectorKey));
             }
@@ -134,7 +134,7 @@ namespace MIMENIX.Device.DetectorArray
 
             switch (p_eDataProcessedType)
             {
-                case MatrixDataProcessedType.ThinnedOut:
+                case MatrixDataProcessedType.ThinedOut:
                     if (ms_sChamberNumberArrayThinedOut == null)
                     {
                         int iIndex = 0;
@@ -149,16 +149,16 @@ namespace MIMENIX.Device.DetectorArray
                         }
                     }
                     return new Octavius1000MatrixInfo(m_eDetectorKey, p_eDataProcessedType, ms_sChamberNumberArrayThinedOut);
-                case MatrixDataProcessedType.Original:
+                case MatrixDataProcessedType.Raw:
                 case MatrixDataProcessedType.Expanded:
                     return new Octavius1000MatrixInfo(m_eDetectorKey, p_eDataProcessedType, msro_sChamberNumberArrayExpanded);
                 case MatrixDataProcessedType.Filled:
                     return new Octavius1000MatrixInfo(m_eDetectorKey, p_eDataProcessedType, msro_sChamberNumberArrayFilled);
-                case MatrixDataProcessedType.MergedRight:
+                case MatrixDataProcessedType.MergeRight:
                     return new Octavius1000MatrixInfo(m_eDetectorKey, p_eDataProcessedType, msro_sChamberNumberArrayExpandedMergeR);
-                case MatrixDataProcessedType.MergedTop:
+                case MatrixDataProcessedType.MergeTarget:
                     return new Octavius1000MatrixInfo(m_eDetectorKey, p_eDataProcessedType, msro_sChamberNumberArrayExpandedMergeT);
-                case MatrixDataProcessedType.MergedTopRight:
+                case MatrixDataProcessedType.MergeTargetRight:
                     return new Octavius1000MatrixInfo(m_eDetectorKey, p_eDataProcessedType, msro_sChamberNumberArrayExpandedMergeTR);
                 default:
                     throw new Exception(string.Format("Can not get matrix info object. Type of processing {0} is not supported.", p_eDataProcessedType));
@@ -169,11 +169,11 @@ namespace MIMENIX.Device.DetectorArray
         {
             switch (p_eDataProcessedType)
             {
-                case MatrixDataProcessedType.ThinnedOut:
+                case MatrixDataProcessedType.ThinedOut:
                 case MatrixDataProcessedType.Expanded:
-                case MatrixDataProcessedType.MergedTop:
-                case MatrixDataProcessedType.MergedRight:
-                case MatrixDataProcessedType.MergedTopRight:
+                case MatrixDataProcessedType.MergeTarget:
+                case MatrixDataProcessedType.MergeRight:
+                case MatrixDataProcessedType.MergeTargetRight:
                 case MatrixDataProcessedType.Filled:
                     return true;
                 default:
@@ -211,17 +211,17 @@ namespace MIMENIX.Device.DetectorArray
         {
             switch (p_eDataProcessedType)
             {
-                case MatrixDataProcessedType.ThinnedOut:
+                case MatrixDataProcessedType.ThinedOut:
                     return COUNTOFCHAMBERS_THINNEDOUT;
-                case MatrixDataProcessedType.Original:
+                case MatrixDataProcessedType.Raw:
                     return COUNTOFCHAMBERS;
                 case MatrixDataProcessedType.Expanded:
-                case MatrixDataProcessedType.MergedTopRight:
+                case MatrixDataProcessedType.MergeTargetRight:
                 case MatrixDataProcessedType.Filled:
                     return COUNTOFROWS * COUNTOFCOLUMNS;
-                case MatrixDataProcessedType.MergedTop:
+                case MatrixDataProcessedType.MergeTarget:
                     return COUNTOFCHAMBERS_MERGETARGET;
-                case MatrixDataProcessedType.MergedRight:
+                case MatrixDataProcessedType.MergeRight:
                     return COUNTOFCHAMBERS_MERGERIGHT;
                 default:
                     throw new Exception(string.Format("Can not get number of physical chambers. Type of processing {0} is not supported.", p_eDataProcessedType));
@@ -284,14 +284,14 @@ namespace MIMENIX.Device.DetectorArray
 
         public int GetNoOfPixelsInplaneByMatrixDataProcessedTypeForRegion(MatrixDataProcessedType p_eDataProcessedType, RectangleF p_oRegion)
         {
-            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.Octavius1000);
+            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.Octavius_1000);
             IList<IChamberInfo> lstChambers = GetPhysicalChambers(MatrixDataProcessedType.Filled);
             return DetectorArrayInfoHelper.NoOfChambersInplaneForRegion(Conversion.GetDesignType(DetectorKey), lstChambers, p_oRegion, COUNTOFROWS, COUNTOFCOLUMNS);
         }
 
         public int GetNoOfPixelsCrossplaneByMatrixDataProcessedTypeForRegion(MatrixDataProcessedType p_eDataProcessedType, RectangleF p_oRegion)
         {
-            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.Octavius1000);
+            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.Octavius_1000);
             IList<IChamberInfo> lstChambers = GetPhysicalChambers(MatrixDataProcessedType.Filled);
             return DetectorArrayInfoHelper.NoOfChambersCrossplaneForRegion(Conversion.GetDesignType(DetectorKey), lstChambers, p_oRegion, COUNTOFROWS, COUNTOFCOLUMNS);
         }

@@ -94,7 +94,7 @@ namespace MIMENIX.Device.DetectorArray
             var t_eDetectorDesignType = Conversion.GetDesignType(p_eDetectorKey);
             switch (t_eDetectorDesignType)
             {
-                case mimenixDetectorDesignType.mimenixDetectorDT_OCTAVIUS1500:
+                case mimenixDetectorDesignType.Octavius_1500:
                     {
                         DetectorKey = p_eDetectorKey;
                         // 260 mm equals (53 - 1) × 5 mm, the distance between the outermost
@@ -134,7 +134,7 @@ namespace MIMENIX.Device.DetectorArray
         /// <summary>
         /// Device key used by the compatibility constructor, which implicitly behaves like a OD1500.
         /// </summary>
-        internal const mimenixDetectorKey LEGACY_DEVICEKEY = mimenixDetectorKey.mimenixOD1500;
+        internal const mimenixDetectorKey LEGACY_DEVICEKEY = mimenixDetectorKey.Octavius_1500;
 
         #region Static data
 
@@ -192,10 +192,10 @@ namespace MIMENIX.Device.DetectorArray
             {
                 // Only these five types have a map; every other value reaches the outer default
                 // and throws.
-                case MatrixDataProcessedType.Normal:
-                case MatrixDataProcessedType.ErrorCorrected:
-                case MatrixDataProcessedType.NormAndErrCorrected:
-                case MatrixDataProcessedType.ThinnedOut:
+                case MatrixDataProcessedType.Expanded:
+                case MatrixDataProcessedType.Raw:
+                case MatrixDataProcessedType.MergeTarget:
+                case MatrixDataProcessedType.ThinedOut:
                 case MatrixDataProcessedType.Filled:
             
                     {
@@ -209,7 +209,7 @@ namespace MIMENIX.Device.DetectorArray
                         {
                             switch (p_eDataProcessedType)
                             {
-                                case MatrixDataProcessedType.ThinnedOut:
+                                case MatrixDataProcessedType.ThinedOut:
                                     // Load chamber map for this detector type
                                     Int32 t_iThinnedOutChamberIndex = 0;
                                     // Built once and reused by all instances until a constructor
@@ -241,13 +241,13 @@ namespace MIMENIX.Device.DetectorArray
                                     break;
                                 // Both types share the expanded map, so they list the same 1405
                                 // chambers and the same -1 gaps.
-                                case MatrixDataProcessedType.Normal:
-                                case MatrixDataProcessedType.ErrorCorrected:
+                                case MatrixDataProcessedType.Expanded:
+                                case MatrixDataProcessedType.Raw:
                                     // Add info for type of merging status
                                     t_oMatrixInfo = new Octavius1500MatrixInfo(DetectorKey, p_eDataProcessedType, msro_sChamberNumberArrayExpanded);
                                     break;
 
-                                case MatrixDataProcessedType.NormAndErrCorrected:
+                                case MatrixDataProcessedType.MergeTarget:
                                     // Only the 26 gaps of row 0 are negative in this map, so only
                                     // they count as interpolated.
                                     t_oMatrixInfo = new Octavius1500MatrixInfo(DetectorKey,p_eDataProcessedType,msro_sChamberNumberArrayExpandedMergeT);
@@ -282,12 +282,12 @@ namespace MIMENIX.Device.DetectorArray
         {
             switch (p_eDataProcessedType)
             {
-                case MatrixDataProcessedType.Normal:
-                case MatrixDataProcessedType.NormAndErrCorrected:
+                case MatrixDataProcessedType.Expanded:
+                case MatrixDataProcessedType.MergeTarget:
                 case MatrixDataProcessedType.Filled:
                     return true;
-                case MatrixDataProcessedType.BeamHomogeneity:
-                case MatrixDataProcessedType.ThinnedOut:
+                case MatrixDataProcessedType.MergeRight:
+                case MatrixDataProcessedType.ThinedOut:
                 default:
                     return false;
             }
@@ -359,7 +359,7 @@ namespace MIMENIX.Device.DetectorArray
             m_oChamberInfoList = new IChamberInfo[COUNTOFCHAMBERS];
 
             // Perpare MatrixInfo for Normal type of processing (active chambers on matrix are capable to receive data)
-            var t_lstChamberIsInterpolInfo = GetMatrixInfo(MatrixDataProcessedType.Normal).ChamberNumberArray;
+            var t_lstChamberIsInterpolInfo = GetMatrixInfo(MatrixDataProcessedType.Expanded).ChamberNumberArray;
 
             // Call general implementation
             return GetPhysicalChambers(t_lstChamberIsInterpolInfo);
@@ -496,24 +496,24 @@ namespace MIMENIX.Device.DetectorArray
             // 2783. Any other type throws.
             switch (p_eDataProcessedType)
             {
-                case MatrixDataProcessedType.Normal:
-                case MatrixDataProcessedType.ErrorCorrected:
-                case MatrixDataProcessedType.NormAndErrCorrected:
-                case MatrixDataProcessedType.ThinnedOut:
+                case MatrixDataProcessedType.Expanded:
+                case MatrixDataProcessedType.Raw:
+                case MatrixDataProcessedType.MergeTarget:
+                case MatrixDataProcessedType.ThinedOut:
                 case MatrixDataProcessedType.Filled:
                     {
                         switch (p_eDataProcessedType)
                         {
-                            case MatrixDataProcessedType.ThinnedOut:
+                            case MatrixDataProcessedType.ThinedOut:
                                 // 27 × 27, the length of the thinned-out map.
                                 return 729;
-                            case MatrixDataProcessedType.ErrorCorrected:
+                            case MatrixDataProcessedType.Raw:
                                 // Positive entries of the expanded map: 27 × 27 + 26 × 26 = 1405.
                                 return COUNTOFCHAMBERS;
-                            case MatrixDataProcessedType.Normal:
+                            case MatrixDataProcessedType.Expanded:
 							case MatrixDataProcessedType.Filled:
 								return COUNTOFROWS*COUNTOFCOLUMNS; //2809 to cover chambergaps inside the array
-                            case MatrixDataProcessedType.NormAndErrCorrected:
+                            case MatrixDataProcessedType.MergeTarget:
                                 // Positive entries of the TG map, 1405 chambers plus 1378 TG
                                 // cells.
                                 return COUNTOFCHAMBERS_MERGETARGET;
@@ -655,7 +655,7 @@ namespace MIMENIX.Device.DetectorArray
         {
             // Trace.Assert stays active in release builds as well. The constructor has already
             // rejected keys of any other design type.
-            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.mimenixDetectorDT_OCTAVIUS1500);
+            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.Octavius_1500);
             //Include interpolated chambers
             IList<IChamberInfo> t_lstChamberInfo = GetPhysicalChambers(MatrixDataProcessedType.Filled);
             // The Filled listing supplies one entry for every grid cell, gaps included, together
@@ -673,7 +673,7 @@ namespace MIMENIX.Device.DetectorArray
         public int GetNoOfPixelsCrossplaneByMatrixDataProcessedTypeForRegion(MatrixDataProcessedType p_eDataProcessedType, System.Drawing.RectangleF p_oRegion)
         {
             // Same check as for the inplane count.
-            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.mimenixDetectorDT_OCTAVIUS1500);
+            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.Octavius_1500);
             //Include interpolated chambers
             IList<IChamberInfo> t_lstChamberInfo = GetPhysicalChambers(MatrixDataProcessedType.Filled);
             // Same Filled listing and grid size as the inplane count, counted along columns.

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using MIMENIX.Device.DetectorArray.Chamber;
 using MIMENIX.Device.DetectorArray.Matrix;
-using co = MIMENIX.Device.DetectorArray.Constants;
+using co = MIMENIX.Device.DetectorArray;
 
 
 /*$RCSfile: Seven29FamilyDetectorArrayInfo.cs,v $  $Revision: 3.6 $ $Date: 2016/03/09 13:08:44 $*/
@@ -160,11 +160,11 @@ namespace MIMENIX.Device.DetectorArray
         /// </summary>
         /// <param name="p_eDetectorKey">Detector key of device.</param>
         /// <exception cref="System.Exception">Thrown if value of <paramref name="p_eDetectorKey"/> not equal to
-        /// <see cref="MIMENIX.Device.DetectorArray.Constants.mimenixDetectorKey.I729"/>
-        /// <see cref="MIMENIX.Device.DetectorArray.Constants.mimenixDetectorKey.I729U"/>
-        /// <see cref="MIMENIX.Device.DetectorArray.Constants.mimenixDetectorKey.STARCHECK"/>
-        /// <see cref="MIMENIX.Device.DetectorArray.Constants.mimenixDetectorKey.I729VP"/>
-        /// <see cref="MIMENIX.Device.DetectorArray.Constants.mimenixDetectorKey.I729ISO"/>
+        /// <see cref="MIMENIX.Device.DetectorArray.Constants.mimenixDetectorKey.Octavius_729"/>
+        /// <see cref="MIMENIX.Device.DetectorArray.Constants.mimenixDetectorKey.TwoDArrayXDR"/>
+        /// <see cref="MIMENIX.Device.DetectorArray.Constants.mimenixDetectorKey.TwoDArray"/>
+        /// <see cref="MIMENIX.Device.DetectorArray.Constants.mimenixDetectorKey.Octavius_729XDR"/>
+        /// <see cref="MIMENIX.Device.DetectorArray.Constants.mimenixDetectorKey.TwoDArrayDemo"/>
         /// </exception>
         public Seven29FamilyDetectorArrayInfo(mimenixDetectorKey p_eDetectorKey)
         {
@@ -179,20 +179,20 @@ namespace MIMENIX.Device.DetectorArray
             // is ever returned.
             switch (m_eDetectorKey)
             {
-                case co.mimenixDetectorKey.STARCHECK:
-                case co.mimenixDetectorKey.I729:
-                case co.mimenixDetectorKey.I729U:
-                case co.mimenixDetectorKey.I729VP:
-                case co.mimenixDetectorKey.I729ISO:
+                case co.mimenixDetectorKey.TwoDArray:
+                case co.mimenixDetectorKey.Octavius_729:
+                case co.mimenixDetectorKey.TwoDArrayXDR:
+                case co.mimenixDetectorKey.Octavius_729XDR:
+                case co.mimenixDetectorKey.TwoDArrayDemo:
 
                     IMatrixInfo oMatrixInfo;
                     // All three processing types share the same 729-entry numbering table. Only
                     // the processed type passed in differs between the three entries.
-                    oMatrixInfo = new Seven29FamilyMatrixInfo(m_eDetectorKey, MatrixDataProcessedType.Mimenix, msro_sChamberNumberArray);
+                    oMatrixInfo = new Seven29FamilyMatrixInfo(m_eDetectorKey, MatrixDataProcessedType.Filled, msro_sChamberNumberArray);
                     // The dictionary is keyed by the DataProcessedType the matrix info reports. A
                     // second object reporting the same type would make Add throw.
                     m_oMatrixInfoDictionary.Add(oMatrixInfo.DataProcessedType, oMatrixInfo);
-                    oMatrixInfo = new Seven29FamilyMatrixInfo(m_eDetectorKey, MatrixDataProcessedType.Hardware, msro_sChamberNumberArray);
+                    oMatrixInfo = new Seven29FamilyMatrixInfo(m_eDetectorKey, MatrixDataProcessedType.Expanded, msro_sChamberNumberArray);
                     m_oMatrixInfoDictionary.Add(oMatrixInfo.DataProcessedType, oMatrixInfo);
                     oMatrixInfo = new Seven29FamilyMatrixInfo(m_eDetectorKey, MatrixDataProcessedType.Raw, msro_sChamberNumberArray);
                     m_oMatrixInfoDictionary.Add(oMatrixInfo.DataProcessedType, oMatrixInfo);
@@ -204,24 +204,24 @@ namespace MIMENIX.Device.DetectorArray
             // both switches, or it either throws here or has no matrix info.
             switch (m_eDetectorKey)
             {
-                case co.mimenixDetectorKey.I729:
+                case co.mimenixDetectorKey.Octavius_729:
                     m_bAreCorrectionsReadOnly = false;
                     break;
 
-                case co.mimenixDetectorKey.STARCHECK:
+                case co.mimenixDetectorKey.TwoDArray:
                     m_bAreCorrectionsReadOnly = false;
                     break;
 
-                case co.mimenixDetectorKey.I729U:
+                case co.mimenixDetectorKey.TwoDArrayXDR:
                     m_bAreCorrectionsReadOnly = false;
                     break;
 
-                case co.mimenixDetectorKey.I729VP:
+                case co.mimenixDetectorKey.Octavius_729XDR:
                     m_bAreCorrectionsReadOnly = false;
                     break;
 
                 // I729ISO keeps the field initialiser value, so its corrections stay read-only.
-                case co.mimenixDetectorKey.I729ISO:
+                case co.mimenixDetectorKey.TwoDArrayDemo:
                     // no choice
                     break;
 
@@ -245,7 +245,7 @@ namespace MIMENIX.Device.DetectorArray
             // The fixed STARCHECK key is only passed along as a name. The numbering table is the
             // same for every key in this family, so the result does not depend on which device
             // this instance was built for.
-            return DetectorArrayInfoHelper.GetChamberNumber(mimenixDetectorKey.STARCHECK.ToString(), COUNTOFROWS, COUNTOFCOLUMNS, msro_sChamberNumberArray, p_iRowIndex, p_iColIndex);
+            return DetectorArrayInfoHelper.GetChamberNumber(mimenixDetectorKey.TwoDArray.ToString(), COUNTOFROWS, COUNTOFCOLUMNS, msro_sChamberNumberArray, p_iRowIndex, p_iColIndex);
         }
         #endregion
 
@@ -282,8 +282,8 @@ namespace MIMENIX.Device.DetectorArray
 
             switch (p_eDataProcessedType)
             {
-                case MatrixDataProcessedType.Hardware:
-                case MatrixDataProcessedType.Mimenix:
+                case MatrixDataProcessedType.Expanded:
+                case MatrixDataProcessedType.Filled:
                 case MatrixDataProcessedType.Raw:
 
                     IMatrixInfo oMatrixInfo;
@@ -322,12 +322,12 @@ namespace MIMENIX.Device.DetectorArray
             // throw there.
             switch (p_eDataProcessedType)
             {
-                case MatrixDataProcessedType.Hardware:
-                case MatrixDataProcessedType.Mimenix:
+                case MatrixDataProcessedType.Expanded:
+                case MatrixDataProcessedType.Filled:
                 case MatrixDataProcessedType.Raw:
                     return true;
 
-                case MatrixDataProcessedType.MergeHardware:
+                case MatrixDataProcessedType.MergeRight:
                 case MatrixDataProcessedType.MergeTarget:
                 case MatrixDataProcessedType.MergeTargetRight:
                 default:
@@ -483,13 +483,13 @@ namespace MIMENIX.Device.DetectorArray
             // even though they have matrix info.
             switch (p_eDataProcessedType)
             {
-                case MatrixDataProcessedType.Hardware:
-                case MatrixDataProcessedType.MergeHardware:
+                case MatrixDataProcessedType.Expanded:
+                case MatrixDataProcessedType.MergeRight:
                 case MatrixDataProcessedType.MergeTarget:
                 case MatrixDataProcessedType.MergeTargetRight:
                     break;
 
-                case MatrixDataProcessedType.Mimenix:
+                case MatrixDataProcessedType.Filled:
                 case MatrixDataProcessedType.Raw:
                 default:
                     throw new Exception(string.Format("Can not get number of physical chambers. Type of processing {0} is not supported.", p_eDataProcessedType));
@@ -497,7 +497,7 @@ namespace MIMENIX.Device.DetectorArray
 
             switch (p_eDataProcessedType)
             {
-                case MatrixDataProcessedType.Hardware:
+                case MatrixDataProcessedType.Expanded:
                     // Hardware maps to the 729 physical chambers. The merge types return their
                     // fixed larger counts.
                     return COUNTOFCHAMBERS;
@@ -505,7 +505,7 @@ namespace MIMENIX.Device.DetectorArray
                 case MatrixDataProcessedType.MergeTargetRight:
                     return COUNTOFCHAMBERS_MERGETARGETRIGHT;
 
-                case MatrixDataProcessedType.MergeHardware:
+                case MatrixDataProcessedType.MergeRight:
                     // MergeHardware uses the constant named for merge-right. It has the same
                     // value, 1431, as MergeTarget.
                     return COUNTOFCHAMBERS_MERGERIGHT;
@@ -603,7 +603,7 @@ namespace MIMENIX.Device.DetectorArray
             // Merge types are refused before any work is done. Every other type falls through to
             // the hardware layout below.
             if (p_eMatrixDataProcessedType == MatrixDataProcessedType.MergeTarget ||
-                 p_eMatrixDataProcessedType == MatrixDataProcessedType.MergeHardware ||
+                 p_eMatrixDataProcessedType == MatrixDataProcessedType.MergeRight ||
                  p_eMatrixDataProcessedType == MatrixDataProcessedType.MergeTargetRight)
             {
                 throw new NotImplementedException();
@@ -611,7 +611,7 @@ namespace MIMENIX.Device.DetectorArray
 
             // The hardware layout is used whatever non-merge type was requested, so region
             // selection is based on the 729 physical chambers.
-            IList<IChamberInfo> oChamberInfoList = GetPhysicalChambers(MatrixDataProcessedType.Hardware);
+            IList<IChamberInfo> oChamberInfoList = GetPhysicalChambers(MatrixDataProcessedType.Expanded);
             IList<short> sInputOriginalChamberNumberList = new short[oChamberInfoList.Count];
             for (int iIndex = 0; iIndex < oChamberInfoList.Count; iIndex++)
             {
@@ -644,7 +644,7 @@ namespace MIMENIX.Device.DetectorArray
         {
             // The assert only reports a problem and does not stop execution. The design type is
             // fetched again for the helper call.
-            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.MatrixArrays);
+            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.TwoDArray);
             // The same type restrictions as GetPhysicalChambers(type) apply, so Mimenix and Raw
             // throw there.
             IList<IChamberInfo> oChamberInfoList = GetPhysicalChambers(p_eDataProcessedType);
@@ -660,7 +660,7 @@ namespace MIMENIX.Device.DetectorArray
         /// Result can be in a range from zero to result of <see cref="GetPhysicalChambersCount(MatrixDataProcessedType, RectangleF)"/>.</returns>
         public int GetNoOfPixelsCrossplaneByMatrixDataProcessedTypeForRegion(MatrixDataProcessedType p_eDataProcessedType, RectangleF p_oRegion)
         {
-            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.MatrixArrays);
+            Trace.Assert(Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.TwoDArray);
             IList<IChamberInfo> oChamberInfoList = GetPhysicalChambers(p_eDataProcessedType);
             return DetectorArrayInfoHelper.NoOfChambersCrossplaneForRegion(Conversion.GetDesignType(DetectorKey), oChamberInfoList, p_oRegion, COUNTOFCOLUMNS, COUNTOFROWS);
         }

@@ -22,10 +22,10 @@ namespace MIMENIX.Device.Electrometer
         {
             switch (p_eDeviceKey)
             {
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.NOT_CONNECTED:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.None:
                     Trace.Assert(false);
                     break;
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Simulator_Demo:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArrayDemo:
                     return true;
             }
             return false;
@@ -38,25 +38,25 @@ namespace MIMENIX.Device.Electrometer
         {
             switch (p_eDeviceKey)
             {
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.La48:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheck__Multi_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.OnView_2:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.LA48:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheck:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheckMaxi:
                     return false;
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRSSync:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.STARCHECK_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Simulator_Demo:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.devLA48:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.devSTARCHECK__Multi_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000_2D:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius4D:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArray:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheckMaxiMR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArrayXDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArrayDemo:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500MR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500XDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_3000:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500:
                     return true;
                 // These X/Y keys share the true result with the group above. Keeping them as a
                 // separate block does not change the outcome.
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.EPIdLin_2D__X:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.EPIdLin_2D__Y:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000_E__X:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000_E__Y:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_729XDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_729:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1000:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1000XDR:
                     return true;
                 default:
                     return false;
@@ -71,12 +71,12 @@ namespace MIMENIX.Device.Electrometer
         {
             switch(p_oDeviceKey)
             {
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.NOT_CONNECTED:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.La48:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Simulator_Demo:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.None:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.LA48:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArrayDemo:
                 // devLA48 is excluded here but listed as corrected in IsDataKuserCorrected, so the
                 // two corrections are decided independently per key.
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.devLA48:                
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500MR:                
                     return false;
                 default:
                     return true;
@@ -91,23 +91,23 @@ namespace MIMENIX.Device.Electrometer
         {
             switch(p_oDeviceKey)
             {
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.NOT_CONNECTED:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.La48:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Simulator_Demo:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.None:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.LA48:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArrayDemo:
                     return false;
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRSSync:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheck__Multi_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.STARCHECK_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.EPIdLin_2D__X:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.EPIdLin_2D__Y:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.devLA48:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.devSTARCHECK__Multi_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000_2D:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000_E__X:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.OnView_2:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000_E__Y:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius4D:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArray:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheckMaxiMR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheck:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArrayXDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_729XDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_729:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500MR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500XDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_3000:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1000:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheckMaxi:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1000XDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500:
                     return true;
                 default:
                     return false;
@@ -123,15 +123,15 @@ namespace MIMENIX.Device.Electrometer
         {
             switch(p_eDetectorKey)
             {
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheck__Multi_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.STARCHECK_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.EPIdLin_2D__X:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.devLA48:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.devSTARCHECK__Multi_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000_E__X:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.OnView_2:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000_E__Y:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius4D:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheck:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArrayXDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_729XDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500MR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500XDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1000:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheckMaxi:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1000XDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500:
                     return true;
                 default:
                     return false;    
@@ -147,24 +147,24 @@ namespace MIMENIX.Device.Electrometer
         {
             switch (p_eDeviceKey)
             {
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.NOT_CONNECTED:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.La48:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRSSync:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheck__Multi_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.STARCHECK_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.EPIdLin_2D__X:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.EPIdLin_2D__Y:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Simulator_Demo:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.OnView_2:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.None:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.LA48:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArray:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheckMaxiMR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheck:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArrayXDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_729XDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_729:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArrayDemo:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.StarCheckMaxi:
                     return INTERVALTIMEMS_MIN_TWODA;
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.devLA48:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.devSTARCHECK__Multi_1:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000_E__X:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000_E__Y:
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius4D:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500MR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500XDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1000:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1000XDR:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500:
                     return INTERVALTIMEMS_MIN_OD1000;
-                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.SRS1000_2D:
+                case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_3000:
                     return INTERVALTIMEMS_MIN_OD3000;
             }
             return INTERVALTIMEMS_MIN_OD3000;

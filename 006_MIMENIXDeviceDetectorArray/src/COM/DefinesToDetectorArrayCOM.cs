@@ -66,39 +66,39 @@ namespace MIMENIX.Device.DetectorArray.COM
             switch (p_eDetector)
             {
                 case mimenixDetector.mimenixLA48:
-                    return mimenixDetectorKey.mimenixKTLA48;
+                    return mimenixDetectorKey.LA48;
                 case mimenixDetector.mimenix2D729:
-                    return mimenixDetectorKey.mimenixKT2DArray729;
+                    return mimenixDetectorKey.TwoDArray;
                 case mimenixDetector.mimenix2D729X:
-                    return mimenixDetectorKey.mimenixKT2DArray729XDR;
+                    return mimenixDetectorKey.TwoDArrayXDR;
                 case mimenixDetector.mimenix2D729Demo:
-                    return mimenixDetectorKey.mimenixKT2DArray729Demo;
+                    return mimenixDetectorKey.TwoDArrayDemo;
                 case mimenixDetector.mimenixSTCheck:
-                    return mimenixDetectorKey.mimenixKTStarCheck;
+                    return mimenixDetectorKey.StarCheck;
                 case mimenixDetector.mimenixQASTAR:
-                    return mimenixDetectorKey.mimenixKTStarCheckMaxi;
+                    return mimenixDetectorKey.StarCheckMaxi;
                 case mimenixDetector.mimenixEPIDdose1000SRDemo:
-                    return mimenixDetectorKey.mimenixKTEpidDose1000SRDemo;
+                    return mimenixDetectorKey.StarCheckMaxiMR;
                 case mimenixDetector.mimenixOctavius1D:
-                    return mimenixDetectorKey.mimenixKTOctavius729;
+                    return mimenixDetectorKey.Octavius_729;
                 case mimenixDetector.mimenixOctavius1DX:
-                    return mimenixDetectorKey.mimenixKTOctavius729XDR;
+                    return mimenixDetectorKey.Octavius_729XDR;
                 case mimenixDetector.mimenixOCTAVIUS_1000:
-                    return mimenixDetectorKey.mimenixKTOCTAVIUS_1000;
+                    return mimenixDetectorKey.Octavius_1000;
                 case mimenixDetector.mimenixOCTAVIUS_1000Demo:
-                    return mimenixDetectorKey.mimenixKTOCTAVIUS_1000Demo;
+                    return mimenixDetectorKey.Octavius_1000XDR;
                 case mimenixDetector.mimenixSUN729:
-                    return mimenixDetectorKey.mimenixKTSun729;
+                    return mimenixDetectorKey.Octavius_1500;
                 case mimenixDetector.mimenixSUN977:
-                    return mimenixDetectorKey.mimenixKTSun977;
+                    return mimenixDetectorKey.Octavius_1500XDR;
                 case mimenixDetector.mimenixSUN1024:
-                    return mimenixDetectorKey.mimenixKTSUN1024;
+                    return mimenixDetectorKey.Octavius_1500MR;
                 case mimenixDetector.mimenixSUN1155:
-                    return mimenixDetectorKey.mimenixKTSun1155;
+                    return mimenixDetectorKey.Octavius_3000;
                 // Unlisted detectors give mimenixNoDevice, which then feeds
                 // Conversion.GetDesignType and GetCategory below.
                 default:
-                    return mimenixDetectorKey.mimenixNoDevice;
+                    return mimenixDetectorKey.None;
             }
         }
 
@@ -122,29 +122,29 @@ namespace MIMENIX.Device.DetectorArray.COM
             switch (p_eScanDevice)
             {
                 case mimenixScanDevice.mimenixScanMP1D:
-                    return mimenixDetectorDesignType.mimenixDDLine;
+                    return mimenixDetectorDesignType.LA48;
                 case mimenixScanDevice.mimenixScanMP2DPlus:
                 case mimenixScanDevice.mimenixScanOctavius:
                 case mimenixScanDevice.mimenixScanOctavius1D:
-                    return mimenixDetectorDesignType.mimenixDDMatrix;
+                    return mimenixDetectorDesignType.TwoDArray;
                 case mimenixScanDevice.mimenixScanQAPlus1000:
-                    return mimenixDetectorDesignType.mimenixDDCross;
+                    return mimenixDetectorDesignType.StarCheck;
                 case mimenixScanDevice.mimenixScanQAPlusMaxi:
                 case mimenixScanDevice.mimenixScanEpidDose1000SR:
-                    return mimenixDetectorDesignType.mimenixDDMatrix2;
+                    return mimenixDetectorDesignType.StarCheckMaxi;
                 case mimenixScanDevice.mimenixScanOctavius1D1000:
                 case mimenixScanDevice.mimenixScanOctavius1D1000Demo:
-                    return mimenixDetectorDesignType.mimenixDDMatrix2B;
+                    return mimenixDetectorDesignType.Octavius_1000;
                 case mimenixScanDevice.mimenixScanSUN729:
                 case mimenixScanDevice.mimenixScanSUN1024:
                 case mimenixScanDevice.mimenixScanSUN977:
-                    return mimenixDetectorDesignType.mimenixDDFlex;
+                    return mimenixDetectorDesignType.Octavius_1500;
                 case mimenixScanDevice.mimenixScanSUN1155:
-                    return mimenixDetectorDesignType.mimenixDDProfile;
+                    return mimenixDetectorDesignType.Octavius_3000;
                 // Scan devices not listed, such as mimenixScanMP2DCurved, mimenixScanOctavius1DX
                 // and mimenixScanNone, give UndefinedDesignType.
                 default:
-                    return mimenixDetectorDesignType.UndefinedDesignType;
+                    return mimenixDetectorDesignType.None;
             }
         }
 

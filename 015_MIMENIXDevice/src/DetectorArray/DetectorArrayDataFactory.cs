@@ -42,8 +42,8 @@ namespace MIMENIX.Device.DetectorArray
          // && binds tighter than ||, so the test reads FastMode, or MovieMode with one profile per
          // interval, or any LA48. An LA48 therefore always selects CreateFromProfile, whatever the
          // measurement mode and profile count.
-         if (p_eMeasType == mimenixDetectorMeasMode.FastMode || 
-            (p_eMeasType == mimenixDetectorMeasMode.MovieMode && p_iProfilesPerIntervalCount == 1 || p_bIsLA48Used))
+         if (p_eMeasType == mimenixDetectorMeasMode.Fast || 
+            (p_eMeasType == mimenixDetectorMeasMode.Movie && p_iProfilesPerIntervalCount == 1 || p_bIsLA48Used))
          {
             // In debug builds the assertion reports when a fast-mode or LA48 case arrives with
             // more than one profile. Execution still continues and returns CreateFromProfile, so a
@@ -51,8 +51,8 @@ namespace MIMENIX.Device.DetectorArray
             Trace.Assert(p_iProfilesPerIntervalCount == 1, "Fast mode data/ LA48 data is expected to consist of one profile.");
             return mimenixFactoryMemberToUse.CreateFromProfile;
          }
-         else if (p_eMeasType == mimenixDetectorMeasMode.MovieMode ||
-            (p_eMeasType == mimenixDetectorMeasMode.IntegrateMode && p_iProfilesPerIntervalCount == 4))
+         else if (p_eMeasType == mimenixDetectorMeasMode.Movie ||
+            (p_eMeasType == mimenixDetectorMeasMode.Standard && p_iProfilesPerIntervalCount == 4))
          {
             // Plain movie mode with a profile count other than one lands here. So does integrate
             // mode, but only with exactly four profiles per interval.
@@ -200,8 +200,8 @@ namespace MIMENIX.Device.DetectorArray
       {
          // This produces an empty placeholder with no value sets. Its zero times, default
          // DateTime, undefined detector key and NoMode mark it as carrying no measurement.
-         return new DetectorArrayDataFull(null, null, null, null, default(float?), mimenixDetectorKey.DetectorArrayUndefined, (float)0, default(DateTime), 0, (float)0, (float)0,
-             mimenixDetectorProfileDirections.pdNoDirection, mimenixDetectorMeasMode.NoMode, mimenixDetectorMeasPreset.IntegrateDefault, mimenixDetectorInclinometer.Disabled, mimenixLA48Orientation.GantryBasedLA48, mimenixDetectorElectrometer.Unknown);
+         return new DetectorArrayDataFull(null, null, null, null, default(float?), mimenixDetectorKey.None, (float)0, default(DateTime), 0, (float)0, (float)0,
+             mimenixDetectorProfileDirections.None, mimenixDetectorMeasMode.None, mimenixDetectorMeasPreset.None, mimenixDetectorInclinometer.None, mimenixLA48Orientation.None, mimenixDetectorElectrometer.None);
       }
 
       /// <summary>
@@ -217,28 +217,28 @@ namespace MIMENIX.Device.DetectorArray
          // Only data types flagged as available on the source are copied. A type missing from
          // AvailableDataTypes stays null in the copy even if a modifier was supplied.
          ChamberValues<float> lValues = null;
-         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.ChargeStream))
+         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Dose))
          {
             // A null modifier is replaced by identity, so the values are copied unchanged. The
             // modifier is applied per value, e.g. v => v * 2 turns 1.5 into 3.
             Func<float, float> lDoseModifier = p_oDoseModifier ?? new Func<float, float>(v => (v));
-            lValues = new ChamberValues<float>(p_oDetectorArrayData.GetStreamData(mimenixDetectorDataTypes.ChargeStream).Select(lDoseModifier));
+            lValues = new ChamberValues<float>(p_oDetectorArrayData.GetStreamData(mimenixDetectorDataTypes.Dose).Select(lDoseModifier));
          }
 
          ChamberValues<float> lRates = null;
-         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.ChargeStreamRate))
+         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Doserate))
          {
             // The same identity fallback applies to dose rate values.
             Func<float, float> lRateModified = p_oDoseRateModifier ?? new Func<float, float>(v => (v));
-            lRates = new ChamberValues<float>(p_oDetectorArrayData.GetStreamData(mimenixDetectorDataTypes.ChargeStreamRate).Select(lRateModified));
+            lRates = new ChamberValues<float>(p_oDetectorArrayData.GetStreamData(mimenixDetectorDataTypes.Doserate).Select(lRateModified));
          }
 
          ChamberValues<float> lInts = null;
-         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.ChargeIntervalRate))
+         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DosePerInterval))
          {
             // The same identity fallback applies to interval values.
             Func<float, float> lIntervaModified = p_oDoseIntervalModifier ?? new Func<float, float>(v => (v));
-            lInts = new ChamberValues<float>(p_oDetectorArrayData.GetStreamData(mimenixDetectorDataTypes.ChargeIntervalRate).Select(lIntervaModified));
+            lInts = new ChamberValues<float>(p_oDetectorArrayData.GetStreamData(mimenixDetectorDataTypes.DosePerInterval).Select(lIntervaModified));
          }
 
          // This path builds DetectorArrayDataFull directly and skips Create, so the three sets are
@@ -267,24 +267,24 @@ namespace MIMENIX.Device.DetectorArray
          // replacement value set. They can therefore change the number of values, not only each
          // value.
          IEnumerable<float> lValues = null;
-         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.ChargeStream))
+         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Dose))
          {
             // Without a modifier, the source's own stream data for that type is used.
-            Func<DetectorArrayData, IEnumerable<float>> lDoseModifier = p_oDoseModifier ?? new Func<DetectorArrayData, IEnumerable<float>>(v => v.GetStreamData(mimenixDetectorDataTypes.ChargeStream));
+            Func<DetectorArrayData, IEnumerable<float>> lDoseModifier = p_oDoseModifier ?? new Func<DetectorArrayData, IEnumerable<float>>(v => v.GetStreamData(mimenixDetectorDataTypes.Dose));
             lValues = lDoseModifier(p_oDetectorArrayData);
          }
 
          IEnumerable<float> lRates = null;
-         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.ChargeStreamRate))
+         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Doserate))
          {
-            Func<DetectorArrayData, IEnumerable<float>> lRateModified = p_oDoseRateModifier ?? new Func<DetectorArrayData, IEnumerable<float>>(v => v.GetStreamData(mimenixDetectorDataTypes.ChargeStreamRate));
+            Func<DetectorArrayData, IEnumerable<float>> lRateModified = p_oDoseRateModifier ?? new Func<DetectorArrayData, IEnumerable<float>>(v => v.GetStreamData(mimenixDetectorDataTypes.Doserate));
             lRates = lRateModified(p_oDetectorArrayData);
          }
 
          IEnumerable<float> lInts = null;
-         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.ChargeIntervalRate))
+         if (p_oDetectorArrayData.AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DosePerInterval))
          {
-            Func<DetectorArrayData, IEnumerable<float>> lIntervaModified = p_oDoseIntervalModifier ?? new Func<DetectorArrayData, IEnumerable<float>>(v => v.GetStreamData(mimenixDetectorDataTypes.ChargeIntervalRate));
+            Func<DetectorArrayData, IEnumerable<float>> lIntervaModified = p_oDoseIntervalModifier ?? new Func<DetectorArrayData, IEnumerable<float>>(v => v.GetStreamData(mimenixDetectorDataTypes.DosePerInterval));
             lInts = lIntervaModified(p_oDetectorArrayData);
          }
 
@@ -349,9 +349,9 @@ namespace MIMENIX.Device.DetectorArray
       {
          // Exactly one slot is filled, matching the DataType of the profile set. A DataType
          // outside the three charge types leaves all three slots null.
-         IProfilesData lDoseValues = p_oValues.DataType == mimenixDetectorDataTypes.ChargeStream ? p_oValues : null;
-         IProfilesData lDoseRateValues = p_oValues.DataType == mimenixDetectorDataTypes.ChargeStreamRate ? p_oValues : null;
-         IProfilesData lDoseIntervalValues = p_oValues.DataType == mimenixDetectorDataTypes.ChargeIntervalRate ? p_oValues : null;
+         IProfilesData lDoseValues = p_oValues.DataType == mimenixDetectorDataTypes.Dose ? p_oValues : null;
+         IProfilesData lDoseRateValues = p_oValues.DataType == mimenixDetectorDataTypes.Doserate ? p_oValues : null;
+         IProfilesData lDoseIntervalValues = p_oValues.DataType == mimenixDetectorDataTypes.DosePerInterval ? p_oValues : null;
          // The detector key and measurement mode come from the profile set itself, not from the
          // caller.
          return new DetectorArrayDataProfiles(lDoseValues, lDoseRateValues, lDoseIntervalValues,
@@ -380,8 +380,8 @@ namespace MIMENIX.Device.DetectorArray
          // interval. Only when all three are null do they fall back to undefined and NoMode. Sets
          // that disagree are not reconciled; the earlier one wins.
          mimenixDetectorKey lDetectorKey = p_oDoseValues != null ? p_oDoseValues.DetectorKey : p_oDoseRateValues != null ? p_oDoseRateValues.DetectorKey : 
-            p_oDoseIntervalValues != null ? p_oDoseIntervalValues.DetectorKey : mimenixDetectorKey.DetectorArrayUndefined;
-         mimenixDetectorMeasMode lDetectorMeasMode = p_oDoseValues != null ? p_oDoseValues.MeasMode : p_oDoseRateValues != null ? p_oDoseRateValues.MeasMode : p_oDoseIntervalValues != null ? p_oDoseIntervalValues.MeasMode : mimenixDetectorMeasMode.NoMode;
+            p_oDoseIntervalValues != null ? p_oDoseIntervalValues.DetectorKey : mimenixDetectorKey.None;
+         mimenixDetectorMeasMode lDetectorMeasMode = p_oDoseValues != null ? p_oDoseValues.MeasMode : p_oDoseRateValues != null ? p_oDoseRateValues.MeasMode : p_oDoseIntervalValues != null ? p_oDoseIntervalValues.MeasMode : mimenixDetectorMeasMode.None;
          return new DetectorArrayDataProfiles(p_oDoseValues, p_oDoseRateValues, p_oDoseIntervalValues,
             p_oDeactivatedChambers, lDetectorKey, p_fMeasTime, p_oMeasDateTime, p_iMeasTickCount, p_fIntervalTime, p_fGantryAngle, lDetectorMeasMode, p_eInclinometer, p_eElectrometer);
       }

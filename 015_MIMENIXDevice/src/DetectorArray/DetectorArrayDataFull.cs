@@ -36,7 +36,7 @@ namespace MIMENIX.Device.DetectorArray {
 		/// <param name="p_iMeasTickCount">A <see cref="M:System.Environment.TickCount" /> value to allow measurement of the time between two measurements.</param>
 		/// <param name="p_fIntervalTime">The interval that the dose rates were averaged over.</param>
 		/// <param name="p_fGantryAngle">The gantry angle.</param>
-		/// <param name="p_eDataSubSet">Denotes which directions were measured with the <see cref="F:MIMENIX.Device.DetectorArray.mimenixDetectorMeasMode.ProfileMap"/> measurement mode.</param>
+		/// <param name="p_eDataSubSet">Denotes which directions were measured with the <see cref="F:MIMENIX.Device.DetectorArray.mimenixDetectorMeasMode.Fast"/> measurement mode.</param>
 		/// <param name="p_eMeasType">The type of the measurement mode.</param>
 		/// <param name="p_eMeasPreset">The measurement preset.</param>
 		/// <param name="p_eInclinometerType">Used inclinometer type (internal / external).</param>
@@ -82,12 +82,12 @@ namespace MIMENIX.Device.DetectorArray {
 				m_oStream[mimenixDetectorDataTypes.Dose] = p_oDoseValues;
 			}
 			if (p_oDoseRateValues != null) {
-				AvailableDataTypes |= mimenixDetectorDataTypes.DoseRate;
-				m_oStream[mimenixDetectorDataTypes.DoseRate] = p_oDoseRateValues;
+				AvailableDataTypes |= mimenixDetectorDataTypes.Doserate;
+				m_oStream[mimenixDetectorDataTypes.Doserate] = p_oDoseRateValues;
 			}
 			if (p_oDoseIntervalValues != null) {
-				AvailableDataTypes |= mimenixDetectorDataTypes.DoseInterval;
-				m_oStream[mimenixDetectorDataTypes.DoseInterval] = p_oDoseIntervalValues;
+				AvailableDataTypes |= mimenixDetectorDataTypes.DosePerInterval;
+				m_oStream[mimenixDetectorDataTypes.DosePerInterval] = p_oDoseIntervalValues;
 			}
 			m_fCenterChamberInterpolationThresholdInPercent = p_fCenterChamberInterpolationThresholdInPercent;
 			Init();
@@ -112,18 +112,18 @@ namespace MIMENIX.Device.DetectorArray {
 				switch (DetectorKey) {
 				case mimenixDetectorKey.LA48:
 				case mimenixDetectorKey.StarCheck:
-				case mimenixDetectorKey.StarCheckVero:
-				case mimenixDetectorKey.StarCheckMaxiArray:
+				case mimenixDetectorKey.StarCheckMaxiMR:
+				case mimenixDetectorKey.StarCheckMaxi:
 					return false;
 				default:
 					switch (MeasMode) {
-					case mimenixDetectorMeasMode.LeafSequence:
-					case mimenixDetectorMeasMode.ProfileMap:
-					case mimenixDetectorMeasMode.ProfileXZ:
-					case mimenixDetectorMeasMode.ProfileXY:
+					case mimenixDetectorMeasMode.Movie:
+					case mimenixDetectorMeasMode.Fast:
+					case mimenixDetectorMeasMode.Startup:
+					case mimenixDetectorMeasMode.None:
 						return false;
 					// ProfileCross falls through to the default and is judged only by DataSubSet.
-					case mimenixDetectorMeasMode.ProfileCross: //StarCheckMaxi uses only a single X and one Z profile
+					case mimenixDetectorMeasMode.Standard: //StarCheckMaxi uses only a single X and one Z profile
 					default:
 						// Any profile subset means only some directions were measured, so no
 						// complete matrix or stream exists.
@@ -140,12 +140,12 @@ namespace MIMENIX.Device.DetectorArray {
 		public override bool IsStreamDataAvailable {
 			get {
 				switch (MeasMode) {
-				case mimenixDetectorMeasMode.LeafSequence:
-				case mimenixDetectorMeasMode.ProfileMap:
-				case mimenixDetectorMeasMode.ProfileXZ:
-				case mimenixDetectorMeasMode.ProfileXY:
+				case mimenixDetectorMeasMode.Movie:
+				case mimenixDetectorMeasMode.Fast:
+				case mimenixDetectorMeasMode.Startup:
+				case mimenixDetectorMeasMode.None:
 					return false;
-				case mimenixDetectorMeasMode.ProfileCross: //StarCheckMaxi uses only a single X and one Z profile
+				case mimenixDetectorMeasMode.Standard: //StarCheckMaxi uses only a single X and one Z profile
 				default:
 					if (DataSubSet != mimenixDetectorProfileDirections.None) {
 						return false;
@@ -192,19 +192,19 @@ namespace MIMENIX.Device.DetectorArray {
 				throw new ArgumentException("The data does not contain values for the given dose type.");
 			}
 			switch (DetectorKey) {
-			case mimenixDetectorKey.Octavius729:
-			case mimenixDetectorKey.DQA3:
-			case mimenixDetectorKey.Octavius:
-			case mimenixDetectorKey.Octavius4DPhantom:
-			case mimenixDetectorKey.DMatrix:
-			case mimenixDetectorKey.Octavius1000SRS:
+			case mimenixDetectorKey.Octavius_729:
+			case mimenixDetectorKey.TwoDArray:
+			case mimenixDetectorKey.TwoDArrayXDR:
+			case mimenixDetectorKey.TwoDArrayDemo:
+			case mimenixDetectorKey.Octavius_729XDR:
+			case mimenixDetectorKey.Octavius_3000:
 				// These models wrap this object directly, with no builder.
 				return new MatrixData(this, p_eDoseType);
-			case mimenixDetectorKey.D1500:
-			case mimenixDetectorKey.D1600:
-			case mimenixDetectorKey.D1600VERO:
-			case mimenixDetectorKey.D1557:
-			case mimenixDetectorKey.D1559:
+			case mimenixDetectorKey.Octavius_1000:
+			case mimenixDetectorKey.Octavius_1000XDR:
+			case mimenixDetectorKey.Octavius_1500:
+			case mimenixDetectorKey.Octavius_1500XDR:
+			case mimenixDetectorKey.Octavius_1500MR:
 				// These detector models go through the cached builder, which produces an
 				// interpolated matrix.
 				return GetMatrixBuilderData(p_eDoseType, MatrixInterpolation.Interpolated);
@@ -221,7 +221,7 @@ namespace MIMENIX.Device.DetectorArray {
 
 		/// <inheritdoc />
 		public override IProfilesData GetProfilesData(mimenixDetectorDataTypes p_eDoseType) {
-			return GetProfilesData(p_eDoseType, mimenixDetectorProfilesType.CrossProfile);
+			return GetProfilesData(p_eDoseType, mimenixDetectorProfilesType.All);
 		}
 
 		/// <inheritdoc />
@@ -230,11 +230,11 @@ namespace MIMENIX.Device.DetectorArray {
 				throw new ArgumentException("The data does not contain values for the given dose type.");
 			}
 			switch (DetectorKey) {
-			case mimenixDetectorKey.D1500:
-			case mimenixDetectorKey.D1600:
-			case mimenixDetectorKey.D1600VERO:
-			case mimenixDetectorKey.D1557:
-			case mimenixDetectorKey.D1559:
+			case mimenixDetectorKey.Octavius_1000:
+			case mimenixDetectorKey.Octavius_1000XDR:
+			case mimenixDetectorKey.Octavius_1500:
+			case mimenixDetectorKey.Octavius_1500XDR:
+			case mimenixDetectorKey.Octavius_1500MR:
 				var oMatrixData = GetMatrixBuilderData(p_eDoseType, MatrixInterpolation.None);
 				// These profiles come from the non-interpolated builder matrix, so no centre
 				// chamber interpolation threshold is passed.
@@ -257,7 +257,7 @@ namespace MIMENIX.Device.DetectorArray {
 			if (!AvailableDataTypes.HasFlag(p_eDoseType)) {
 				throw new ArgumentException("The data does not contain values for the given dose type.");
 			}
-			if (MeasMode == mimenixDetectorMeasMode.ProfileMap) {
+			if (MeasMode == mimenixDetectorMeasMode.Fast) {
 				// A ProfileMap measurement holds only the single direction given by DataSubSet,
 				// and only at offset 0.
 				if (p_fOffset != 0) {
@@ -270,19 +270,19 @@ namespace MIMENIX.Device.DetectorArray {
 			switch (DetectorKey) {
 			case mimenixDetectorKey.StarCheck: //(there are no 45 deg profiles for StarCheck)
 				return StarCheckProfilesExtractor.GetProfile(this, p_eDoseType, p_eProfileType, p_fOffset, m_fCenterChamberInterpolationThresholdInPercent);
-			case mimenixDetectorKey.StarCheckMaxiArray:
-			case mimenixDetectorKey.StarCheckVero:
+			case mimenixDetectorKey.StarCheckMaxi:
+			case mimenixDetectorKey.StarCheckMaxiMR:
 				return StarCheckMaxiProfilesExtractor.GetProfile(this, p_eDoseType, p_eProfileType, p_fOffset);
 			case mimenixDetectorKey.LA48:
 				return LA48ProfilesExtractor.GetProfile(this, p_eDoseType, p_eProfileType, p_fOffset);
 
-			case mimenixDetectorKey.D1500:
-			case mimenixDetectorKey.D1600:
-			case mimenixDetectorKey.D1600VERO:
-			case mimenixDetectorKey.D1557:
-			case mimenixDetectorKey.D1559:
+			case mimenixDetectorKey.Octavius_1000:
+			case mimenixDetectorKey.Octavius_1000XDR:
+			case mimenixDetectorKey.Octavius_1500:
+			case mimenixDetectorKey.Octavius_1500XDR:
+			case mimenixDetectorKey.Octavius_1500MR:
 				// Detector profiles are built from the non-interpolated matrix in GetProfilesData.
-				var oInterpolatedProfiles = (ProfilesData)GetProfilesData(p_eDoseType, mimenixDetectorProfilesType.DetectorProfiles);
+				var oInterpolatedProfiles = (ProfilesData)GetProfilesData(p_eDoseType, mimenixDetectorProfilesType.AdditionalDiagonals);
 				// Offsets are floats, so a tolerance of 0.01 is used instead of exact equality.
 				// Returns null when no profile of that direction and offset exists.
 				return oInterpolatedProfiles.FirstOrDefault(p => p != null && p.Direction == p_eProfileType && Math.Abs(p.Offset - p_fOffset) < 0.01);
@@ -293,23 +293,23 @@ namespace MIMENIX.Device.DetectorArray {
 
 		/// <inheritdoc />
 		public override void SmoothDataStarCheckMaxi() {
-			if (DetectorKey != mimenixDetectorKey.StarCheckMaxiArray && DetectorKey != mimenixDetectorKey.StarCheckVero) {
-				throw new NotSupportedException(string.Format("Invalid detector key {0}, {1} expected.", DetectorKey, mimenixDetectorKey.StarCheckMaxiArray));
+			if (DetectorKey != mimenixDetectorKey.StarCheckMaxi && DetectorKey != mimenixDetectorKey.StarCheckMaxiMR) {
+				throw new NotSupportedException(string.Format("Invalid detector key {0}, {1} expected.", DetectorKey, mimenixDetectorKey.StarCheckMaxi));
 			}
 			// All three dose types are read here, so each must be present in the stream. Each call
 			// replaces only its own type, so smoothing DoseRate afterwards still reads the raw
 			// DoseRate values, not smoothed Dose values.
 			SetValues(CreateSmoothedStarCheckMaxiProfiles(this, mimenixDetectorDataTypes.Dose), mimenixDetectorDataTypes.Dose);
-			SetValues(CreateSmoothedStarCheckMaxiProfiles(this, mimenixDetectorDataTypes.DoseRate), mimenixDetectorDataTypes.DoseRate);
-			SetValues(CreateSmoothedStarCheckMaxiProfiles(this, mimenixDetectorDataTypes.DoseInterval), mimenixDetectorDataTypes.DoseInterval);
+			SetValues(CreateSmoothedStarCheckMaxiProfiles(this, mimenixDetectorDataTypes.Doserate), mimenixDetectorDataTypes.Doserate);
+			SetValues(CreateSmoothedStarCheckMaxiProfiles(this, mimenixDetectorDataTypes.DosePerInterval), mimenixDetectorDataTypes.DosePerInterval);
 		}
 		#endregion // Implementation of ArrayData
 
 		private IEnumerable<float> CreateSmoothedStarCheckMaxiProfiles(DetectorArrayData p_oData, mimenixDetectorDataTypes p_eDataType) {
-			var profile0Pos = StarCheckMaxiProfilesExtractor.GetProfile(p_oData, p_eDataType, mimenixDetectorProfileDirections.XPos, 0);
-			var profile0Neg = StarCheckMaxiProfilesExtractor.GetProfile(p_oData, p_eDataType, mimenixDetectorProfileDirections.XNeg, 0);
-			var profilePhiPos = StarCheckMaxiProfilesExtractor.GetProfile(p_oData, p_eDataType, mimenixDetectorProfileDirections.DiagPos, 0);
-			var profilePhiNeg = StarCheckMaxiProfilesExtractor.GetProfile(p_oData, p_eDataType, mimenixDetectorProfileDirections.DiagNeg, 0);
+			var profile0Pos = StarCheckMaxiProfilesExtractor.GetProfile(p_oData, p_eDataType, mimenixDetectorProfileDirections.LR, 0);
+			var profile0Neg = StarCheckMaxiProfilesExtractor.GetProfile(p_oData, p_eDataType, mimenixDetectorProfileDirections.TG, 0);
+			var profilePhiPos = StarCheckMaxiProfilesExtractor.GetProfile(p_oData, p_eDataType, mimenixDetectorProfileDirections.TL_GR, 0);
+			var profilePhiNeg = StarCheckMaxiProfilesExtractor.GetProfile(p_oData, p_eDataType, mimenixDetectorProfileDirections.TR_GL, 0);
 
 			// Note that the smoothing algorithm only works on continuous data. Therefore, we cannot smooth the whole X profile because the central chamber
 			// is shared by Z+ and Z-. Likewise for the phi profiles.
@@ -392,11 +392,11 @@ namespace MIMENIX.Device.DetectorArray {
 			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Dose)) {
 				bResult &= m_oStream[mimenixDetectorDataTypes.Dose] == p_oData.m_oStream[mimenixDetectorDataTypes.Dose];
 			}
-			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DoseRate)) {
-				bResult &= m_oStream[mimenixDetectorDataTypes.DoseRate] == p_oData.m_oStream[mimenixDetectorDataTypes.DoseRate];
+			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Doserate)) {
+				bResult &= m_oStream[mimenixDetectorDataTypes.Doserate] == p_oData.m_oStream[mimenixDetectorDataTypes.Doserate];
 			}
-			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DoseInterval)) {
-				bResult &= m_oStream[mimenixDetectorDataTypes.DoseInterval] == p_oData.m_oStream[mimenixDetectorDataTypes.DoseInterval];
+			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DosePerInterval)) {
+				bResult &= m_oStream[mimenixDetectorDataTypes.DosePerInterval] == p_oData.m_oStream[mimenixDetectorDataTypes.DosePerInterval];
 			}
 			// Lifted nullable comparison: two nulls are equal, and null versus any number is
 			// unequal.
@@ -418,11 +418,11 @@ namespace MIMENIX.Device.DetectorArray {
 			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Dose)) {
 				hash = hash * 569 + m_oStream[mimenixDetectorDataTypes.Dose].GetHashCode();
 			}
-			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DoseRate)) {
-				hash = hash * 569 + m_oStream[mimenixDetectorDataTypes.DoseRate].GetHashCode();
+			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Doserate)) {
+				hash = hash * 569 + m_oStream[mimenixDetectorDataTypes.Doserate].GetHashCode();
 			}
-			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DoseInterval)) {
-				hash = hash * 569 + m_oStream[mimenixDetectorDataTypes.DoseInterval].GetHashCode();
+			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DosePerInterval)) {
+				hash = hash * 569 + m_oStream[mimenixDetectorDataTypes.DosePerInterval].GetHashCode();
 			}
 			// A null threshold contributes 0, since the hash code of an empty Nullable is 0.
 			hash = hash * 569 + m_fCenterChamberInterpolationThresholdInPercent.GetHashCode();

@@ -57,8 +57,8 @@ namespace MIMENIX.Device.DetectorArray
                 if (p_oDoseRateValues.Count == 0)
                     throw new ArgumentException("Profiles cannot be empty.");
 
-                if (p_oDoseRateValues.DataType != mimenixDetectorDataTypes.DoseRate)
-                    throw new ArgumentException(string.Format("Wrong dose type of profile data, {0}", mimenixDetectorDataTypes.DoseRate));
+                if (p_oDoseRateValues.DataType != mimenixDetectorDataTypes.Doserate)
+                    throw new ArgumentException(string.Format("Wrong dose type of profile data, {0}", mimenixDetectorDataTypes.Doserate));
 
                 if (p_eDataSubSet != p_oDoseRateValues.Direction)
                 {
@@ -82,7 +82,7 @@ namespace MIMENIX.Device.DetectorArray
             }
             if (p_oDoseRateValues != null)
             {
-                AvailableDataTypes |= mimenixDetectorDataTypes.DoseRate;
+                AvailableDataTypes |= mimenixDetectorDataTypes.Doserate;
                 m_oDoseRateProfile = p_oDoseRateValues;
             }  
         }
@@ -143,7 +143,7 @@ namespace MIMENIX.Device.DetectorArray
         /// <inheritdoc/>
         public override IProfilesData GetProfilesData(mimenixDetectorDataTypes p_eDoseType)
         {
-            return GetProfilesData(p_eDoseType, mimenixDetectorProfilesType.Local);
+            return GetProfilesData(p_eDoseType, mimenixDetectorProfilesType.Base);
         }
 
         /// <inheritdoc/>
@@ -194,9 +194,9 @@ namespace MIMENIX.Device.DetectorArray
             {
                 case mimenixDetectorDataTypes.Dose:
                     return m_oDoseProfile;
-                case mimenixDetectorDataTypes.DoseRate:
+                case mimenixDetectorDataTypes.Doserate:
                     return m_oDoseRateProfile;
-                case mimenixDetectorDataTypes.DoseInterval:
+                case mimenixDetectorDataTypes.DosePerInterval:
                     throw new ArgumentException(string.Format("Wrong dose type. Only profiles with type dose/doserate available."));
             }
             // Reached only for a type outside the three handled cases.
@@ -245,7 +245,7 @@ namespace MIMENIX.Device.DetectorArray
             {
                 bEqual &= m_oDoseProfile.Equals(p_oData.m_oDoseProfile);
             }
-            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DoseRate))
+            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Doserate))
             {
                 bEqual &= m_oDoseRateProfile.Equals(p_oData.m_oDoseRateProfile);
             }
@@ -266,7 +266,7 @@ namespace MIMENIX.Device.DetectorArray
             {
                 iHash = (iHash * 491) + m_oDoseProfile.GetHashCode();
             }
-            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DoseRate))
+            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Doserate))
             {
                 iHash = (iHash * 491) + m_oDoseRateProfile.GetHashCode();
             }

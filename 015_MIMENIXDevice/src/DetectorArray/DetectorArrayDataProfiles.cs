@@ -34,7 +34,7 @@ namespace MIMENIX.Device.DetectorArray
                                           mimenixDetectorInclinometer p_eInclinometer,
                                           mimenixDetectorElectrometer p_eElectrometer)
             : base(p_oDeactivatedChambers, p_eDetectorKey, p_fMeasTime, p_oMeasDateTime, p_iMeasTickCount, p_fIntervalTime, p_fGantryAngle, 
-            mimenixDetectorProfileDirections.AllFourProfiles, p_eMeasType, mimenixDetectorMeasPreset.None, p_eInclinometer, mimenixLA48Orientation.None, p_eElectrometer)
+            mimenixDetectorProfileDirections.LR | mimenixDetectorProfileDirections.TG | mimenixDetectorProfileDirections.TL_GR | mimenixDetectorProfileDirections.TR_GL, p_eMeasType, mimenixDetectorMeasPreset.None, p_eInclinometer, mimenixLA48Orientation.None, p_eElectrometer)
         {
             // Every set is validated before any state is written, so a bad argument leaves no
             // partly filled profile map.
@@ -44,11 +44,11 @@ namespace MIMENIX.Device.DetectorArray
             }
             if (p_oDoseRateValues != null)
             {
-                CheckProfiles(p_oDoseRateValues, mimenixDetectorDataTypes.DoseRate);
+                CheckProfiles(p_oDoseRateValues, mimenixDetectorDataTypes.Doserate);
             }
             if (p_oDoseIntervalValues != null)
             {
-                CheckProfiles(p_oDoseIntervalValues, mimenixDetectorDataTypes.DoseInterval);
+                CheckProfiles(p_oDoseIntervalValues, mimenixDetectorDataTypes.DosePerInterval);
             }
             AvailableDataTypes = mimenixDetectorDataTypes.None;
             // Normal dose profiles
@@ -59,13 +59,13 @@ namespace MIMENIX.Device.DetectorArray
             }
             if (p_oDoseRateValues != null)
             {
-                AvailableDataTypes |= mimenixDetectorDataTypes.DoseRate;
-                m_oProfiles[mimenixDetectorDataTypes.DoseRate] = p_oDoseRateValues;
+                AvailableDataTypes |= mimenixDetectorDataTypes.Doserate;
+                m_oProfiles[mimenixDetectorDataTypes.Doserate] = p_oDoseRateValues;
             }
             if (p_oDoseIntervalValues != null)
             {
-                AvailableDataTypes |= mimenixDetectorDataTypes.DoseInterval;
-                m_oProfiles[mimenixDetectorDataTypes.DoseInterval] = p_oDoseIntervalValues;
+                AvailableDataTypes |= mimenixDetectorDataTypes.DosePerInterval;
+                m_oProfiles[mimenixDetectorDataTypes.DosePerInterval] = p_oDoseIntervalValues;
             }
         }
 
@@ -88,19 +88,19 @@ namespace MIMENIX.Device.DetectorArray
                 throw new ArgumentException(string.Format(
                     "Wrong number of {0} profiles, 4 profiles expected.", p_eType));
             }
-            if (!p_oProfiles.Any(p => p.Direction == mimenixDetectorProfileDirections.Left)
-                || !p_oProfiles.Any(p => p.Direction == mimenixDetectorProfileDirections.Up)
-                || !p_oProfiles.Any(p => p.Direction == mimenixDetectorProfileDirections.Right)
-                || !p_oProfiles.Any(p => p.Direction == mimenixDetectorProfileDirections.Down))
+            if (!p_oProfiles.Any(p => p.Direction == mimenixDetectorProfileDirections.LR)
+                || !p_oProfiles.Any(p => p.Direction == mimenixDetectorProfileDirections.TG)
+                || !p_oProfiles.Any(p => p.Direction == mimenixDetectorProfileDirections.TL_GR)
+                || !p_oProfiles.Any(p => p.Direction == mimenixDetectorProfileDirections.TR_GL))
             {
                 throw new ArgumentException(string.Format("All {0} profile directions must be present.", p_eType));
             }
             // Only the two profile measurement modes are accepted; the check is made on each set.
-            if (p_oProfiles.MeasMode != mimenixDetectorMeasMode.PlayProfiles
-                && p_oProfiles.MeasMode != mimenixDetectorMeasMode.DoseRateProfiles)
+            if (p_oProfiles.MeasMode != mimenixDetectorMeasMode.Movie
+                && p_oProfiles.MeasMode != mimenixDetectorMeasMode.Standard)
             {
                 throw new ArgumentException(string.Format("Wrong meas type of {2} profiles, {0} or {1} expected.",
-                    mimenixDetectorMeasMode.PlayProfiles, mimenixDetectorMeasMode.DoseRateProfiles, p_eType));
+                    mimenixDetectorMeasMode.Movie, mimenixDetectorMeasMode.Standard, p_eType));
             }
         }
 
@@ -257,13 +257,13 @@ namespace MIMENIX.Device.DetectorArray
             {
                 bEqual  &= m_oProfiles[mimenixDetectorDataTypes.Dose].Equals(p_oData.m_oProfiles[mimenixDetectorDataTypes.Dose]);
             }
-            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DoseRate))
+            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Doserate))
             {
-                bEqual &= m_oProfiles[mimenixDetectorDataTypes.DoseRate].Equals(p_oData.m_oProfiles[mimenixDetectorDataTypes.DoseRate]);
+                bEqual &= m_oProfiles[mimenixDetectorDataTypes.Doserate].Equals(p_oData.m_oProfiles[mimenixDetectorDataTypes.Doserate]);
             }
-            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DoseInterval))
+            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DosePerInterval))
             {
-                bEqual &= m_oProfiles[mimenixDetectorDataTypes.DoseInterval].Equals(p_oData.m_oProfiles[mimenixDetectorDataTypes.DoseInterval]);
+                bEqual &= m_oProfiles[mimenixDetectorDataTypes.DosePerInterval].Equals(p_oData.m_oProfiles[mimenixDetectorDataTypes.DosePerInterval]);
             }
             return bEqual;
         }
@@ -282,13 +282,13 @@ namespace MIMENIX.Device.DetectorArray
             {
                 iHash = (iHash * 461) + m_oProfiles[mimenixDetectorDataTypes.Dose].GetHashCode();
             }
-            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DoseRate))
+            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Doserate))
             {
-                iHash = (iHash * 461) + m_oProfiles[mimenixDetectorDataTypes.DoseRate].GetHashCode();
+                iHash = (iHash * 461) + m_oProfiles[mimenixDetectorDataTypes.Doserate].GetHashCode();
             }
-            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DoseInterval))
+            if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DosePerInterval))
             {
-                iHash = (iHash * 461) + m_oProfiles[mimenixDetectorDataTypes.DoseInterval].GetHashCode();
+                iHash = (iHash * 461) + m_oProfiles[mimenixDetectorDataTypes.DosePerInterval].GetHashCode();
             }
             return iHash;
         }

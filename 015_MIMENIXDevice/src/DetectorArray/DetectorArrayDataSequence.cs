@@ -40,7 +40,7 @@ namespace MIMENIX.Device.DetectorArray
          this.m_oCorrections = p_oCorrections;
          this.m_oInclinometerConfig = p_oInlinometerConfig;
 
-         m_eMeasPreset = mimenixDetectorMeasPreset.IntegrateDefault;
+         m_eMeasPreset = mimenixDetectorMeasPreset.None;
          // NaN marks the interval time as not yet set. Any comparison with it is false, so test
          // with float.IsNaN.
          m_fIntervalTime = float.NaN;
@@ -58,7 +58,7 @@ namespace MIMENIX.Device.DetectorArray
          m_oCorrections = new MIMENIX.Framework.Corrections.Corrections2();
          m_oInclinometerConfig = new MIMENIX.Inclinometer.InclinometerConfig();
 
-         m_eMeasPreset = mimenixDetectorMeasPreset.IntegrateDefault;
+         m_eMeasPreset = mimenixDetectorMeasPreset.None;
          m_fIntervalTime = float.NaN;
          m_strCalibrationFileName = String.Empty;
          m_strInterpolatedIntervals = String.Empty;
@@ -87,7 +87,7 @@ namespace MIMENIX.Device.DetectorArray
          m_strInterpolatedIntervals = String.Empty;
          m_strCalibrationFileName = String.Empty;
          m_fIntervalTime = float.NaN;
-         m_eMeasPreset = mimenixDetectorMeasPreset.IntegrateDefault;
+         m_eMeasPreset = mimenixDetectorMeasPreset.None;
       }
 
       /// <summary>Constructor with a collection of measurements</summary> 
@@ -124,7 +124,7 @@ namespace MIMENIX.Device.DetectorArray
          m_strInterpolatedIntervals = String.Empty;
          m_strCalibrationFileName = String.Empty;
          m_fIntervalTime = float.NaN;
-         m_eMeasPreset = mimenixDetectorMeasPreset.IntegrateDefault;
+         m_eMeasPreset = mimenixDetectorMeasPreset.None;
       }
       #endregion
       

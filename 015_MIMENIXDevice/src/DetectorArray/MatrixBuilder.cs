@@ -27,14 +27,14 @@ namespace MIMENIX.Device.DetectorArray
             // Only the listed detector keys get a builder. Any other key throws, so a newly
             // supported model must be added here.
             switch ( p_oData.DetectorKey )    {
-                case mimenixDetectorKey.Octavius1000:
-                case mimenixDetectorKey.Octavius1000_SRS:
+                case mimenixDetectorKey.Octavius_1000:
+                case mimenixDetectorKey.Octavius_1000XDR:
                     oResult = new Octavius1000MatrixBuilder ( p_oData, p_eDataType );
                     break;
 
-                case mimenixDetectorKey.Octavius1500:
-                case mimenixDetectorKey.Octavius1500_XDR:
-                case mimenixDetectorKey.Octavius4D:
+                case mimenixDetectorKey.Octavius_1500:
+                case mimenixDetectorKey.Octavius_1500XDR:
+                case mimenixDetectorKey.Octavius_1500MR:
                     oResult = new Octavius1500MatrixBuilder ( p_oData, p_eDataType );
                     break;
 

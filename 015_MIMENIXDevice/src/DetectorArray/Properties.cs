@@ -168,10 +168,10 @@ namespace MIMENIX.Device.DetectorArray
             if (m_oDictionary[p_strKey] == value) // Property exists, but contains the same value.
               eModification = PropertyModification.None;
             else // Property exists, but value changed.
-              eModification = PropertyModification.Modified;
+              eModification = PropertyModification.ValueChanged;
           }
           else
-            eModification = PropertyModification.Added;
+            eModification = PropertyModification.PropertyAdded;
 
 					m_oDictionary[p_strKey] = value;
 				}
@@ -215,7 +215,7 @@ namespace MIMENIX.Device.DetectorArray
       }
 
       // Handlers run synchronously on the caller's thread after the lock is released.
-      RaisePropertiesChangedEvent(p_strKey, PropertyModification.Added, p_oValue);
+      RaisePropertiesChangedEvent(p_strKey, PropertyModification.PropertyAdded, p_oValue);
     }
     #endregion
 

@@ -62,7 +62,7 @@ namespace MIMENIX.Device.DetectorArray
 
     public float[] GetValues()
     {
-      if (!this.Sort729ByChamber && Conversion.GetDesignType(this.DetectorKey) == mimenixDetectorDesignType.Type729)
+      if (!this.Sort729ByChamber && Conversion.GetDesignType(this.DetectorKey) == mimenixDetectorDesignType.TwoDArray)
       {
         return MatrixBuilder.RotateCounterClockwise(m_oValues);
       }
@@ -80,7 +80,7 @@ namespace MIMENIX.Device.DetectorArray
       bool blIsChamberDeactivated = false;
       int  iChamberNumber         = p_iDataIndex + 1;
 
-      if (!this.Sort729ByChamber && Conversion.GetDesignType(this.DetectorKey) == mimenixDetectorDesignType.Type729)
+      if (!this.Sort729ByChamber && Conversion.GetDesignType(this.DetectorKey) == mimenixDetectorDesignType.TwoDArray)
       {
         //Change the chamber number to -> actual column / row order.
         int iRow, iColumn;
@@ -105,7 +105,7 @@ namespace MIMENIX.Device.DetectorArray
 
     public IEnumerator<float> GetEnumerator()
     {
-      if (!this.Sort729ByChamber && Conversion.GetDesignType(this.DetectorKey) == mimenixDetectorDesignType.Type729)
+      if (!this.Sort729ByChamber && Conversion.GetDesignType(this.DetectorKey) == mimenixDetectorDesignType.TwoDArray)
       {
         return MatrixBuilder.RotateCounterClockwise(m_oValues).AsEnumerable().GetEnumerator();
       }

@@ -32,9 +32,9 @@ namespace MIMENIX.Device.DetectorArrayCOM
          // are still checked by Create.
          return new DetectorArrayDataCOM(DetectorArrayDataFactory.Create(p_eDetectorKey, lValues, lRates, null,
            null,
-           0, default(DateTime), 0, 0, 0, mimenixDetectorProfileDirections.pdNoDirection,
-             mimenixDetectorMeasMode.IntegrateMode, p_eMeasPreset, mimenixDetectorInclinometer.Disabled, mimenixLA48Orientation.GantryBasedLA48,
-             mimenixDetectorElectrometer.Unknown));
+           0, default(DateTime), 0, 0, 0, mimenixDetectorProfileDirections.None,
+             mimenixDetectorMeasMode.Standard, p_eMeasPreset, mimenixDetectorInclinometer.None, mimenixLA48Orientation.None,
+             mimenixDetectorElectrometer.None));
       }
 
       #endregion

@@ -31,6 +31,12 @@ namespace MIMENIX.Device.DetectorArray
         /// <summary>
         /// electrometer BeamScan
         /// </summary>
-        BeamScan = 11
+        BeamScan = 11,
+
+        Windstib = 1,
+
+        Keithley = 2,
+
+        Mephista = 4
     }
 }

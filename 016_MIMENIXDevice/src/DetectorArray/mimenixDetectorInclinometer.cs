@@ -2,6 +2,7 @@ namespace MIMENIX.Device.DetectorArray
 {
     using System.ComponentModel;
     using System.Runtime.InteropServices;
+    using DisplayNameAttribute = MIMENIX.Attributes.EnumDisplayNameAttribute;
 
     /// <summary>
     /// Enum of the available inclinometers
@@ -71,5 +72,13 @@ namespace MIMENIX.Device.DetectorArray
         [Description("Rotation Unit Modular with 5cm Buildup, Planar Demo")]
         [DisplayName("Rotation Unit planar Demo")]
         RotationUnitModular5PlanarDemo = 8,
+
+        [Description("External inclinometer")]
+        [DisplayName("Inclinometer External")]
+        InclinometerExternal = 9,
+
+        [Description("External inclinometer demo")]
+        [DisplayName("Inclinometer External Demo")]
+        InclinometerExternalDemo = 10
     }
 }

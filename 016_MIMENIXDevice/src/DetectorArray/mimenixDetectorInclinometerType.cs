@@ -2,6 +2,7 @@ namespace MIMENIX.Device.DetectorArray
 {
     using System.ComponentModel;
     using System.Runtime.InteropServices;
+    using DisplayNameAttribute = MIMENIX.Attributes.EnumDisplayNameAttribute;
 
     /// <summary>
     /// Enum of the types available inclinometers

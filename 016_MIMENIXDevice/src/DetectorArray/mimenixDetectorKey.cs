@@ -1,6 +1,7 @@
 namespace MIMENIX.Device.DetectorArray
 {
     using System.Runtime.InteropServices;
+    using DisplayNameAttribute = MIMENIX.Attributes.EnumDisplayNameAttribute;
 
     /// <summary>
     /// enum of the detectors

@@ -26,6 +26,12 @@ namespace MIMENIX.Device.DetectorArray
         /// <summary>
         /// Monitor trigger
         /// </summary>
-        MonitorTrigger = 17
+        MonitorTrigger = 17,
+
+        Fast = 4,
+
+        VeryFast = 5,
+
+        Stat = 6
     }
 }

@@ -31,6 +31,10 @@ namespace MIMENIX.Device.DetectorArray
         /// <summary>
         /// Pulse dose unit
         /// </summary>
-        GrayPulse = 21
+        GrayPulse = 21,
+
+        Volt = 4,
+
+        Ampere = 5
     }
 }

@@ -332,7 +332,7 @@ namespace MIMENIX.Framework.Conversion
         /// <param name="p_iNrOfDecimals">Number of decimals to use for conversion. Must be greater than or equal to zero.</param>
         /// <returns>Converted double value.</returns>
         /// <exception cref="ArgumentOutOfRangeException">if p_iDecimals is smaller zero</exception>
-        public static string ToString(double p_dValue, string p_strDecimalSeparator, int p_iNrOfDecimals)
+        public static string ToString(this double p_dValue, string p_strDecimalSeparator, int p_iNrOfDecimals)
         {
             if (p_iNrOfDecimals < 0)
             {

@@ -27,26 +27,26 @@ namespace MIMENIX.Device.DetectorArray.Layouts {
                     oLayout = null;
                     break;
 
-                case mimenixDetectorKey.Octavius729_0:
-                case mimenixDetectorKey.Octavius729_1:
-                case mimenixDetectorKey.Octavius729_2:
-                case mimenixDetectorKey.Octavius729_3:
-                case mimenixDetectorKey.Octavius729:
+                case mimenixDetectorKey.TwoDArray:
+                case mimenixDetectorKey.TwoDArrayXDR:
+                case mimenixDetectorKey.TwoDArrayDemo:
+                case mimenixDetectorKey.Octavius_729XDR:
+                case mimenixDetectorKey.Octavius_729:
                     oLayout = new DetectorLayoutOctavius729();
                     break;
 
-                case mimenixDetectorKey.Octavius1000_0:
-                case mimenixDetectorKey.Octavius1000_SRS:
+                case mimenixDetectorKey.Octavius_1000:
+                case mimenixDetectorKey.Octavius_1000XDR:
                     oLayout = new DetectorLayoutOctavius1000();
                     break;
 
-                case mimenixDetectorKey.Octavius1500_0:
-                case mimenixDetectorKey.Octavius1500_1:
-                case mimenixDetectorKey.Octavius1500_SRS:
+                case mimenixDetectorKey.Octavius_1500:
+                case mimenixDetectorKey.Octavius_1500XDR:
+                case mimenixDetectorKey.Octavius_1500MR:
                     oLayout = new DetectorLayoutOctavius1500();
                     break;
 
-                case mimenixDetectorKey.Octavius3000_0:
+                case mimenixDetectorKey.Octavius_3000:
                     oLayout = new DetectorLayoutOctavius3000();
                     break;
 
@@ -55,9 +55,8 @@ namespace MIMENIX.Device.DetectorArray.Layouts {
                     break;
 
                 case mimenixDetectorKey.StarCheckMaxi:
-                // Octavius1500MR deliberately uses the StarCheckMaxi layout, not the Octavius1500
-                // one.
-                case mimenixDetectorKey.Octavius1500MR:
+                // The MR variant shares the StarCheckMaxi layout.
+                case mimenixDetectorKey.StarCheckMaxiMR:
                     oLayout = new DetectorLayoutStarCheckMaxi();
                     break;
 

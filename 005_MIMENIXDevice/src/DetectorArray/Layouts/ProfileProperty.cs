@@ -31,13 +31,13 @@ namespace MIMENIX.Device.DetectorArray.Layouts {
 		public T this[mimenixDetectorProfileDirections p_oDirection] { 
 			get {
 				switch (p_oDirection) {
-					case mimenixDetectorProfileDirections.LeftToRight:
+					case mimenixDetectorProfileDirections.LR:
 						return LeftToRight;
-					case mimenixDetectorProfileDirections.TargetToGun:
+					case mimenixDetectorProfileDirections.TG:
 						return TargetToGun;
-					case mimenixDetectorProfileDirections.TargetLeftToGunRight:
+					case mimenixDetectorProfileDirections.TL_GR:
 						return TargetLeftToGunRight;
-					case mimenixDetectorProfileDirections.TargetRightToGunLeft:
+					case mimenixDetectorProfileDirections.TR_GL:
 						return TargetRightToGunLeft;
 					default:
 						throw new InvalidEnumArgumentException("p_oDirection", (int) p_oDirection, typeof (mimenixDetectorProfileDirections));

@@ -48,7 +48,7 @@ namespace MIMENIX.Device.DetectorArray.Matrix {
         /// </summary>
         /// <param name="p_eProcessType">Defines how the stored and displayed data are processed.</param>
         [System.Obsolete("Use constructor with mimenixDetectorKey argument instead.")]
-        internal Octavius1000MatrixInfo(MatrixDataProcessedType p_eProcessType, short[] p_iChamberNumberArray) : this(mimenixDetectorKey.Octavius1000_0, p_eProcessType, p_iChamberNumberArray) {}
+        internal Octavius1000MatrixInfo(MatrixDataProcessedType p_eProcessType, short[] p_iChamberNumberArray) : this(mimenixDetectorKey.Octavius_1000, p_eProcessType, p_iChamberNumberArray) {}
 
         /// <summary>
         /// Creates an instance of <see cref="Octavius1000MatrixInfo"/>.
@@ -59,8 +59,8 @@ namespace MIMENIX.Device.DetectorArray.Matrix {
             // Only the Octavius1000_0 and Octavius1000_SRS keys are accepted. Any other key throws
             // ArgumentOutOfRangeException, with the message passed as the parameter name.
             switch (p_eDetectorKey) {
-                case mimenixDetectorKey.Octavius1000_0:
-                case mimenixDetectorKey.Octavius1000_SRS:
+                case mimenixDetectorKey.Octavius_1000:
+                case mimenixDetectorKey.Octavius_1000XDR:
                     m_eDetectorKey = p_eDetectorKey;
                     DataProcessedType = p_eProcessType;
                     TopLeftHandCornerX = -55;
@@ -69,17 +69,17 @@ namespace MIMENIX.Device.DetectorArray.Matrix {
                     // resolution. Standard gives 23 chambers at 5 mm: (23-1)*5 = 110, spanning -55
                     // to 55. The XDR types give 45 at 2.5 mm: (45-1)*2.5 = 110, the same span.
                     switch (DataProcessedType) {
-                        case MatrixDataProcessedType.Standard:
+                        case MatrixDataProcessedType.ThinedOut:
                             NumberOfChambersCrossplane = 23;
                             NumberOfChambersInplane = NumberOfChambersCrossplane;
                             ResolutionCrossplane = 5.0f;
                             ResolutionInplane = ResolutionCrossplane;
                             break;
-                        case MatrixDataProcessedType.XDR_T1:
-                        case MatrixDataProcessedType.XDR_T2:
-                        case MatrixDataProcessedType.XDR_T1_SRS:
-                        case MatrixDataProcessedType.XDR_T2_SRS:
-                        case MatrixDataProcessedType.XDR_T2_OCT3_0_SRS:
+                        case MatrixDataProcessedType.Expanded:
+                        case MatrixDataProcessedType.Filled:
+                        case MatrixDataProcessedType.MergeTarget:
+                        case MatrixDataProcessedType.MergeRight:
+                        case MatrixDataProcessedType.MergeTargetRight:
                             NumberOfChambersCrossplane = 45;
                             NumberOfChambersInplane = NumberOfChambersCrossplane;
                             ResolutionCrossplane = 2.5f;

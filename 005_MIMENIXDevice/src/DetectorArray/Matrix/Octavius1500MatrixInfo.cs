@@ -10,7 +10,7 @@ namespace MIMENIX.Device.DetectorArray.Matrix
     public class Octavius1500MatrixInfo : IMatrixInfo
     {
         [Obsolete("Use contstuctor which specifies whether od is xdr or not instead.")]
-        internal Octavius1500MatrixInfo(MatrixDataProcessedType p_eProcessType, short[] p_iChamberNumberArray) : this(mimenixDetectorKey.mimenixDetector_Matrix, p_eProcessType, p_iChamberNumberArray)
+        internal Octavius1500MatrixInfo(MatrixDataProcessedType p_eProcessType, short[] p_iChamberNumberArray) : this(mimenixDetectorKey.Octavius_1500, p_eProcessType, p_iChamberNumberArray)
         {
         }
 
@@ -29,7 +29,7 @@ namespace MIMENIX.Device.DetectorArray.Matrix
             this.TopLeftHandCornerY = 130f;
             switch (this.DataProcessedType)
             {
-                case MatrixDataProcessedType.MIMENIX_SECONDARYDATA_INDIODE_531:
+                case MatrixDataProcessedType.ThinedOut:
                     // 27 chambers at 5 mm pitch span 26 × 5 = 130 mm from the corner, covering
                     // only the left half of the 260 mm square.
                     this.NumberOfChambersCrossplane = 0x1b;
@@ -38,9 +38,9 @@ namespace MIMENIX.Device.DetectorArray.Matrix
                     this.ResolutionInplane = this.ResolutionCrossplane;
                     break;
 
-                case MatrixDataProcessedType.MIMENIX_SECONDARYDATA_PIXELCHAMBER_729:
-                case MatrixDataProcessedType.MIMENIX_SECONDARYDATA_SEVEN29_GENERATED:
-                case MatrixDataProcessedType.MIMENIX_SECONDARYDATA_SEVEN29XDR:
+                case MatrixDataProcessedType.Expanded:
+                case MatrixDataProcessedType.Filled:
+                case MatrixDataProcessedType.MergeTarget:
                     // 53 chambers at 5 mm pitch span 52 × 5 = 260 mm, reaching from -130 to +130
                     // on both axes.
                     this.NumberOfChambersCrossplane = 0x35;

@@ -194,29 +194,7 @@ public sealed class PureAttribute : Attribute
 }
 
 
-/// <summary>
-/// Indicates that the marked parameter is a path, optionally relative to the specified base path.
-/// </summary>
-// ReSharper disable UnusedMember.Global
-[AttributeUsage(AttributeTargets.Parameter)]
-public class PathReferenceAttribute : Attribute
-{
-  public PathReferenceAttribute()
-  {
-  }
-
-  /// <summary>
-  /// The base path argument is itself marked as a path reference.
-  /// </summary>
-  public PathReferenceAttribute([PathReference]string basePath)
-  {
-    BasePath = basePath;
-  }
-
-  [NotNull]
-  public string BasePath { get; private set; }
-}
-// ReSharper restore UnusedMember.Global
+// PathReferenceAttribute: one copy, in Annotations.2.cs
 
 
 /// <summary>

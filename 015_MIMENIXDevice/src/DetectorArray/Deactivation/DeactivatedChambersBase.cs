@@ -85,7 +85,7 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
         // evaluate teh cal file and at the same time read out the content of the DC: and UC: lines:
         public static mimenixDetectorKey ReadCalibFile(string p_strCalibFileName, out string p_strDC, out string p_strUC)
         {
-            mimenixDetectorKey eResults = mimenixDetectorKey.Invalid;
+            mimenixDetectorKey eResults = mimenixDetectorKey.None;
             string strDC = string.Empty;
             string strUC = string.Empty;
 
@@ -104,7 +104,7 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
 
                     // Only the first Serial-No line sets the key. Later Serial-No lines are
                     // ignored once a key is found.
-                    if (eResults == mimenixDetectorKey.Invalid)
+                    if (eResults == mimenixDetectorKey.None)
                         if (strLine.Contains(SerialNumber))
                             eResults = GetDetectorKeyFromDetectorCalfileKeyName(strLine);
 
@@ -129,12 +129,12 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
             switch (eResults)
             {
                 // following line for legacy calibration files
-                case mimenixDetectorKey.Invalid:
-                case mimenixDetectorKey.StarMAXI_Old:
-                case mimenixDetectorKey.SN_7298:
+                case mimenixDetectorKey.None:
+                case mimenixDetectorKey.StarCheckMaxi:
+                case mimenixDetectorKey.TwoDArrayDemo:
                     eResults = GetKeyLegacyStyle(strLastLine);
                     break;
-                case mimenixDetectorKey.Starcheck:
+                case mimenixDetectorKey.StarCheck:
                     eResults = ValidateLineAndGetKeyStarcheck(eResults, strLastLine);
                     break;
                 default:
@@ -143,7 +143,7 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
             }
 
             // Reached only when neither the Serial-No line nor the CLF tag identified a detector.
-            if (eResults == mimenixDetectorKey.Invalid)
+            if (eResults == mimenixDetectorKey.None)
                 throw new Exception(string.Format("Invalid calibration file. {0}", p_strCalibFileName));
 
             // The out parameters are assigned only on success. If an exception is thrown, the
@@ -169,12 +169,12 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
                 return mimenixDetectorKey.Octavius_3000;
 
             if (p_strLastLine.StartsWith("CLF0725"))
-                return mimenixDetectorKey.StarMAXI;
+                return mimenixDetectorKey.StarCheckMaxi;
 
             if (p_strLastLine.StartsWith("CLF0597"))
-                return mimenixDetectorKey.Starcheck;
+                return mimenixDetectorKey.StarCheck;
 
-            return mimenixDetectorKey.Invalid;
+            return mimenixDetectorKey.None;
         }
 
         internal static mimenixDetectorKey ValidateLineAndGetKeyStarcheck(mimenixDetectorKey p_oKey, string p_strLastLine)
@@ -183,10 +183,10 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
             bool bByIndexSize, bByCalFileLegacy = false;
             switch (p_oKey)
             {
-                case mimenixDetectorKey.Starcheck:
+                case mimenixDetectorKey.StarCheck:
                     // The "CLF0" prefix assumes a three-digit chamber count, giving four digits in
                     // total, as with 597.
-                    strByIndexSize = string.Format("CLF0{0}", DetectorArrayInfoFactory.GetDetectorArrayInfo(mimenixDetectorKey.Starcheck).GetPhysicalChambersCount());
+                    strByIndexSize = string.Format("CLF0{0}", DetectorArrayInfoFactory.GetDetectorArrayInfo(mimenixDetectorKey.StarCheck).GetPhysicalChambersCount());
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(string.Format("Member ValidateLineAndGetKey exists for legacy reasons and should not be used for detector {0}", p_oKey));
@@ -202,11 +202,11 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
             }
 
             if (bByIndexSize)
-                return mimenixDetectorKey.Starcheck;
+                return mimenixDetectorKey.StarCheck;
             if (bByCalFileLegacy)
-                return mimenixDetectorKey.StarMAXI;
+                return mimenixDetectorKey.StarCheckMaxi;
 
-            throw new Exception(string.Format("Wrong number of calib values for device {0}, expected: {1} or {2}", GetDetectorCalfileKeyNameFromDetectorKey(mimenixDetectorKey.Starcheck), DetectorArrayInfoFactory.GetDetectorArrayInfo(mimenixDetectorKey.Starcheck).GetPhysicalChambersCount(), MAXCHAMBER_STARMAXI_CALIBRATIONFILE_LEGACY));
+            throw new Exception(string.Format("Wrong number of calib values for device {0}, expected: {1} or {2}", GetDetectorCalfileKeyNameFromDetectorKey(mimenixDetectorKey.StarCheck), DetectorArrayInfoFactory.GetDetectorArrayInfo(mimenixDetectorKey.StarCheck).GetPhysicalChambersCount(), MAXCHAMBER_STARMAXI_CALIBRATIONFILE_LEGACY));
         }
 
         internal static void ValidateLine(mimenixDetectorKey p_oKey, string p_strLastLine)
@@ -214,8 +214,8 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
             int maxChambers;
             switch (p_oKey)
             {
-                case mimenixDetectorKey.StarMAXI:
-                case mimenixDetectorKey.StarMAXIBatchFile:
+                case mimenixDetectorKey.StarCheckMaxi:
+                case mimenixDetectorKey.StarCheckMaxiMR:
                     maxChambers = MAXCHAMBER_STARMAXI_CALIBRATIONFILE_LEGACY;
                     // StarMAXI accepts both the legacy 725-value tag and the physical chamber
                     // count from the device info. The legacy tag is checked first.
@@ -238,17 +238,17 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
         {
             switch (p_eKey)
             {
-                case mimenixDetectorKey.Test_2DArray729:
-                case mimenixDetectorKey.SN_7298:
+                case mimenixDetectorKey.TwoDArray:
+                case mimenixDetectorKey.TwoDArrayDemo:
                     return TwoDArray729;
-                case mimenixDetectorKey.Test_XDR_2DArray729:
+                case mimenixDetectorKey.TwoDArrayXDR:
                     return TwoDArray729xdr;
                 case mimenixDetectorKey.Octavius_729:
                     return Octavius729;
                 case mimenixDetectorKey.Octavius_729XDR:
                     return Octavius729XDR;
-                case mimenixDetectorKey.StarMAXIBatchFile:
-                case mimenixDetectorKey.MapCHECK2III:
+                case mimenixDetectorKey.StarCheckMaxiMR:
+                case mimenixDetectorKey.LA48:
                     // Trimming every trailing 'I' strips all three from MapCHECK2III, and strips
                     // only the last one from StarMAXIBatchFile, because its name does not end in
                     // 'I'.
@@ -268,14 +268,14 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
             foreach (var eAllKeys in lstAllKeys)
             {
                 // skip the second key that shares the key name '2darray729'
-                if (eAllKeys == mimenixDetectorKey.SN_7298)
+                if (eAllKeys == mimenixDetectorKey.TwoDArrayDemo)
                     continue;
 
                 if (strName.StartsWith(GetDetectorCalfileKeyNameFromDetectorKey(eAllKeys)))
                     return eAllKeys;
             }
 
-            return mimenixDetectorKey.Invalid;
+            return mimenixDetectorKey.None;
         }
 
         #endregion // Construction and Initialization
@@ -369,15 +369,15 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
 
             // A detector without a key accepts data from the legacy SN_7298 or old StarMAXI
             // devices.
-            if (DetectorKey == mimenixDetectorKey.Invalid)
-                if ((p_eDetectorKey == mimenixDetectorKey.SN_7298) || p_eDetectorKey == mimenixDetectorKey.StarMAXI_Old)
+            if (DetectorKey == mimenixDetectorKey.None)
+                if ((p_eDetectorKey == mimenixDetectorKey.TwoDArrayDemo) || p_eDetectorKey == mimenixDetectorKey.StarCheckMaxi)
                     return true;
 
             switch (DetectorKey)
             {
                 // The test 729 array also accepts data from its XDR variant.
-                case mimenixDetectorKey.Test_2DArray729:
-                    if (p_eDetectorKey == mimenixDetectorKey.Test_XDR_2DArray729)
+                case mimenixDetectorKey.TwoDArray:
+                    if (p_eDetectorKey == mimenixDetectorKey.TwoDArrayXDR)
                         return true;
                     break;
             }
@@ -514,7 +514,7 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
                 return oInfo;
             }
 
-            if (DetectorKey == mimenixDetectorKey.StarMAXI_Old)
+            if (DetectorKey == mimenixDetectorKey.StarCheckMaxi)
             {
                 // The old StarMAXI uses a 10% threshold, while all other devices use 1%. For
                 // example, with MaxChambers 729, more than 7.29 means 8 or more chambers. Two or
@@ -582,11 +582,11 @@ namespace MIMENIX.Device.DetectorArray.Deactivation
         {
             switch (p_oDetectorKey)
             {
-                case mimenixDetectorKey.SN_7298:
+                case mimenixDetectorKey.TwoDArrayDemo:
                 case mimenixDetectorKey.Octavius_729:
                 case mimenixDetectorKey.Octavius_729XDR:
-                case mimenixDetectorKey.Test_XDR_2DArray729:
-                case mimenixDetectorKey.Test_2DArray729:
+                case mimenixDetectorKey.TwoDArrayXDR:
+                case mimenixDetectorKey.TwoDArray:
                     return true;
             }
 

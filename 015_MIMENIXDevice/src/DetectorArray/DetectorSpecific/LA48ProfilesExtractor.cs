@@ -37,21 +37,21 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
             }
 
             // An unset orientation is treated as horizontal.
-            mimenixLA48Orientation eLA48Orientation = mimenixLA48Orientation.Horizontal; // default
+            mimenixLA48Orientation eLA48Orientation = mimenixLA48Orientation.Left; // default
 
             if (p_oSource.LA48Orientation != mimenixLA48Orientation.None)
                 eLA48Orientation = p_oSource.LA48Orientation;
             // in case that left_right_orientation is choosen the profiles data only can be stored in vertical
             // direction. for a up/down measurement in left/right orientation up and down profile will be the
             // same picture, so identfy profiletype with the different profile orientation.
-            mimenixDetectorProfileDirections eAvailableProfileType = mimenixDetectorProfileDirections.Left;
+            mimenixDetectorProfileDirections eAvailableProfileType = mimenixDetectorProfileDirections.LR;
             // Horizontal orientations report their profile as Left and vertical ones as Up; any
             // other requested direction is rejected.
             switch (eLA48Orientation)
             {
-                case (mimenixLA48Orientation.Vertical_top):
-                case (mimenixLA48Orientation.Vertical_bottom):
-                    eAvailableProfileType = mimenixDetectorProfileDirections.Up;
+                case (mimenixLA48Orientation.Target):
+                case (mimenixLA48Orientation.Gun):
+                    eAvailableProfileType = mimenixDetectorProfileDirections.TG;
                     break;
             }
 
@@ -76,8 +76,8 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
             // The 47 chambers are spaced 8 mm apart from -184 mm; 46 steps of 8 give +184 mm for
             // the last point. Horizontal and top-mounted arrays list the chambers 1 to 47 from the
             // negative end.
-            if (eLA48Orientation == mimenixLA48Orientation.Horizontal
-                || eLA48Orientation == mimenixLA48Orientation.Vertical_top)
+            if (eLA48Orientation == mimenixLA48Orientation.Left
+                || eLA48Orientation == mimenixLA48Orientation.Target)
             {
                 for (int i = 1; i <= 47; ++i)
                 {

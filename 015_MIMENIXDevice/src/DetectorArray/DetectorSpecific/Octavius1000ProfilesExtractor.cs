@@ -22,7 +22,7 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
             {
                 throw new ArgumentException("The data source must be a full matrix.");
             }
-            if (p_oSource.DetectorKey != mimenixDetectorKey.OCTAVIUS1000SRS && p_oSource.DetectorKey != mimenixDetectorKey.OCTAVIUS1000SRSMatrix)
+            if (p_oSource.DetectorKey != mimenixDetectorKey.Octavius_1000 && p_oSource.DetectorKey != mimenixDetectorKey.Octavius_1000XDR)
             {
                 throw new ArgumentException();
             }
@@ -59,13 +59,13 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
                 {
                     // The cases fall through via goto, so each richer profile type also builds
                     // every smaller set. Adding a case in between changes which sets are produced.
-                    case mimenixDetectorProfilesType.BasePlusExtendedPlusAdditionalDiagonals:
+                    case mimenixDetectorProfilesType.AdditionalDiagonals:
                         {
                             iecAdditionalDiagonalsProfiles = GetAdditionalDiagonalProfiles(p_oSource, p_eDoseType);
                         }
-                        goto case mimenixDetectorProfilesType.BasePlusExtended;
+                        goto case mimenixDetectorProfilesType.All;
 
-                    case mimenixDetectorProfilesType.BasePlusExtended:
+                    case mimenixDetectorProfilesType.All:
                         {
                             iecProfiles = GetExtendedProfiles(p_oSource, p_eDoseType);
                         }
@@ -115,20 +115,20 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
             // index, not the position, bounds the loop, so floating-point drift cannot add or drop
             // a profile.
             for (double dPosition = -55.0;
-                 iIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.Process1GT];
-                 dPosition += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.Process1GT], iIndex++)
+                 iIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.TG];
+                 dPosition += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.TG], iIndex++)
             {
-                yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Process1GT, (float) dPosition);
+                yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG, (float) dPosition);
             }
 
             // Get the horizontal axis (LR)
-            yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Process2LR, 0);
+            yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR, 0);
 
             // Get the diagonal axis 45Deg
-            yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Process4Diagonal45, 0);
+            yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TL_GR, 0);
 
             // Get the diagonal axis 90Deg
-            yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Process8Diagonal90, 0);
+            yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TR_GL, 0);
         }
 
         /// <summary>
@@ -140,14 +140,14 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
             // Get the horizontal axis (LR)
             int iIndex = 0;
             for (double dPosition = -55.0;
-                       iIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.Process2LR];
-                       dPosition += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.Process2LR], iIndex++)
+                       iIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.LR];
+                       dPosition += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.LR], iIndex++)
             {
                 // A position within EPSILON of zero counts as the centre and is skipped, which
                 // absorbs rounding from repeated double addition.
                 if (Math.Abs(dPosition) > EPSILON)
                 {
-                    yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Process2LR, (float)dPosition);
+                    yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR, (float)dPosition);
                 }
             }
         }
@@ -162,25 +162,25 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
             int iIndex = 0;
             // The start is centred on the chamber row: with 9 chambers at a 2.5 offset it is -(8 /
             // 2.0) * 2.5 = -10.0. Dividing by 2.0 keeps an even chamber count from truncating.
-            for (double dPosition = -1.0 * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.Process4Diagonal45] - 1) / 2.0) * p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.Process4Diagonal45];
-                       iIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.Process4Diagonal45];
-                       dPosition += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.Process4Diagonal45], iIndex++)
+            for (double dPosition = -1.0 * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.TL_GR] - 1) / 2.0) * p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.TL_GR];
+                       iIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.TL_GR];
+                       dPosition += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.TL_GR], iIndex++)
             {
                 if (Math.Abs(dPosition) > EPSILON)
                 {
-                    yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Process4Diagonal45, (float) dPosition);
+                    yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TL_GR, (float) dPosition);
                 }
             }
 
             // Get the diagonal axis 90Deg
             iIndex = 0;
-            for (double dPosition = -1.0 * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.Process8Diagonal90] - 1) / 2.0) * p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.Process8Diagonal90];
-                       iIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.Process8Diagonal90];
-                       dPosition += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.Process8Diagonal90], iIndex++)
+            for (double dPosition = -1.0 * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.TR_GL] - 1) / 2.0) * p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.TR_GL];
+                       iIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.TR_GL];
+                       dPosition += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.TR_GL], iIndex++)
             {
                 if (Math.Abs(dPosition) > EPSILON)
                 {
-                    yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Process8Diagonal90, (float) dPosition);
+                    yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TR_GL, (float) dPosition);
                 }
             }
         }

@@ -35,9 +35,9 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
 
             // Only the three Octavius 1500 keys are accepted, because the offsets below assume
             // that layout.
-            if (p_oSource.DetectorKey != mimenixDetectorKey.Octavius1500NC
-                && p_oSource.DetectorKey != mimenixDetectorKey.Octavius1500
-                && p_oSource.DetectorKey != mimenixDetectorKey.Octavius1500AWBG)
+            if (p_oSource.DetectorKey != mimenixDetectorKey.Octavius_1500MR
+                && p_oSource.DetectorKey != mimenixDetectorKey.Octavius_1500
+                && p_oSource.DetectorKey != mimenixDetectorKey.Octavius_1500XDR)
             {
                 throw new ArgumentException();
             }
@@ -58,7 +58,7 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
                     // not form a profile.
                     if (directionFlag != mimenixDetectorProfileDirections.None)
                     {
-                        profiles.Add(new ProfileData(p_oSource, p_eDoseType, directionFlag).GetReducedProfile());
+                        profiles.Add(new ProfileData(p_oSource, p_eDoseType, directionFlag, 0).GetReducedProfile());
                     }
                 }
             }
@@ -73,13 +73,13 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
                 // value leaves all three sets empty and returns an empty list.
                 switch (p_eProfilesType)
                 {
-                    case mimenixDetectorProfilesType.Additional_Diagonal_Profiles:
+                    case mimenixDetectorProfilesType.AdditionalDiagonals:
                         additionalDiagonalProfiles = GetAdditionalDiagonalProfiles(p_oSource, p_eDoseType);
-                        goto case mimenixDetectorProfilesType.Extended_Profiles;
-                    case mimenixDetectorProfilesType.Extended_Profiles:
+                        goto case mimenixDetectorProfilesType.All;
+                    case mimenixDetectorProfilesType.All:
                         extendedProfiles = GetExtendedProfiles(p_oSource, p_eDoseType);
-                        goto case mimenixDetectorProfilesType.Base_Profiles;
-                    case mimenixDetectorProfilesType.Base_Profiles:
+                        goto case mimenixDetectorProfilesType.Base;
+                    case mimenixDetectorProfilesType.Base:
                         baseProfiles = GetBaseProfiles(p_oSource, p_eDoseType);
                         break;
                 }
@@ -113,13 +113,13 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
         {
             // The first offset is centred on the array: with 5 chambers at spacing 10 it is -(4 /
             // 2) * 10 = -20, and later profiles step by the inter-profile offset.
-            double offsetLR = -1d * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.Lateral] - 1) / 2d) *
-                              p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.Lateral];
+            double offsetLR = -1d * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.LR] - 1) / 2d) *
+                              p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.LR];
             // generate each lateral profile (horizontal)
-            for (int profileIndex = 0; profileIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.Lateral]; profileIndex++)
+            for (int profileIndex = 0; profileIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.LR]; profileIndex++)
             {
-                yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Lateral, (float)offsetLR);
-                offsetLR += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.Lateral];
+                yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR, (float)offsetLR);
+                offsetLR += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.LR];
             }
         }
 
@@ -129,20 +129,20 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
         /// </summary>
         private static IEnumerable<ProfileData> GetExtendedProfiles(IDataSource p_oSource, mimenixDetectorDataTypes p_eDoseType)
         {
-            double offsetGT = -1d * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.Transverse] - 1) / 2d) *
-                              p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.Transverse];
+            double offsetGT = -1d * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.TG] - 1) / 2d) *
+                              p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.TG];
             // generate each transverse profiles (vertical profiles)
-            for (int profileIndex = 0; profileIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.Transverse]; profileIndex++)
+            for (int profileIndex = 0; profileIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.TG]; profileIndex++)
             {
-                yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Transverse, (float)offsetGT);
-                offsetGT += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.Transverse];
+                yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG, (float)offsetGT);
+                offsetGT += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.TG];
             }
 
             // generate extended diagonal left to right profile (on center pos)
-            yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.NegAngleToSouth, 0f);
+            yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TL_GR, 0f);
 
             // generate extended diagonal right to left profile (on center pos)
-            yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.PosAngleToSouth, 0f);
+            yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TR_GL, 0f);
         }
 
         /// <summary>
@@ -151,30 +151,30 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
         /// </summary>
         private static IEnumerable<ProfileData> GetAdditionalDiagonalProfiles(IDataSource p_oSource, mimenixDetectorDataTypes p_eDoseType)
         {
-            double offsetNegativeAngleToSouth = -1d * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.NegAngleToSouth] - 1) / 2d) * p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.NegAngleToSouth];
+            double offsetNegativeAngleToSouth = -1d * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.TL_GR] - 1) / 2d) * p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.TL_GR];
 
             // generate additional harmonic left to right profiles (parallel next to extended diagonal LR profile)
-            for (int offsetIndex = 0; offsetIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.NegAngleToSouth]; offsetIndex++)
+            for (int offsetIndex = 0; offsetIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.TL_GR]; offsetIndex++)
             {
                 // Skips the centre offset so the diagonal at 0 is not returned twice when extended
                 // profiles are also built.
                 if (Math.Abs(offsetNegativeAngleToSouth) > EPSILON)
                 {
-                    yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.NegAngleToSouth, (float)offsetNegativeAngleToSouth);
+                    yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TL_GR, (float)offsetNegativeAngleToSouth);
                 }
-                offsetNegativeAngleToSouth += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.NegAngleToSouth];
+                offsetNegativeAngleToSouth += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.TL_GR];
             }
 
-            double offsetPositiveAngleToSouth = -1d * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.PosAngleToSouth] - 1) / 2d) * p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.PosAngleToSouth];
+            double offsetPositiveAngleToSouth = -1d * ((p_oSource.Layout.ChamberCount[mimenixDetectorProfileDirections.TR_GL] - 1) / 2d) * p_oSource.Layout.PositionOffset[mimenixDetectorProfileDirections.TR_GL];
 
             // generate additional harmonic right to left profiles (parallel next to extended diagonal RL profile)
-            for (int offsetIndex = 0; offsetIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.PosAngleToSouth]; offsetIndex++)
+            for (int offsetIndex = 0; offsetIndex < p_oSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.TR_GL]; offsetIndex++)
             {
                 if (Math.Abs(offsetPositiveAngleToSouth) > EPSILON)
                 {
-                    yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.PosAngleToSouth, (float)offsetPositiveAngleToSouth);
+                    yield return new ProfileData(p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TR_GL, (float)offsetPositiveAngleToSouth);
                 }
-                offsetPositiveAngleToSouth += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.PosAngleToSouth];
+                offsetPositiveAngleToSouth += p_oSource.Layout.InterProfilePositionOffset[mimenixDetectorProfileDirections.TR_GL];
             }
         }
     }

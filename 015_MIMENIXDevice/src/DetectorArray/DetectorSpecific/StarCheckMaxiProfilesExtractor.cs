@@ -16,15 +16,15 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
                                                         mimenixDetectorDataTypes p_eDoseType, 
                                                         mimenixDetectorProfilesType p_eProfilesType )
         {
-            if ( ( p_oSource.DetectorKey != mimenixDetectorKey.StarCHECK ) && ( p_oSource.DetectorKey != mimenixDetectorKey.StarCHECK_ClearCheck ) ) {
+            if ( ( p_oSource.DetectorKey != mimenixDetectorKey.StarCheckMaxi ) && ( p_oSource.DetectorKey != mimenixDetectorKey.StarCheckMaxiMR ) ) {
                 throw new ArgumentException ( string.Format ( "Invalid detector key {0}, {1} expected.", 
-                                                                p_oSource.DetectorKey,  mimenixDetectorKey.StarCHECK ) );
+                                                                p_oSource.DetectorKey,  mimenixDetectorKey.StarCheckMaxi ) );
             }
             var oList = new List<IProfileData> ();
 
             // When the source is already limited to one direction, only that direction's main
             // profile is returned. No offset profiles are added.
-            if ( p_oSource.DataSubSet != mimenixDetectorProfileDirections.Undefined ) {
+            if ( p_oSource.DataSubSet != mimenixDetectorProfileDirections.None ) {
                 oList.Add ( GetProfile ( p_oSource, p_eDoseType, p_oSource.DataSubSet, 0 ) );
                 return oList;
             }
@@ -32,28 +32,28 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
             // Order of the full list: four main profiles (Right, Left, Bottom, Top), then Right
             // offsets, then Left offsets. Offsets alternate sign at ±50, ±100, ±150 and ±200.
             // Consumers may rely on this order.
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Right, 0.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Left, 0.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Bottom, 0.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Top, 0.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR, 0.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG, 0.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TL_GR, 0.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TR_GL, 0.0f ) );
      
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Right,  50.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Right, -50.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Right,  100.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Right, -100.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Right,  150.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Right, -150.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Right,  200.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Right, -200.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR,  50.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR, -50.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR,  100.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR, -100.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR,  150.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR, -150.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR,  200.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR, -200.0f ) );
 
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Left,  50.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Left, -50.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Left,  100.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Left, -100.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Left,  150.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Left, -150.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Left,  200.0f ) );
-            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.Left, -200.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG,  50.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG, -50.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG,  100.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG, -100.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG,  150.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG, -150.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG,  200.0f ) );
+            oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG, -200.0f ) );
 
             return oList;
         }
@@ -61,9 +61,9 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
         public static IProfileData GetProfile ( IDataSource p_oSource, mimenixDetectorDataTypes p_eDoseType, mimenixDetectorProfileDirections p_eProfileType,
                                                 float p_fOffset )
         {
-            if ( ( p_oSource.DetectorKey != mimenixDetectorKey.StarCHECK ) && ( p_oSource.DetectorKey != mimenixDetectorKey.StarCHECK_ClearCheck ) ) {
+            if ( ( p_oSource.DetectorKey != mimenixDetectorKey.StarCheckMaxi ) && ( p_oSource.DetectorKey != mimenixDetectorKey.StarCheckMaxiMR ) ) {
                 throw new ArgumentException ( string.Format ( "Invalid detector key {0}, {1} expected.",
-                                                                p_oSource.DetectorKey, mimenixDetectorKey.StarCHECK ) );
+                                                                p_oSource.DetectorKey, mimenixDetectorKey.StarCheckMaxi ) );
             }
             // The offset is truncated to an integer before matching against the table keys.
             // Non-integer offsets like 50.7 therefore select the 50 row. Any offset whose
@@ -81,7 +81,7 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
             // ms_arrLR.
             short[,,] arrTemp = ms_arrLR;
 
-            if ( p_eProfileType == mimenixDetectorProfileDirections.Right ) {
+            if ( p_eProfileType == mimenixDetectorProfileDirections.LR ) {
                 arrTemp = ms_arrTG;
             }
 
@@ -172,7 +172,7 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
             ChamberValues<float> oData = p_oSource.GetInternalValues ( p_eDoseType );
 
             switch ( p_eProfileType ) {
-                case mimenixDetectorProfileDirections.Right:
+                case mimenixDetectorProfileDirections.LR:
                     float fPos = -210.0f;
                     int nLast = 141;
                     // Chambers 141 down to 1 are read in descending order, at 3 mm steps starting
@@ -187,7 +187,7 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
                     }
                     break;
 
-                case mimenixDetectorProfileDirections.Left:
+                case mimenixDetectorProfileDirections.TG:
                     nLast = 279;
                     // This is the first half: chambers 279 down to 211, 69 points from -210 to -6.
                     // The second half, 210 down to 142, runs from 6 to 210, so no point sits at 0.
@@ -212,7 +212,7 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
                     }
                     break;
 
-                case mimenixDetectorProfileDirections.Bottom:
+                case mimenixDetectorProfileDirections.TL_GR:
                     nLast = 659;
                     // Chambers 659 down to 565 start at -295.4, giving 95 points to -13.4.
                     // Chambers 564 down to 470 then start at 13.4.
@@ -237,7 +237,7 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
                     }
                     break;
 
-                case mimenixDetectorProfileDirections.Top:
+                case mimenixDetectorProfileDirections.TR_GL:
                     nLast = 280;
                     // Here nFirst is the upper bound and chambers count upward. 280 to 374 gives
                     // 95 points from -295.4, then 375 to 469 starts at 13.4.

@@ -10,7 +10,7 @@ namespace MIMENIX.Device.DetectorArray.Matrix
     /// <summary>
     /// Implementation for the matrix data.
     /// </summary>
-    internal class MatrixData : IMatrixData
+    internal class MatrixData : IMatrixData, IDataSource
     {
         #region Members
 
@@ -46,7 +46,7 @@ namespace MIMENIX.Device.DetectorArray.Matrix
             // For the 729 design the stored order is rotated once here, and every read path
             // (GetValues, GetRowColumnValue, the enumerator) uses the rotated copy.
             // GetInternalValues and GetDataInfo still use the unrotated order.
-            if (Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.Beamdata729)
+            if (Conversion.GetDesignType(DetectorKey) == mimenixDetectorDesignType.TwoDArray)
             {
                 m_bIs729DesignType = true;
                 m_o729RotatedValues = MatrixBuilder.RotateCounterClockwise(m_oValues);
@@ -146,7 +146,7 @@ namespace MIMENIX.Device.DetectorArray.Matrix
         
         public IProfilesData GetProfilesData()
         {
-            return new ProfilesData(this, DataType, mimenixDetectorProfilesType.Base_Profiles);
+            return new ProfilesData(this, DataType, mimenixDetectorProfilesType.Base, null);
         }
 
         public IProfileData GetProfileData(mimenixDetectorProfileDirections p_eProfileType, float p_fOffset)
@@ -204,27 +204,27 @@ namespace MIMENIX.Device.DetectorArray.Matrix
             // gives rotations 1, rotated index 2, chamber 2 * 27 - 1 = 53.
             if (Enumerations.IsAny(
                     DetectorKey,
-                    mimenixDetectorKey.Seven29,
-                    mimenixDetectorKey.Seven29OTF,
-                    mimenixDetectorKey.OctaviusII,
-                    mimenixDetectorKey.Octavius4DOTF,
-                    mimenixDetectorKey.Octavius4D))
+                    mimenixDetectorKey.TwoDArray,
+                    mimenixDetectorKey.TwoDArrayXDR,
+                    mimenixDetectorKey.Octavius_729,
+                    mimenixDetectorKey.Octavius_729XDR,
+                    mimenixDetectorKey.TwoDArrayDemo))
             {
                 int rotations = p_iDataIndex / 27;            // implicit floor for integer div by 27
                 int iRotatedIndex = p_iDataIndex - rotations * 27 + 1;    // start counting with 1
                 iChamberNumber = iRotatedIndex * 27 - rotations;
             }
-            else if (DetectorKey == mimenixDetectorKey.Octavius1000NC ||
-                DetectorKey == mimenixDetectorKey.Octavius1000G)
+            else if (DetectorKey == mimenixDetectorKey.Octavius_1000 ||
+                DetectorKey == mimenixDetectorKey.Octavius_1000XDR)
             {
                 short[] coDataMap = Octavius1000DetectorArrayInfo.msro_sChamberNumberArrayExpanded;
                 iChamberNumber = coDataMap[p_iDataIndex];
                 // A map entry of -1 marks a position with no chamber, which counts as deactivated.
                 bIsDeactivated = iChamberNumber == -1;
             }
-            else if (DetectorKey == mimenixDetectorKey.Octavius1500NC ||
-                DetectorKey == mimenixDetectorKey.Octavius1500 ||
-                DetectorKey == mimenixDetectorKey.Octavius1500AWBG)
+            else if (DetectorKey == mimenixDetectorKey.Octavius_1500MR ||
+                DetectorKey == mimenixDetectorKey.Octavius_1500 ||
+                DetectorKey == mimenixDetectorKey.Octavius_1500XDR)
             {
                 short[] dataMap = Octavius1500DetectorArrayInfo.msro_sChamberNumberArrayExpanded;
                 iChamberNumber = dataMap[p_iDataIndex];
@@ -297,8 +297,8 @@ namespace MIMENIX.Device.DetectorArray.Matrix
         {
             get 
             {
-                // Always reports DoseOrientationA, whatever the data source holds.
-                return mimenixLA48Orientation.DoseOrientationA; 
+                // Always reports None, whatever the data source holds.
+                return mimenixLA48Orientation.None; 
             }
         }
 

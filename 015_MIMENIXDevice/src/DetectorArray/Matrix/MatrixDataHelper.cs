@@ -64,9 +64,9 @@ namespace MIMENIX.Device.DetectorArray.Matrix
             // Uncorrected chamber geometry is preferred; averaged geometry is only the fallback
             // when no uncorrected matrix info exists, and both the chamber list and the matrix
             // size below use the same choice.
-            MatrixDataProcessedType eMatrixDataProcessedType = oDetectorArrayInfo.IsMatrixInfoAvailable(MatrixDataProcessedType.uncorrected) 
-                ? MatrixDataProcessedType.uncorrected
-                : MatrixDataProcessedType.dataAveraged;
+            MatrixDataProcessedType eMatrixDataProcessedType = oDetectorArrayInfo.IsMatrixInfoAvailable(MatrixDataProcessedType.Expanded) 
+                ? MatrixDataProcessedType.Expanded
+                : MatrixDataProcessedType.Filled;
 
             try
             {
@@ -103,7 +103,7 @@ namespace MIMENIX.Device.DetectorArray.Matrix
             // its own index mapping; every other design uses the same index for both.
             switch (eDesignType)
             {
-                case mimenixDetectorDesignType.chessboard:
+                case mimenixDetectorDesignType.TwoDArray:
                 {
                     Int32 iCrossplaneSize = oDetectorArrayInfo.GetMatrixInfo(eMatrixDataProcessedType).NumberOfChambersCrossplane;
                     Int32 iInplaneSize = oDetectorArrayInfo.GetMatrixInfo(eMatrixDataProcessedType).NumberOfChambersInplane;

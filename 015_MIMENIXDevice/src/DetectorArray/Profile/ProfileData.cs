@@ -86,7 +86,7 @@ namespace MIMENIX.Device.DetectorArray.Profile
 
       // Only off-center diagonals are shorter than the center line, and Count depends on this
       // flag.
-      IsOffCenterDiagonal = Direction.IsAny(mimenixDetectorProfileDirections.RightLeftUpDown, mimenixDetectorProfileDirections.DownUpRightLeft) && OffsetIndex != 0;
+      IsOffCenterDiagonal = Direction.IsAny(mimenixDetectorProfileDirections.TL_GR, mimenixDetectorProfileDirections.TR_GL) && OffsetIndex != 0;
 
       // CenterProfileStartChamber is one-based, hence the −1. Only the size of OffsetIndex is used
       // here; the signed Offset is passed to ByReference for the per-step shift.

@@ -44,29 +44,29 @@ namespace MIMENIX.Device.DetectorArray.Profile
       // group is handled later by Count and the indexer.
       switch (DetectorKey)
       {
-        case mimenixDetectorKey.OCTAVIUS_4D:
-        case mimenixDetectorKey.OCTAVIUS_1000_SRS:
+        case mimenixDetectorKey.Octavius_1000:
+        case mimenixDetectorKey.Octavius_1000XDR:
           {
 						m_oProfiles = Octavius1000ProfilesExtractor.GetProfiles(m_oDataSource, p_eDoseType, p_eProfilesType);
 						break;
           }
 
-        case mimenixDetectorKey.OCTAVIUS_1500:
-        case mimenixDetectorKey.OCTAVIUS_2D_ARRAY:
-        case mimenixDetectorKey.OCTAVIUS_729:
+        case mimenixDetectorKey.Octavius_1500:
+        case mimenixDetectorKey.Octavius_1500XDR:
+        case mimenixDetectorKey.Octavius_1500MR:
           {
 						m_oProfiles = Octavius1500ProfilesExtractor.GetProfiles(m_oDataSource, p_eDoseType, p_eProfilesType);
 						break;
           }
 
-        case mimenixDetectorKey.STARCHECK:
+        case mimenixDetectorKey.StarCheck:
           {
 						m_oProfiles = StarCheckProfilesExtractor.GetProfiles(m_oDataSource, p_eDoseType, p_eProfilesType, p_fCenterChamberInterpolationThresholdInPercent);
 						break;
           }
 
-        case mimenixDetectorKey.STARCHECK_MAXI:
-        case mimenixDetectorKey.STARCHECK_32x32_Diagonal:
+        case mimenixDetectorKey.StarCheckMaxi:
+        case mimenixDetectorKey.StarCheckMaxiMR:
           {
 						m_oProfiles = StarCheckMaxiProfilesExtractor.GetProfiles(m_oDataSource, p_eDoseType, p_eProfilesType);
 						break;
@@ -78,12 +78,12 @@ namespace MIMENIX.Device.DetectorArray.Profile
 						break;
           }
 
-        case mimenixDetectorKey.ARRAY_2D_SEVEN29:
-        case mimenixDetectorKey.OCTAVIUS_II:
-        case mimenixDetectorKey.OCTAVIUS_1000:
-        case mimenixDetectorKey.OCTAVIUS_1600:
-        case mimenixDetectorKey.STARCHECK_27x27:
-        case mimenixDetectorKey.OCTAVIUS_II_400:
+        case mimenixDetectorKey.TwoDArray:
+        case mimenixDetectorKey.Octavius_729:
+        case mimenixDetectorKey.TwoDArrayXDR:
+        case mimenixDetectorKey.Octavius_3000:
+        case mimenixDetectorKey.TwoDArrayDemo:
+        case mimenixDetectorKey.Octavius_729XDR:
           {
             // profiles are extracted on demand from the matrix data
             break;
@@ -115,7 +115,7 @@ namespace MIMENIX.Device.DetectorArray.Profile
           return m_oDataSource.DataSubSet.GetFlags().Count() - 1; // subtract the mimenixDetectorProfileDirections.None
 
         // check if the current detector supports profile extraction based on the matrix data
-        if (!DetectorKey.IsAny(mimenixDetectorKey.ARRAY_2D_SEVEN29, mimenixDetectorKey.OCTAVIUS_1600, mimenixDetectorKey.STARCHECK_27x27, mimenixDetectorKey.OCTAVIUS_II, mimenixDetectorKey.OCTAVIUS_1000, mimenixDetectorKey.OCTAVIUS_II_400))
+        if (!DetectorKey.IsAny(mimenixDetectorKey.TwoDArray, mimenixDetectorKey.Octavius_3000, mimenixDetectorKey.TwoDArrayDemo, mimenixDetectorKey.Octavius_729, mimenixDetectorKey.TwoDArrayXDR, mimenixDetectorKey.Octavius_729XDR))
           throw new Exception("Detector does not support generic profile extraction.");
 
         // Index order for matrix-based detectors is horizontal profiles, then vertical, then the
@@ -123,23 +123,23 @@ namespace MIMENIX.Device.DetectorArray.Profile
         // counts must stay in step with the indexer.
         switch (m_eProfilesType)
         {
-          case mimenixDetectorProfilesType.Horizontal:
+          case mimenixDetectorProfilesType.Base:
 					{
-            return m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.LeftRightDownUp];
+            return m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.LR];
 					}
 
-          case mimenixDetectorProfilesType.HorizontalVertical:
+          case mimenixDetectorProfilesType.All:
 					{
             // The +2 accounts for the two center diagonals, which HorizontalVertical includes.
-            return m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.UpDownLeftRight] + m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.LeftRightDownUp] + 2;
+            return m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.TG] + m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.LR] + 2;
 					}
 
-          case mimenixDetectorProfilesType.AllFourDirections:
+          case mimenixDetectorProfilesType.AdditionalDiagonals:
 					{
             // ProfilesCount of each diagonal direction already includes its center profile. This
             // sum therefore equals horizontal + vertical + 2 center diagonals + both off-center
             // sets.
-            return m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.UpDownLeftRight] + m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.LeftRightDownUp] + m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.RightLeftUpDown] + m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.DownUpRightLeft];
+            return m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.TG] + m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.LR] + m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.TL_GR] + m_oDataSource.Layout.ProfilesCount[mimenixDetectorProfileDirections.TR_GL];
 					}
 
           default:
@@ -190,11 +190,11 @@ namespace MIMENIX.Device.DetectorArray.Profile
         // offset in profiles
         int iOffset = 0;
 
-				mimenixDetectorProfileDirections eProfileTypeByIndex = mimenixDetectorProfileDirections.LeftRightDownUp; // the profile type as it corresponds to the profile index
+				mimenixDetectorProfileDirections eProfileTypeByIndex = mimenixDetectorProfileDirections.LR; // the profile type as it corresponds to the profile index
 
         int iCount=0;
 				#region get center horizontal profiles
-        eProfileTypeByIndex = mimenixDetectorProfileDirections.LeftRightDownUp;
+        eProfileTypeByIndex = mimenixDetectorProfileDirections.LR;
         iCount = m_oDataSource.Layout.ProfilesCount[eProfileTypeByIndex];
         iOffset += iCount;
 				{
@@ -209,12 +209,12 @@ namespace MIMENIX.Device.DetectorArray.Profile
           }
 
           // Horizontal mode ends after the horizontal profiles.
-          if (!m_eProfilesType.IsAny(mimenixDetectorProfilesType.HorizontalVertical, mimenixDetectorProfilesType.AllFourDirections))
+          if (!m_eProfilesType.IsAny(mimenixDetectorProfilesType.All, mimenixDetectorProfilesType.AdditionalDiagonals))
             throw new ArgumentOutOfRangeException();
 				}
 				#endregion
 				#region get center vertical profiles
-        eProfileTypeByIndex = mimenixDetectorProfileDirections.UpDownLeftRight;
+        eProfileTypeByIndex = mimenixDetectorProfileDirections.TG;
         iCount = m_oDataSource.Layout.ProfilesCount[eProfileTypeByIndex];
         iOffset += iCount;
 				{
@@ -228,26 +228,26 @@ namespace MIMENIX.Device.DetectorArray.Profile
 				#endregion
 
           #region get center up-right diagonal profile
-          eProfileTypeByIndex = mimenixDetectorProfileDirections.RightLeftUpDown;
+          eProfileTypeByIndex = mimenixDetectorProfileDirections.TL_GR;
           iOffset += 1;
           if (p_iIndex < iOffset)
             return new ProfileData(m_oDataSource, DataType, eProfileTypeByIndex, 0);
           #endregion
 
           #region get center left-down diagonal profile
-          eProfileTypeByIndex = mimenixDetectorProfileDirections.DownUpRightLeft;
+          eProfileTypeByIndex = mimenixDetectorProfileDirections.TR_GL;
           iOffset += 1;
           if (p_iIndex < iOffset)
             return new ProfileData(m_oDataSource, DataType, eProfileTypeByIndex, 0);
           #endregion
 
           // HorizontalVertical ends after the two center diagonals.
-          if (m_eProfilesType != mimenixDetectorProfilesType.AllFourDirections)
+          if (m_eProfilesType != mimenixDetectorProfilesType.AdditionalDiagonals)
             throw new ArgumentOutOfRangeException();
 
 
           #region get off-center table left-bottom diagonal profiles
-          eProfileTypeByIndex = mimenixDetectorProfileDirections.RightLeftUpDown;
+          eProfileTypeByIndex = mimenixDetectorProfileDirections.TL_GR;
           // The center diagonal was already returned above, so one profile fewer remains for this
           // direction.
           iCount = m_oDataSource.Layout.ProfilesCount[eProfileTypeByIndex] - 1;
@@ -266,7 +266,7 @@ namespace MIMENIX.Device.DetectorArray.Profile
           #endregion
 
           #region get off-center table bottom-right diagonal profiles
-          eProfileTypeByIndex = mimenixDetectorProfileDirections.DownUpRightLeft;
+          eProfileTypeByIndex = mimenixDetectorProfileDirections.TR_GL;
           iCount = m_oDataSource.Layout.ProfilesCount[eProfileTypeByIndex] - 1;
           iOffset += iCount;
           if (p_iIndex < iOffset)

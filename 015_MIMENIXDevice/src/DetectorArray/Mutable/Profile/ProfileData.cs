@@ -140,7 +140,7 @@ namespace MIMENIX.Device.DetectorArray.Mutable.Profile
 
             var oArrayInfo= DetectorArrayInfoFactory.GetDetectorArrayInfo(p_oProfileSource.DetectorKey);
 
-            var oChambersForRegion = oArrayInfo.ChamberNumberArrayForRegion(MatrixDataProcessedType.INFO_ChID,
+            var oChambersForRegion = oArrayInfo.ChamberNumberArrayForRegion(MatrixDataProcessedType.Raw,
                                                                             p_oRect);
 
             m_oPoints = new List<IPointData>(p_oProfileSource.Count);
@@ -183,7 +183,7 @@ namespace MIMENIX.Device.DetectorArray.Mutable.Profile
                     : 0;
                 // Only the two diagonal directions with a non-zero offset index count as
                 // off-centre diagonals.
-                IsOffCenterDiagonal = (Direction.IsAny(mimenixDetectorProfileDirections.DIAGONAL45X, mimenixDetectorProfileDirections.DIAGONAL135X) && OffsetIndex != 0);
+                IsOffCenterDiagonal = (Direction.IsAny(mimenixDetectorProfileDirections.TL_GR, mimenixDetectorProfileDirections.TR_GL) && OffsetIndex != 0);
             }
         }
 

@@ -23,7 +23,7 @@ namespace MIMENIX.Device.DetectorArray.Mutable.Profile
         /// <summary>
         /// Default constructor
         /// </summary>
-        public ProfilesData() : this(mimenixDetectorKey.unknown, mimenixDetectorMeasMode.dynamicMeas, mimenixDetectorMeasPreset.none, mimenixDetectorDataTypes.undefinedValue)
+        public ProfilesData() : this(mimenixDetectorKey.None, mimenixDetectorMeasMode.None, mimenixDetectorMeasPreset.None, mimenixDetectorDataTypes.None)
         {
         }
 
