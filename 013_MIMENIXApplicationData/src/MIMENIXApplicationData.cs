@@ -40,8 +40,8 @@ namespace MIMENIX.ApplicationData
 			m_strGeneralXMLFileTitle = String.Empty;
             m_strMainXMLNode = String.Empty;
             m_strXMLDocumentName = String.Empty;
-            m_eConfigurationSection = eConfigurationSection.eConfigurationNone;
-            m_eTranscationMode = eTransactionMode.eTransactionNone;
+            m_eConfigurationSection = eConfigurationSection.SECTION_NONE;
+            m_eTranscationMode = eTransactionMode.Undetermined;
             m_xmlDocument = null;
             m_strRoot = Path.DirectorySeparatorChar + "MIMENIX";
 			m_strData = Path.DirectorySeparatorChar + "Data";
@@ -300,7 +300,7 @@ namespace MIMENIX.ApplicationData
 			    string strApplicationName;
 			    string strConfigPath = string.Empty;
 
-                if (string.IsNullOrEmpty(m_strApplicationPath) || m_eConfigurationSection == eConfigurationSection.eConfigurationNone)
+                if (string.IsNullOrEmpty(m_strApplicationPath) || m_eConfigurationSection == eConfigurationSection.SECTION_NONE)
                 {
                     throw new ArgumentException();
                 }
@@ -308,7 +308,7 @@ namespace MIMENIX.ApplicationData
                 strBundleName = GetBundleName(m_strApplicationPath);
                 strApplicationName = GetApplicationName(m_strApplicationPath);
 
-				if (m_eConfigurationSection.Equals(eConfigurationSection.eConfigurationBundle))
+				if (m_eConfigurationSection.Equals(eConfigurationSection.SECTION_BUNDLE))
 				{
 					if (String.IsNullOrEmpty(strBundleName))
 					{
@@ -319,7 +319,7 @@ namespace MIMENIX.ApplicationData
 						strConfigPath = GetGeneralDataPath() + Path.DirectorySeparatorChar + strBundleName;
 					}
 				}
-				else if (m_eConfigurationSection.Equals(eConfigurationSection.eConfigurationApplication))
+				else if (m_eConfigurationSection.Equals(eConfigurationSection.SECTION_APPLICATION))
 				{
 
 					if (String.IsNullOrEmpty(strBundleName))
@@ -349,7 +349,7 @@ namespace MIMENIX.ApplicationData
 		{
 			get
 			{
-				if (String.IsNullOrEmpty(m_strApplicationPath) || m_eConfigurationSection.Equals(eConfigurationSection.eConfigurationNone))
+				if (String.IsNullOrEmpty(m_strApplicationPath) || m_eConfigurationSection.Equals(eConfigurationSection.SECTION_NONE))
 				{
 					throw new ArgumentException();
 				}
@@ -358,7 +358,7 @@ namespace MIMENIX.ApplicationData
 				string strApplicationName = GetApplicationName(m_strApplicationPath);
 				string strConfigPath;
 
-				if (m_eConfigurationSection == eConfigurationSection.eConfigurationBundle)
+				if (m_eConfigurationSection == eConfigurationSection.SECTION_BUNDLE)
 				{
 					if (String.IsNullOrEmpty(strBundleName))
 					{
@@ -369,13 +369,13 @@ namespace MIMENIX.ApplicationData
 						strConfigPath = ConfigurationPath + Path.DirectorySeparatorChar + strBundleName + ".config";
 					}
 				}
-				else if (m_eConfigurationSection == eConfigurationSection.eConfigurationApplication)
+				else if (m_eConfigurationSection == eConfigurationSection.SECTION_APPLICATION)
 				{
 					strConfigPath = ConfigurationPath + Path.DirectorySeparatorChar + strApplicationName + ".config";
 				}
 				else
 				{
-					strConfigPath = ConfigurationPath + Path.DirectorySeparatorChar + "mimenix.config";
+					strConfigPath = ConfigurationPath + m_strRoot + ".config";
 				}
 				return strConfigPath;
 			}
@@ -388,12 +388,12 @@ namespace MIMENIX.ApplicationData
 		public void Initialize(string p_strApplicationPath, eConfigurationSection p_eConfigType)
 		{
             m_bHasArbitraryPath = false;
-            // The first Initialize turns eTransactionNone into eTransactionManual. A mode already
+            // The first Initialize turns Undetermined into CommitImmediately. A mode already
             // chosen, for example through the three-argument overload, is left as it is.
-            m_eTranscationMode = m_eTranscationMode == eTransactionMode.eTransactionNone ? eTransactionMode.eTransactionManual : m_eTranscationMode;
+            m_eTranscationMode = m_eTranscationMode == eTransactionMode.Undetermined ? eTransactionMode.CommitImmediately : m_eTranscationMode;
             string strConfigurationName = string.Empty;
             
-            if (String.IsNullOrEmpty(p_strApplicationPath) || p_eConfigType.Equals(eConfigurationSection.eConfigurationNone))
+            if (String.IsNullOrEmpty(p_strApplicationPath) || p_eConfigType.Equals(eConfigurationSection.SECTION_NONE))
             {
                 throw new ArgumentException();
             }
@@ -403,7 +403,7 @@ namespace MIMENIX.ApplicationData
 
             string strApplicationName = GetApplicationName(p_strApplicationPath);
 
-            if (m_eConfigurationSection.Equals(eConfigurationSection.eConfigurationBundle))
+            if (m_eConfigurationSection.Equals(eConfigurationSection.SECTION_BUNDLE))
             {
                 strConfigurationName = GetBundleName(p_strApplicationPath);
 
@@ -416,7 +416,7 @@ namespace MIMENIX.ApplicationData
                     strConfigurationName = m_strRoot.Trim(Path.DirectorySeparatorChar);
                 }
             }
-            else if (m_eConfigurationSection.Equals(eConfigurationSection.eConfigurationApplication))
+            else if (m_eConfigurationSection.Equals(eConfigurationSection.SECTION_APPLICATION))
             {
                 // Application specific configuration
                 strConfigurationName = strApplicationName;
@@ -450,7 +450,7 @@ namespace MIMENIX.ApplicationData
 		public void Initialize(string p_strApplicationPath, string p_strFileTitle)   
 		{
             m_bHasArbitraryPath = false;
-            m_eTranscationMode = m_eTranscationMode == eTransactionMode.eTransactionNone ? eTransactionMode.eTransactionManual : m_eTranscationMode;
+            m_eTranscationMode = m_eTranscationMode == eTransactionMode.Undetermined ? eTransactionMode.CommitImmediately : m_eTranscationMode;
 
             if (string.IsNullOrEmpty(p_strApplicationPath) ||  string.IsNullOrEmpty(p_strFileTitle))
             {
@@ -504,7 +504,7 @@ namespace MIMENIX.ApplicationData
 		/// </summary>
 		public void Initialize2(string p_strApplicationPath)
         {
-            m_eTranscationMode = m_eTranscationMode == eTransactionMode.eTransactionNone ? eTransactionMode.eTransactionManual : m_eTranscationMode;
+            m_eTranscationMode = m_eTranscationMode == eTransactionMode.Undetermined ? eTransactionMode.CommitImmediately : m_eTranscationMode;
 
             m_bHasArbitraryPath = true;
 
@@ -600,7 +600,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetStringInvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
             {
                 Reload();
             }
@@ -616,7 +616,7 @@ namespace MIMENIX.ApplicationData
 				CreateEntry(p_strXMLPath, p_strValue);
 			}
 
-		    if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+		    if (m_eTranscationMode != eTransactionMode.DelayCommit)
 		    {
               SaveConfiguration();
             }
@@ -636,7 +636,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetInt32InvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
             {
                 Reload();
             }
@@ -650,7 +650,7 @@ namespace MIMENIX.ApplicationData
 				CreateEntry(p_strXMLPath, p_lValue);
 			}
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -670,7 +670,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetInt64InvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
             {
                 Reload();
             }
@@ -685,7 +685,7 @@ namespace MIMENIX.ApplicationData
 			}
 
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -705,7 +705,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetSingleInvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
             {
                 Reload();
             }
@@ -720,7 +720,7 @@ namespace MIMENIX.ApplicationData
 			}
 
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -740,7 +740,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetDoubleInvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
             {
                 Reload();
             }
@@ -755,7 +755,7 @@ namespace MIMENIX.ApplicationData
 			}
 
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -775,7 +775,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetBoolInvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
             {
                 Reload();
             }
@@ -790,7 +790,7 @@ namespace MIMENIX.ApplicationData
 			}
 
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -810,7 +810,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetStringInvalidUse);
 			}
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -844,7 +844,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetInt32InvalidUse);
 			}
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -874,7 +874,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetInt64InvalidUse);
 			}
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -906,7 +906,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetSingleInvalidUse);
 			}
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -953,7 +953,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetDoubleInvalidUse);
 			}
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -993,7 +993,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetBoolInvalidUse);
 			}
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -1374,7 +1374,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetListStringInvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -1388,7 +1388,7 @@ namespace MIMENIX.ApplicationData
 
 			CreateListEntry(p_strXMLPath, p_oValues);
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -1424,7 +1424,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetListInt32InvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -1436,7 +1436,7 @@ namespace MIMENIX.ApplicationData
 
 			CreateListEntry(p_strXMLPath, p_oValues);
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -1472,7 +1472,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetListInt64InvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -1484,7 +1484,7 @@ namespace MIMENIX.ApplicationData
 
 			CreateListEntry(p_strXMLPath, p_oValues);
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -1520,7 +1520,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetListSingleInvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -1532,7 +1532,7 @@ namespace MIMENIX.ApplicationData
 
 			CreateListEntry(p_strXMLPath, p_oValues);
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -1568,7 +1568,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetListDoubleInvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -1613,7 +1613,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetListBoolInvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -1625,7 +1625,7 @@ namespace MIMENIX.ApplicationData
 
 			CreateListEntry(p_strXMLPath, p_oValues);
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -1654,7 +1654,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodSetListStringInvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -1668,7 +1668,7 @@ namespace MIMENIX.ApplicationData
 
 			CreateDictionaryEntry(p_strXMLPath, p_oDictionary);
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -1892,7 +1892,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetBoolInvalidUse);
 			}
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -1936,7 +1936,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetBoolInvalidUse);
 			}
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -1989,7 +1989,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetBoolInvalidUse);
 			}
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -2030,7 +2030,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetBoolInvalidUse);
 			}
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -2071,7 +2071,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetBoolInvalidUse);
 			}
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -2114,7 +2114,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetBoolInvalidUse);
 			}
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -2157,7 +2157,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetBoolInvalidUse);
 			}
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -2204,7 +2204,7 @@ namespace MIMENIX.ApplicationData
                 throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetBoolInvalidUse);
             }
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
             {
                 Reload();
             }
@@ -2353,7 +2353,7 @@ namespace MIMENIX.ApplicationData
             {
                 xmlConfiguration.RemoveChild(xmlItem);
             }
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				SaveConfiguration();
 			}
@@ -3307,7 +3307,7 @@ namespace MIMENIX.ApplicationData
             string strBundleName = GetBundleName(m_strApplicationPath);
             string strApplicationName = GetApplicationName(m_strApplicationPath);
 			
-			if (m_eConfigurationSection == eConfigurationSection.eConfigurationBundle)
+			if (m_eConfigurationSection == eConfigurationSection.SECTION_BUNDLE)
             {
                 strHelp = strBundleName + "\\";
 
@@ -3316,7 +3316,7 @@ namespace MIMENIX.ApplicationData
                     strHelp = "\\MIMENIX\\";
                 }
 			}
-			else if (m_eConfigurationSection == eConfigurationSection.eConfigurationApplication)
+			else if (m_eConfigurationSection == eConfigurationSection.SECTION_APPLICATION)
             {
                 strHelp = strBundleName + "\\" + strApplicationName + "\\";
                 if (String.IsNullOrEmpty(strBundleName))
@@ -3371,22 +3371,22 @@ namespace MIMENIX.ApplicationData
 		/// <summary>
 		/// Re-reads the backing file from disk through the Initialize method that matches the
 		/// current XMLType. Unsaved in-memory edits are thrown away. This is why every accessor
-		/// calls it unless the mode is eTransactionOutside: without the reload, changes that
+		/// calls it unless the mode is DelayCommit: without the reload, changes that
 		/// another instance saved in the meantime would be missed.
 		/// </summary>
 		private void Reload()
 		{
 			switch (XMLType)
 			{
-				case eXMLType.eXMLTypeConfiguration:
+				case eXMLType.CONFIGURATION:
 					// Passes the stored transaction mode back in, so a reload never resets the
 					// mode chosen by the caller.
 					Initialize(m_strApplicationPath, m_eConfigurationSection, m_eTranscationMode);
 					break;
-				case eXMLType.eXMLTypeGeneralXML:
+				case eXMLType.GENERALXML:
 					Initialize(m_strApplicationPath, m_strGeneralXMLFileTitle);
 					break;
-                case eXMLType.eXMLTypeGeneralXML2 :
+                case eXMLType.ARBITRARYPATHXML :
                     Initialize2(m_strXMLDocumentName);
                     break;
             } 
@@ -3404,21 +3404,21 @@ namespace MIMENIX.ApplicationData
             {
                 if (m_bHasArbitraryPath)
                 {
-                    return eXMLType.eXMLTypeGeneralXML2;
+                    return eXMLType.ARBITRARYPATHXML;
                 }
                 // A general-file Initialize never clears m_eConfigurationSection. So if the
                 // configuration Initialize ran first on the same instance, both a section and a
-                // title are set, and this falls through to eXMLTypeNone. Reload then does nothing.
-                if (m_eConfigurationSection != eConfigurationSection.eConfigurationNone && !string.IsNullOrEmpty(m_strApplicationPath) && string.IsNullOrEmpty(m_strGeneralXMLFileTitle))
+                // title are set, and this falls through to NOTINITIALIZED. Reload then does nothing.
+                if (m_eConfigurationSection != eConfigurationSection.SECTION_NONE && !string.IsNullOrEmpty(m_strApplicationPath) && string.IsNullOrEmpty(m_strGeneralXMLFileTitle))
                 {
-                    return eXMLType.eXMLTypeConfiguration;
+                    return eXMLType.CONFIGURATION;
                 }
-                if (!string.IsNullOrEmpty(m_strGeneralXMLFileTitle) && !string.IsNullOrEmpty(m_strApplicationPath) && m_eConfigurationSection == eConfigurationSection.eConfigurationNone)
+                if (!string.IsNullOrEmpty(m_strGeneralXMLFileTitle) && !string.IsNullOrEmpty(m_strApplicationPath) && m_eConfigurationSection == eConfigurationSection.SECTION_NONE)
                 {
-                    return eXMLType.eXMLTypeGeneralXML;
+                    return eXMLType.GENERALXML;
                 }
 
-                return eXMLType.eXMLTypeNone;
+                return eXMLType.NOTINITIALIZED;
             }
         }
 
@@ -3440,7 +3440,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetStringInvalidUse);
 			}
 
-            // Always reloads, even in eTransactionOutside mode, so unsaved changes are discarded
+            // Always reloads, even in DelayCommit mode, so unsaved changes are discarded
             // before the check.
             Reload();
 
@@ -3519,7 +3519,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception("Invalid use of method GetEntryDict(). Configuration is not initialized.");
 			}
 
-            if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+            if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}
@@ -3622,7 +3622,7 @@ namespace MIMENIX.ApplicationData
             string strBundleName = GetBundleName(m_strApplicationPath);
             string strApplicationName = GetApplicationName(m_strApplicationPath);
 			
-			if (m_eConfigurationSection == eConfigurationSection.eConfigurationBundle)
+			if (m_eConfigurationSection == eConfigurationSection.SECTION_BUNDLE)
             {
                 strHelp = strBundleName + "\\";
                 if (String.IsNullOrEmpty(strBundleName))
@@ -3630,7 +3630,7 @@ namespace MIMENIX.ApplicationData
                     strHelp = "\\MIMENIX\\";
                 }
 			}
-			else if (m_eConfigurationSection == eConfigurationSection.eConfigurationApplication)
+			else if (m_eConfigurationSection == eConfigurationSection.SECTION_APPLICATION)
             {
                 strHelp = strBundleName + "\\" + strApplicationName;
                 if (String.IsNullOrEmpty(strBundleName))
@@ -3671,7 +3671,7 @@ namespace MIMENIX.ApplicationData
 			get
 			{
                 XmlNode xmlNode;
-                if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+                if (m_eTranscationMode != eTransactionMode.DelayCommit)
                 {
                     Reload();
                 }
@@ -3696,7 +3696,7 @@ namespace MIMENIX.ApplicationData
 			set
 			{
                 XmlNode xmlNode;
-                if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+                if (m_eTranscationMode != eTransactionMode.DelayCommit)
                 {
                     Reload();
                 }
@@ -3715,7 +3715,7 @@ namespace MIMENIX.ApplicationData
 
 				xmlNode.InnerText = value.ToString();
 
-                if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+                if (m_eTranscationMode != eTransactionMode.DelayCommit)
                 {
                     SaveConfiguration();
                 }
@@ -3735,7 +3735,7 @@ namespace MIMENIX.ApplicationData
 		}
 
 		/// <summary>
-		/// In eTransactionOutside mode the setters neither reload nor save. This is the only way
+		/// In DelayCommit mode the setters neither reload nor save. This is the only way
 		/// their edits reach the file.
 		/// </summary>
 		public void Commit()
@@ -3809,7 +3809,7 @@ namespace MIMENIX.ApplicationData
 				throw new Exception(MIMENIX.ApplicationData.Properties.Resources.MethodGetSingleInvalidUse);
 			}
 
-			if (m_eTranscationMode != eTransactionMode.eTransactionOutside)
+			if (m_eTranscationMode != eTransactionMode.DelayCommit)
 			{
 				Reload();
 			}

@@ -115,7 +115,7 @@ namespace MIMENIX.ApplicationData
 			FileInfo l_FileInfoSource = new FileInfo(p_strSource);
 			FileInfo l_FileInfoDestination = new FileInfo(p_strDestination);
 
-			int l_iResult = (int)(mimenixFileDifference.NoDifference);
+			int l_iResult = (int)(mimenixFileDifference.None);
 			bool l_bIsSourceValidMIMENIXFile;
 			bool l_bIsDestinationValidMIMENIXFile;
 			XmlDocument l_DOM_Source;
@@ -142,17 +142,17 @@ namespace MIMENIX.ApplicationData
 				switch(l_eVersionDifference)
 				{
 					case mimenixFileVersion.Higher:
-						return (	  (int)(mimenixFileDifference.VersionHigher) );
+						return (	  (int)(mimenixFileDifference.FileVersionHigher) );
 					case mimenixFileVersion.Lower:
-						return (	  (int)(mimenixFileDifference.VersionLower));
+						return (	  (int)(mimenixFileDifference.FileVersionLower));
 				}
 
 				// ** Start the datetime-compare
 				l_eLastModified = p_xmlTools.CompareLastModifiedDOM(l_DOM_Source, l_DOM_Destination);
-				// A newer source returns LastWriteTimeNewer alone. Older or equal dates go on to
-				// the content check, so the result can combine LastWriteTimeOlder with
-				// DifferentFileContent.
-				if(l_eLastModified == mimenixFileLastModified.Newer) { return (int)mimenixFileDifference.LastWriteTimeNewer; }
+				// A newer source returns FileLastModifiedNewer alone. Older or equal dates go on to
+				// the content check, so the result can combine FileLastModifiedOlder with
+				// FileDifferentContent.
+				if(l_eLastModified == mimenixFileLastModified.Newer) { return (int)mimenixFileDifference.FileLastModifiedNewer; }
 				
 				// ** Start the filecontent-compare
 				l_bFileContentEqual = p_xmlTools.CompareContentDOM(l_DOM_Source, l_DOM_Destination);
@@ -163,24 +163,24 @@ namespace MIMENIX.ApplicationData
 					switch (l_eLastModified)
 					{
 						case mimenixFileLastModified.Older:
-                            l_iResult = (int)(mimenixFileDifference.LastWriteTimeOlder);
+                            l_iResult = (int)(mimenixFileDifference.FileLastModifiedOlder);
                             break;
 						case mimenixFileLastModified.Equal:
-							l_iResult = (int)(mimenixFileDifference.NoDifference);
+							l_iResult = (int)(mimenixFileDifference.None);
 							break;
 					}
 				}
 				else	// l_bFileContentEqual == false
 				{
 					// For example, an older source with different content yields
-					// LastWriteTimeOlder | DifferentFileContent, one value holding both bits.
+					// FileLastModifiedOlder | FileDifferentContent, one value holding both bits.
 					switch (l_eLastModified)
 					{
 						case mimenixFileLastModified.Older:
-							l_iResult = ((int)(mimenixFileDifference.LastWriteTimeOlder)) | ((int)(mimenixFileDifference.DifferentFileContent));
+							l_iResult = ((int)(mimenixFileDifference.FileLastModifiedOlder)) | ((int)(mimenixFileDifference.FileDifferentContent));
 							break;
 						case mimenixFileLastModified.Equal:
-							l_iResult = (int)(mimenixFileDifference.DifferentFileContent);
+							l_iResult = (int)(mimenixFileDifference.FileDifferentContent);
 							break;
 					}
 				}
@@ -189,19 +189,19 @@ namespace MIMENIX.ApplicationData
 			else if(!l_bIsSourceValidMIMENIXFile && !l_bIsDestinationValidMIMENIXFile)
 			{
 				// ** Start the datetime-compare
-				if(l_FileInfoSource.LastWriteTime > l_FileInfoDestination.LastWriteTime) { return (int)mimenixFileDifference.LastWriteTimeNewer; }
-				if(l_FileInfoSource.LastWriteTime < l_FileInfoDestination.LastWriteTime) { return (int)mimenixFileDifference.LastWriteTimeOlder; }
+				if(l_FileInfoSource.LastWriteTime > l_FileInfoDestination.LastWriteTime) { return (int)mimenixFileDifference.FileLastModifiedNewer; }
+				if(l_FileInfoSource.LastWriteTime < l_FileInfoDestination.LastWriteTime) { return (int)mimenixFileDifference.FileLastModifiedOlder; }
 
 				// ** Start the filecontent-compare
 				l_bFileContentEqual = _CompareFilesBinary(p_strSource, p_strDestination);
 
 				if(l_bFileContentEqual == true)
 				{
-					l_iResult = (int)(mimenixFileDifference.NoDifference);
+					l_iResult = (int)(mimenixFileDifference.None);
 				}
 				else if (l_bFileContentEqual == false)
 				{
-					l_iResult = (int)(mimenixFileDifference.DifferentFileContent);
+					l_iResult = (int)(mimenixFileDifference.FileDifferentContent);
 				}
 				return l_iResult;
 			}
@@ -803,9 +803,9 @@ namespace MIMENIX.ApplicationData
 					l_iDifference = Convert.ToInt32(l_NodeFileDifference.FirstChild.Value);
 
 					// A file passes only if every bit of its difference is inside the allowed
-					// mask. For example, a mask of LastWriteTimeNewer | DifferentFileContent
-					// admits either value or both together, but not LastWriteTimeOlder |
-					// DifferentFileContent. A mask of -1 copies every listed file, even one with
+					// mask. For example, a mask of FileLastModifiedNewer | FileDifferentContent
+					// admits either value or both together, but not FileLastModifiedOlder |
+					// FileDifferentContent. A mask of -1 copies every listed file, even one with
 					// difference 0.
 					if ((l_iDifference != 0 && ((p_iAllowedDiff & l_iDifference) == l_iDifference)) || p_iAllowedDiff == -1)
 					{
@@ -1270,9 +1270,9 @@ namespace MIMENIX.ApplicationData
                                 if (l_bIsValid)
                                 {
                                     int comp = CompareFile(l_source, l_dest, l_strFolderVersion, tempXmlTools, mimenixCompareVersionMode.Full);
-                                    // CompareFile returns VersionHigher as its only bit, so this
+                                    // CompareFile returns FileVersionHigher as its only bit, so this
                                     // test is true only for a higher source version.
-                                    if ((comp & (int)mimenixFileDifference.VersionHigher) == (int)mimenixFileDifference.VersionHigher) // l_source version higher than dest version
+                                    if ((comp & (int)mimenixFileDifference.FileVersionHigher) == (int)mimenixFileDifference.FileVersionHigher) // l_source version higher than dest version
                                     {
                                         File.Copy(l_source, l_dest, true);
                                     }   

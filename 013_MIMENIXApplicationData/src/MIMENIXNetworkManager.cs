@@ -114,14 +114,14 @@ namespace MIMENIX.ApplicationData
             // An unknown enum value yields an empty string rather than an exception.
             switch (p_eAccessMode)
             {
-                case eMIMENIXSettingsPath.Working:
+                case eMIMENIXSettingsPath.Work:
                     return GetWorkingPath();
 
                 case eMIMENIXSettingsPath.Local:
                     return m_oSettingsAccess.GetSettingsPathByAccessMode(p_eAccessPathMode, eMIMENIXSettingsAccessMode.Local);
 
                 case eMIMENIXSettingsPath.Global:
-                    return m_oSettingsAccess.GetSettingsPathByAccessMode(p_eAccessPathMode, eMIMENIXSettingsAccessMode.Global);
+                    return m_oSettingsAccess.GetSettingsPathByAccessMode(p_eAccessPathMode, eMIMENIXSettingsAccessMode.GlobalReadWrite);
 
                 default:
                     return string.Empty;
@@ -135,7 +135,7 @@ namespace MIMENIX.ApplicationData
         {
             // The path checked depends on the current access mode. The variable name says
             // "global", but in Local mode it holds the local path.
-            string strGlobalPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.CurrentPath,
+            string strGlobalPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle,
                                                                                  m_oSettingsAccess.SettingsAccessMode);
 
             bool bWriteProtected = false;
@@ -226,7 +226,7 @@ namespace MIMENIX.ApplicationData
 
             //have to copy due to the lokal serialize method of the network manager obj.
             if (m_oSettingsAccess.IsEqual(((MIMENIXNetworkManager)p_oMIMENIXNetworkManager).m_oSettingsAccess) !=
-                eMIMENIXSettingsAccessEqualsState.Equal)
+                eMIMENIXSettingsAccessEqualsState.None)
             {
                 m_oSettingsAccess.Copy(((MIMENIXNetworkManager)p_oMIMENIXNetworkManager).m_oSettingsAccess);
                 m_oSettingsAccess.SerializeSettingsAccess();
@@ -347,7 +347,7 @@ namespace MIMENIX.ApplicationData
                 // After the switch to Local, the temporary working folder and its backup are
                 // removed. A half-copied remote state then cannot be picked up as working data,
                 // and the next start begins from a clean state.
-                case eSynchronizeResult.ErrorWithSwitch:
+                case eSynchronizeResult.DirectoryAccessError:
                     SwitchSettingsAccessToLocal(string.Empty);
                     //We not have to copy to the local path because the local path already contains the missing files (backup)
                     if (System.IO.Directory.Exists(strWorkingPath2))
@@ -406,20 +406,20 @@ namespace MIMENIX.ApplicationData
             // either the share path changes (compared case-insensitively) or the mode goes from
             // Local to a non-local mode. That transfer is skipped unless the current-session sync
             // returned Ok.
-            if (m_oSettingsAccess.NextSettingsAccessMode == eMIMENIXSettingsAccessMode.Global)
+            if (m_oSettingsAccess.NextSettingsAccessMode == eMIMENIXSettingsAccessMode.GlobalReadWrite)
             {
                 // Evaluate if the remote paths are different.
                 string strCurrentRemotePath = m_oSettingsAccess.GetSettingsPathByAccessMode(
-                    eMIMENIXSettingsAccessPathMode.CurrentPath, eMIMENIXSettingsAccessMode.Global).ToLower();
+                    eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.GlobalReadWrite).ToLower();
                 string strNextRemotePath = m_oSettingsAccess.GetNextSettingsPathByAccessMode(
-                    eMIMENIXSettingsAccessPathMode.CurrentPath, eMIMENIXSettingsAccessMode.Global).ToLower();
+                    eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.GlobalReadWrite).ToLower();
 
                 bool bSwitchRemoteFromLocal = m_oSettingsAccess.SettingsAccessMode == eMIMENIXSettingsAccessMode.Local &&
                                               m_oSettingsAccess.NextSettingsAccessMode != eMIMENIXSettingsAccessMode.Local;
                 
                 if ((strCurrentRemotePath.ToLower() != strNextRemotePath.ToLower()) || (bSwitchRemoteFromLocal))
                 {
-                    if (eResult == eSynchronizeResult.Ok)
+                    if (eResult == eSynchronizeResult.Success)
                     {
                         // Synchronize to global location.
                         SynchronizeWorkToRemoteNextSession(strWorkingPath, p_bShowDiffBackup, p_bShowDiffToRemote);
@@ -436,7 +436,7 @@ namespace MIMENIX.ApplicationData
             if (m_oSettingsAccess.SettingsAccessMode != eMIMENIXSettingsAccessMode.Local)
             {
                 m_oSettingsAccess.SetSettingsRootPathByAccessMode(m_oSettingsAccess.SettingsAccessMode,
-                    m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.RootPath,
+                    m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Root,
                         m_oSettingsAccess.SettingsAccessMode));
             }
 
@@ -487,10 +487,10 @@ namespace MIMENIX.ApplicationData
             // The next global root is reset to the current global root. A pending change of share
             // location is dropped along with the switch to Local.
             m_oSettingsAccess.SetNextSettingsRootPathByAccessMode(
-                eMIMENIXSettingsAccessMode.Global,
+                eMIMENIXSettingsAccessMode.GlobalReadWrite,
                 m_oSettingsAccess.GetSettingsPathByAccessMode(
-                    eMIMENIXSettingsAccessPathMode.RootPath,
-                    eMIMENIXSettingsAccessMode.Global));
+                    eMIMENIXSettingsAccessPathMode.Root,
+                    eMIMENIXSettingsAccessMode.GlobalReadWrite));
 
                 // The Local state is written immediately, so it survives even if the application
                 // ends before the normal end-of-session save.
@@ -509,10 +509,10 @@ namespace MIMENIX.ApplicationData
             switch (m_oSettingsAccess.SettingsAccessMode)
             {
                 case eMIMENIXSettingsAccessMode.Local:
-                    sPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.WorkingPath, eMIMENIXSettingsAccessMode.Local);
+                    sPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.Local);
                     break;
-                case eMIMENIXSettingsAccessMode.ReadOnly:
-                case eMIMENIXSettingsAccessMode.Global:
+                case eMIMENIXSettingsAccessMode.GlobalReadOnly:
+                case eMIMENIXSettingsAccessMode.GlobalReadWrite:
                     sPath = m_oApplicationData.GetBundleDataPath(m_strApplicationPath) + System.IO.Path.DirectorySeparatorChar + "TemporarySettings";
                     break;
             }
@@ -547,8 +547,8 @@ namespace MIMENIX.ApplicationData
             XmlNode oDOMVPTWVersionNode = oDOMsettingsInfo.SelectSingleNode("MIMENIX/Version");
             oMIMENIXVersionNetwork = new Version(oDOMVPTWVersionNode.FirstChild.Value);
 
-            strGlobalPath2 = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.WorkingPath, eMIMENIXSettingsAccessMode.Global);
-            strLocalPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.WorkingPath, eMIMENIXSettingsAccessMode.Local);
+            strGlobalPath2 = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.GlobalReadWrite);
+            strLocalPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.Local);
 
             oFormWaitBox.Show();
 
@@ -575,7 +575,7 @@ namespace MIMENIX.ApplicationData
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // Every failure in this method returns ErrorWithSwitch. At start-up the caller
                 // then falls back to Local mode and removes the partial temporary folders.
-                return eSynchronizeResult.ErrorWithSwitch;
+                return eSynchronizeResult.DirectoryAccessError;
             }
 
             if (bResult)
@@ -587,7 +587,7 @@ namespace MIMENIX.ApplicationData
                 oMessage.Append("\n");
                 oMessage.Append(Properties.Resources.UpgradeSoftwareWorkOnLocal);
                 MessageBox.Show(oMessage.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.ErrorWithSwitch;
+                return eSynchronizeResult.DirectoryAccessError;
             }
 
             try
@@ -604,7 +604,7 @@ namespace MIMENIX.ApplicationData
                 oStringBuilder.Append("\n\n");
                 oStringBuilder.Append(e.Message);
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.ErrorWithSwitch;
+                return eSynchronizeResult.DirectoryAccessError;
             }
 
             // Write update.xml from network drive to working path.
@@ -667,14 +667,14 @@ namespace MIMENIX.ApplicationData
                 oStringBuilder.Append("\n\n");
                 oStringBuilder.Append(e.Message);
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.ErrorWithSwitch;
+                return eSynchronizeResult.DirectoryAccessError;
             }
 
             try
             {
                 oFormWaitBox.SetStateLabel(Properties.Resources.CreatingBackupLabel);
                 // The backup is created only after copying and updating, so it matches the working
-                // copy the user starts from. The end-of-session comparison with "_Backup" then
+                // copy the user starts from. The end-of-session comparison with "_backup" then
                 // shows only this session's edits.
                 MIMENIXNetworkExchange.CreateBackup(p_strGlobalPath, oDOMGlobalAccessConfig);
                 oFormWaitBox.SetStateLabel(Properties.Resources.CreatingBackupFinishedLabel);
@@ -687,10 +687,10 @@ namespace MIMENIX.ApplicationData
                 oStringBuilder.Append("\n\n");
                 oStringBuilder.Append(e.Message);
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.ErrorWithSwitch;
+                return eSynchronizeResult.DirectoryAccessError;
             }
             oFormWaitBox.Close();
-            return eSynchronizeResult.Ok;
+            return eSynchronizeResult.Success;
         }
 
         /// <summary>
@@ -712,9 +712,9 @@ namespace MIMENIX.ApplicationData
 
             // The current-session write-back only applies in Global mode. Local and ReadOnly
             // return Ok without touching the share.
-            if(m_oSettingsAccess.SettingsAccessMode != eMIMENIXSettingsAccessMode.Global)
+            if(m_oSettingsAccess.SettingsAccessMode != eMIMENIXSettingsAccessMode.GlobalReadWrite)
             {
-                return eSynchronizeResult.Ok;
+                return eSynchronizeResult.Success;
             }
             
             oDOMGlobalAccessConfig = new XmlDocument();
@@ -730,8 +730,8 @@ namespace MIMENIX.ApplicationData
             oFormWaitBox = new frmWaitBox();
             oFormWaitBox.Show();
 
-            strGlobalPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.WorkingPath, eMIMENIXSettingsAccessMode.Global);
-            strLocalPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.WorkingPath, eMIMENIXSettingsAccessMode.Local);
+            strGlobalPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.GlobalReadWrite);
+            strLocalPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.Local);
 
             #endregion
 
@@ -754,7 +754,7 @@ namespace MIMENIX.ApplicationData
                 oStringBuilder.Append("\n");
                 oStringBuilder.Append(e.Message);
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.Error;
+                return eSynchronizeResult.GeneralError;
             }
 
             // Network version
@@ -783,7 +783,7 @@ namespace MIMENIX.ApplicationData
                     oStringBuilder.Append("\n");
                     oStringBuilder.Append(e.Message);
                     MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return eSynchronizeResult.Error;
+                    return eSynchronizeResult.GeneralError;
                 }
                 if (bResultVersionsToHigh)
                 {
@@ -797,7 +797,7 @@ namespace MIMENIX.ApplicationData
                     MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     // Newer versions on the share block the save and return OkWithSwitch. The
                     // end-of-session caller then only skips the next-session transfer.
-                    return eSynchronizeResult.OkWithSwitch;
+                    return eSynchronizeResult.RestartApp;
                 }
 
                 try
@@ -805,7 +805,7 @@ namespace MIMENIX.ApplicationData
                     oFormWaitBox.SetStateLabel(Properties.Resources.ComparingDirectoriesLabel);
                     // The working copy is compared with the backup taken at start to find this
                     // session's edits.
-                    MIMENIXNetworkExchange.CompareDirectories(p_strGlobalPath, p_strGlobalPath + "_Backup", oDOMGlobalAccessConfig2, out oListDifference);
+                    MIMENIXNetworkExchange.CompareDirectories(p_strGlobalPath, p_strGlobalPath + "_backup", oDOMGlobalAccessConfig2, out oListDifference);
                     oFormWaitBox.SetStateLabel(Properties.Resources.ComparingDirectoriesFinishedLabel);
                 }
                 catch (Exception e)
@@ -816,13 +816,13 @@ namespace MIMENIX.ApplicationData
                     oStringBuilder.Append("\n\n");
                     oStringBuilder.Append(e.Message);
                     MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return eSynchronizeResult.Error;
+                    return eSynchronizeResult.GeneralError;
                 }
 
                 if (p_bShowDiffBackup && MIMENIXNetworkExchange.AnyDifferences(oDOMGlobalAccessConfig2))
                 {
                     oFormWaitBox.Visible = false;
-                    m_frmFileDifferences2 = new frmFileDifferences2(p_strGlobalPath, p_strGlobalPath + "_Backup",
+                    m_frmFileDifferences2 = new frmFileDifferences2(p_strGlobalPath, p_strGlobalPath + "_backup",
                         oDOMGlobalAccessConfig2);
                     m_frmFileDifferences2.SetSourceLabel(Properties.Resources.GlobalDirLabel);
                     m_frmFileDifferences2.SetDestinationLabel(Properties.Resources.BackupDirLabel);
@@ -835,7 +835,7 @@ namespace MIMENIX.ApplicationData
                         // are discarded for the share but the mode switch still goes ahead.
                         case eUserAction.Cancel:
                             oFormWaitBox.Close();
-                            return eSynchronizeResult.Ok;
+                            return eSynchronizeResult.Success;
                     }
                     oFormWaitBox.Visible = true;
                 }
@@ -847,7 +847,7 @@ namespace MIMENIX.ApplicationData
                     // and start-of-session backup against remote, which shows whether someone else
                     // changed the share during the session.
                     MIMENIXNetworkExchange.CompareDirectories(p_strGlobalPath, strGlobalPath, oDOMGlobalAccessConfig3, out oListSettingsRemoteToBackup);
-                    MIMENIXNetworkExchange.CompareDirectories(p_strGlobalPath + "_Backup", strGlobalPath, oDOMGlobalAccessConfig4, out oListSettingsRemote);
+                    MIMENIXNetworkExchange.CompareDirectories(p_strGlobalPath + "_backup", strGlobalPath, oDOMGlobalAccessConfig4, out oListSettingsRemote);
                     oFormWaitBox.SetStateLabel(Properties.Resources.ComparingDirectoriesFinishedLabel);
                 }
                 catch (Exception e)
@@ -858,7 +858,7 @@ namespace MIMENIX.ApplicationData
                     oStringBuilder.Append("\n");
                     oStringBuilder.Append(e.Message);
                     MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return eSynchronizeResult.Error;
+                    return eSynchronizeResult.GeneralError;
                 }
 
                 #region Compare
@@ -881,7 +881,7 @@ namespace MIMENIX.ApplicationData
                     oStringBuilder.Append("\n");
                     oStringBuilder.Append(e.Message);
                     MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return eSynchronizeResult.Error;
+                    return eSynchronizeResult.GeneralError;
                 }
 
                 if (p_bShowDiffToRemote && MIMENIXNetworkExchange.AnyDifferences(oDOMGlobalAccessConfig4))
@@ -897,7 +897,7 @@ namespace MIMENIX.ApplicationData
                         m_frmFileDifferences2.SetStateLabel(Properties.Resources.NewerFileVersionsAvailable + " " + Properties.Resources.WorkOnLocalOrUpgradeSoftware);
                         m_frmFileDifferences2.ShowDialog();
                         oFormWaitBox.Close();
-                        return eSynchronizeResult.ErrorWithSwitch;
+                        return eSynchronizeResult.DirectoryAccessError;
 
                     }
                     oFormWaitBox.Visible = false;
@@ -910,7 +910,7 @@ namespace MIMENIX.ApplicationData
                     {
                         case eUserAction.Cancel:
                             oFormWaitBox.Close();
-                            return eSynchronizeResult.Ok;
+                            return eSynchronizeResult.Success;
                     }
                     oFormWaitBox.Visible = true;
                 }
@@ -932,7 +932,7 @@ namespace MIMENIX.ApplicationData
                     oStringBuilder.Append("\n");
                     oStringBuilder.Append(e.Message);
                     MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return eSynchronizeResult.Error;
+                    return eSynchronizeResult.GeneralError;
                 }
                 #endregion
 
@@ -961,7 +961,7 @@ namespace MIMENIX.ApplicationData
                     oStringBuilder.Append("\n");
                     oStringBuilder.Append(e.Message);
                     MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return eSynchronizeResult.Error;
+                    return eSynchronizeResult.GeneralError;
                 }
             }
             else
@@ -970,10 +970,10 @@ namespace MIMENIX.ApplicationData
                 // result is a plain Error, with no switch.
                 oFormWaitBox.Close();
                 MessageBox.Show(Properties.Resources.GlobalPathError + "\n" + Properties.Resources.SettingsCanNotBeSaved, Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.Error;
+                return eSynchronizeResult.GeneralError;
             }
             oFormWaitBox.Close();
-            return eSynchronizeResult.Ok;
+            return eSynchronizeResult.Success;
         }
 
         /// <summary>
@@ -987,12 +987,12 @@ namespace MIMENIX.ApplicationData
             // before any dialog or file access.
             if(m_oSettingsAccess.NextSettingsAccessMode == eMIMENIXSettingsAccessMode.Local)
             {
-                return eSynchronizeResult.Ok;
+                return eSynchronizeResult.Success;
             }
 
-            if (m_oSettingsAccess.NextSettingsAccessMode == eMIMENIXSettingsAccessMode.ReadOnly)
+            if (m_oSettingsAccess.NextSettingsAccessMode == eMIMENIXSettingsAccessMode.GlobalReadOnly)
             {
-                return eSynchronizeResult.Ok;
+                return eSynchronizeResult.Success;
             }
 
             #region Declarations
@@ -1014,8 +1014,8 @@ namespace MIMENIX.ApplicationData
             oDOMGlobalAccessConfig4 = (XmlDocument)oDOMGlobalAccessConfig.CloneNode(true);
             // The target is the next global working path. The local path is used only to seed
             // missing folders.
-            strGlobalPath = m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.WorkingPath, eMIMENIXSettingsAccessMode.Global);
-            strLocalPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.WorkingPath, eMIMENIXSettingsAccessMode.Local);
+            strGlobalPath = m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.GlobalReadWrite);
+            strLocalPath = m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.Local);
             oFormWaitBox.Visible = true;
 
             #endregion
@@ -1039,7 +1039,7 @@ namespace MIMENIX.ApplicationData
                 oStringBuilder.Append("\n");
                 oStringBuilder.Append(e.Message);
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.Error;
+                return eSynchronizeResult.GeneralError;
             }
 
             // If the next share already has the full directory structure, nothing is transferred
@@ -1048,7 +1048,7 @@ namespace MIMENIX.ApplicationData
             if (MIMENIXNetworkExchange.AnyMissingDirectories(oDOMDirectoryCheck) == false)
             {
                 oFormWaitBox.Close();
-                return eSynchronizeResult.Ok;
+                return eSynchronizeResult.Success;
             }
 
             // Create directory.
@@ -1074,7 +1074,7 @@ namespace MIMENIX.ApplicationData
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // Failing to prepare the new share returns ErrorWithSwitch. Later comparison and
                 // copy failures return plain Error.
-                return eSynchronizeResult.ErrorWithSwitch;
+                return eSynchronizeResult.DirectoryAccessError;
             }
 
             try
@@ -1095,13 +1095,13 @@ namespace MIMENIX.ApplicationData
                 oStringBuilder.Append("\n");
                 oStringBuilder.Append(e.Message);
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.ErrorWithSwitch;
+                return eSynchronizeResult.DirectoryAccessError;
             }
 
             try
             {
                 oFormWaitBox.SetStateLabel(Properties.Resources.ComparingDirectoriesLabel);
-                MIMENIXNetworkExchange.CompareDirectories(p_strGlobalPath, p_strGlobalPath + "_Backup", oDOMGlobalAccessConfig2, out oListDifference);
+                MIMENIXNetworkExchange.CompareDirectories(p_strGlobalPath, p_strGlobalPath + "_backup", oDOMGlobalAccessConfig2, out oListDifference);
                 oFormWaitBox.SetStateLabel(Properties.Resources.ComparingDirectoriesFinishedLabel);
             }
             catch (Exception e)
@@ -1116,7 +1116,7 @@ namespace MIMENIX.ApplicationData
                 oStringBuilder.Append("\n");
                 oStringBuilder.Append(e.Message);
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.Error;
+                return eSynchronizeResult.GeneralError;
             }
 
             // The user's choice in this dialog is never checked. Closing it always continues with
@@ -1124,7 +1124,7 @@ namespace MIMENIX.ApplicationData
             if (p_bShowDiffBackup && MIMENIXNetworkExchange.AnyDifferences(oDOMGlobalAccessConfig2))
             {
                 oFormWaitBox.Visible = false;
-                m_frmFileDifferences2 = new frmFileDifferences2(p_strGlobalPath, p_strGlobalPath + "_Backup", oDOMGlobalAccessConfig2);
+                m_frmFileDifferences2 = new frmFileDifferences2(p_strGlobalPath, p_strGlobalPath + "_backup", oDOMGlobalAccessConfig2);
                 m_frmFileDifferences2.SetSourceLabel(Properties.Resources.GlobalDirLabel);
                 m_frmFileDifferences2.SetDestinationLabel(Properties.Resources.BackupDirLabel);
                 m_frmFileDifferences2.SetStateLabel(Properties.Resources.ChangedSomeFilesLabel);
@@ -1136,7 +1136,7 @@ namespace MIMENIX.ApplicationData
             {
                 oFormWaitBox.SetStateLabel(Properties.Resources.ComparingDirectoriesLabel);
                 MIMENIXNetworkExchange.CompareDirectories(p_strGlobalPath, strGlobalPath, oDOMGlobalAccessConfig3, out oListSettingsRemoteToBackup);
-                MIMENIXNetworkExchange.CompareDirectories(p_strGlobalPath + "_Backup", strGlobalPath, oDOMGlobalAccessConfig4, out oListSettingsRemote);
+                MIMENIXNetworkExchange.CompareDirectories(p_strGlobalPath + "_backup", strGlobalPath, oDOMGlobalAccessConfig4, out oListSettingsRemote);
                 oFormWaitBox.SetStateLabel(Properties.Resources.ComparingDirectoriesFinishedLabel);
             }
             catch (Exception e)
@@ -1151,7 +1151,7 @@ namespace MIMENIX.ApplicationData
                 oStringBuilder.Append("\n");
                 oStringBuilder.Append(e.Message);
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.Error;
+                return eSynchronizeResult.GeneralError;
             }
 
             // The dialog comparing the backup with the remote folder only appears when the next
@@ -1159,7 +1159,7 @@ namespace MIMENIX.ApplicationData
             // current mode is not Local. When the share changes, the new location's content has no
             // relation to this session's backup, so no "remote has changed" prompt is shown.
             if (p_bShowDiffToRemote && (m_oSettingsAccess.SettingsAccessMode != eMIMENIXSettingsAccessMode.Local &&
-                m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.WorkingPath, eMIMENIXSettingsAccessMode.Global).ToUpper() == m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.WorkingPath, eMIMENIXSettingsAccessMode.Global).ToUpper()) &&
+                m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.GlobalReadWrite).ToUpper() == m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.GlobalReadWrite).ToUpper()) &&
                 MIMENIXNetworkExchange.AnyDifferences(oDOMGlobalAccessConfig4))
             {
                 oFormWaitBox.Visible = false;
@@ -1170,7 +1170,7 @@ namespace MIMENIX.ApplicationData
                 {
                     case eUserAction.Cancel:
                         oFormWaitBox.Close();
-                        return eSynchronizeResult.Ok;
+                        return eSynchronizeResult.Success;
                 }
                 oFormWaitBox.Visible = true;
             }
@@ -1194,7 +1194,7 @@ namespace MIMENIX.ApplicationData
                 oStringBuilder.Append("\n");
                 oStringBuilder.Append(e.Message);
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.Error;
+                return eSynchronizeResult.GeneralError;
             }
 
             //  write update.xml to network path (after copying)
@@ -1224,10 +1224,10 @@ namespace MIMENIX.ApplicationData
                 oStringBuilder.Append("\n");
                 oStringBuilder.Append(e.Message);
                 MessageBox.Show(oStringBuilder.ToString(), Properties.Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return eSynchronizeResult.Error;
+                return eSynchronizeResult.GeneralError;
             }
             oFormWaitBox.Close();
-            return eSynchronizeResult.Ok;
+            return eSynchronizeResult.Success;
         }
 
         /// <summary>
@@ -1244,8 +1244,8 @@ namespace MIMENIX.ApplicationData
             frmWaitBox oFormWaitBox = new frmWaitBox();
             IList<DirectoryDifference> oListDifference = null;
 
-            string strGlobalPath = p_eventArgs.SettingsAccessConfig.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.WorkingPath, m_oSettingsAccess.NextSettingsAccessMode);
-            string strLocalPath = p_eventArgs.SettingsAccessConfig.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.WorkingPath, eMIMENIXSettingsAccessMode.Local);
+            string strGlobalPath = p_eventArgs.SettingsAccessConfig.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, m_oSettingsAccess.NextSettingsAccessMode);
+            string strLocalPath = p_eventArgs.SettingsAccessConfig.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.Local);
 
             oFormWaitBox.Show();
 
@@ -1371,23 +1371,23 @@ namespace MIMENIX.ApplicationData
             strOut.Append($"Next Mode = {m_oSettingsAccess.NextSettingsAccessMode}\n\n");
 
             strOut.Append("Current Settings Path (local) = " +
-                          m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.CurrentPath,
+                          m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle,
                               eMIMENIXSettingsAccessMode.Local) + "\n");
             strOut.Append("Current Settings Path (global ro) = " +
-                          m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.CurrentPath,
-                              eMIMENIXSettingsAccessMode.ReadOnly) + "\n");
+                          m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle,
+                              eMIMENIXSettingsAccessMode.GlobalReadOnly) + "\n");
             strOut.Append("Current Settings Path (global rw) = " +
-                          m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.CurrentPath,
-                              eMIMENIXSettingsAccessMode.Global) + "\n");
+                          m_oSettingsAccess.GetSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle,
+                              eMIMENIXSettingsAccessMode.GlobalReadWrite) + "\n");
             strOut.Append("Next Settings Path (local) = " +
-                          m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.CurrentPath,
+                          m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle,
                               eMIMENIXSettingsAccessMode.Local) + "\n");
             strOut.Append("Next Settings Path (global ro) = " +
-                          m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.CurrentPath,
-                              eMIMENIXSettingsAccessMode.ReadOnly) + "\n");
+                          m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle,
+                              eMIMENIXSettingsAccessMode.GlobalReadOnly) + "\n");
             strOut.Append("Next Settings Path (global rw) = " +
-                          m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.CurrentPath,
-                              eMIMENIXSettingsAccessMode.Global) + "\n");
+                          m_oSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle,
+                              eMIMENIXSettingsAccessMode.GlobalReadWrite) + "\n");
 
             // The base text comes first, followed by the current and next paths for each mode.
             return base.ToString() + "\n\n" + strOut.ToString();

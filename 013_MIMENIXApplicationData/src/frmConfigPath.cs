@@ -136,13 +136,13 @@ namespace MIMENIX.ApplicationData
             {
                 // When no global path is set, the text box shows a placeholder. An empty path is
                 // sent instead, so the placeholder never reaches the handler as a path.
-                localSettingsAccess.SetNextSettingsRootPathByAccessMode(eMIMENIXSettingsAccessMode.GLOBAL_READ_WRITE, string.Empty);
+                localSettingsAccess.SetNextSettingsRootPathByAccessMode(eMIMENIXSettingsAccessMode.GlobalReadWrite, string.Empty);
             }
             else
             {
                 // This sets the path on a copy, so the dialog's own settings stay untouched. The
                 // copy is always switched to GLOBAL_READ_WRITE, even when read only is selected.
-                localSettingsAccess.SetNextSettingsRootPathByAccessMode(eMIMENIXSettingsAccessMode.GLOBAL_READ_WRITE, txtPath.Text);
+                localSettingsAccess.SetNextSettingsRootPathByAccessMode(eMIMENIXSettingsAccessMode.GlobalReadWrite, txtPath.Text);
             }
 
             // Signal that global need to be copied to local (application/commissioning program).
@@ -196,7 +196,7 @@ namespace MIMENIX.ApplicationData
                 m_folderBrowserDialog.ShowNewFolderButton = false;
 
                 // Initalize with the full settings path (add on might not exists).
-                if (Directory.Exists(m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.SETTINGS_PATH, m_cSettingsAccess.NextSettingsAccessMode)) == false)
+                if (Directory.Exists(m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Root, m_cSettingsAccess.NextSettingsAccessMode)) == false)
                 {
                     // The dialog starts on the desktop when the current settings path does not
                     // exist yet.
@@ -204,7 +204,7 @@ namespace MIMENIX.ApplicationData
                 }
                 else
                 {
-                    m_folderBrowserDialog.SelectedPath = m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.SETTINGS_PATH, m_cSettingsAccess.NextSettingsAccessMode);
+                    m_folderBrowserDialog.SelectedPath = m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Root, m_cSettingsAccess.NextSettingsAccessMode);
                 }
 
                 m_folderBrowserDialog.Description = Properties.Resources.FolderBrowserDecription;
@@ -215,7 +215,7 @@ namespace MIMENIX.ApplicationData
                     eMIMENIXSettingsAccessError eErrorCode = m_cSettingsAccess.SetNextSettingsRootPathByAccessMode(m_cSettingsAccess.NextSettingsAccessMode, m_folderBrowserDialog.SelectedPath);
                     // If the path is rejected, the working copy's error code decides the outcome
                     // and the text box keeps its old value.
-                    if (eErrorCode != eMIMENIXSettingsAccessError.NO_ERROR)
+                    if (eErrorCode != eMIMENIXSettingsAccessError.saError_none)
                     {
                         MessageBox.Show(this, Properties.Resources.SelectGlobalPathError, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                         return;
@@ -244,8 +244,8 @@ namespace MIMENIX.ApplicationData
             // Copying and browsing only apply to the two global modes. Local mode disables both.
             switch (m_cSettingsAccess.NextSettingsAccessMode)
             {
-                case eMIMENIXSettingsAccessMode.GLOBAL_READ_ONLY:
-                case eMIMENIXSettingsAccessMode.GLOBAL_READ_WRITE:
+                case eMIMENIXSettingsAccessMode.GlobalReadOnly:
+                case eMIMENIXSettingsAccessMode.GlobalReadWrite:
                     btCopyGlobal.Enabled = true;
                     btSettingsPath.Enabled = true;
                     break;
@@ -270,22 +270,22 @@ namespace MIMENIX.ApplicationData
 
             // btCopyGlobal_Click compares the text box against this same placeholder resource, so
             // both places must use the same string.
-            if (m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.GLOBAL_PATH, m_cSettingsAccess.NextSettingsAccessMode) == string.Empty)
+            if (m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, m_cSettingsAccess.NextSettingsAccessMode) == string.Empty)
             {
                 txtPath.Text = Properties.Resources.GlobalPathNotSet;
             }
             else
             {
-                txtPath.Text = m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.GLOBAL_PATH, m_cSettingsAccess.NextSettingsAccessMode);
+                txtPath.Text = m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, m_cSettingsAccess.NextSettingsAccessMode);
             }
 
             // Locale has no addon path.
-            if (m_cSettingsAccess.NextSettingsAccessMode != eMIMENIXSettingsAccessMode.LOCAL_READ_WRITE)
+            if (m_cSettingsAccess.NextSettingsAccessMode != eMIMENIXSettingsAccessMode.Local)
             {
                 // URL detection is off so a path is not reformatted as a link. The blue range
                 // starts at the length of the full settings path and spans the add-on length.
                 txtPath.DetectUrls = false;
-                txtPath.SelectionStart = m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.SETTINGS_PATH, m_cSettingsAccess.NextSettingsAccessMode).Length;
+                txtPath.SelectionStart = m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Root, m_cSettingsAccess.NextSettingsAccessMode).Length;
                 txtPath.SelectionLength = m_cSettingsAccess.BundleSettingsPathAddOn().Length;
                 txtPath.SelectionColor = Color.Blue;
                 txtPath.Refresh();
@@ -303,7 +303,7 @@ namespace MIMENIX.ApplicationData
         /// <param name="e">Event arguments</param>
         private void btOK_Click(object p_oSender, EventArgs e)
         {
-            string sSettingsPath = m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.SETTINGS_PATH, m_cSettingsAccess.NextSettingsAccessMode);
+            string sSettingsPath = m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Root, m_cSettingsAccess.NextSettingsAccessMode);
 
             // Load in the network exchange settings to check the proper structure
             XmlDocument objXmlNetworkAccess = new XmlDocument();
@@ -315,7 +315,7 @@ namespace MIMENIX.ApplicationData
             objXmlNetworkAccess.Load(m_cSettingsAccess.NetworkAccessDefintionFile);
 
             // Only local mode may have an empty settings path.
-            if ((m_cSettingsAccess.NextSettingsAccessMode != eMIMENIXSettingsAccessMode.LOCAL_READ_WRITE) &&
+            if ((m_cSettingsAccess.NextSettingsAccessMode != eMIMENIXSettingsAccessMode.Local) &&
                 (sSettingsPath.ToUpper() == string.Empty))
             {
                 MessageBox.Show(Properties.Resources.SelectValidSettingsPath, Properties.Resources.DlgSettingsPathConfig, 
@@ -326,11 +326,11 @@ namespace MIMENIX.ApplicationData
 
             // Only read-only mode checks that the folder exists and has the expected structure.
             // Read-write mode is accepted without these checks.
-            if (m_cSettingsAccess.NextSettingsAccessMode == eMIMENIXSettingsAccessMode.GLOBAL_READ_ONLY)
+            if (m_cSettingsAccess.NextSettingsAccessMode == eMIMENIXSettingsAccessMode.GlobalReadOnly)
             {
-                // The existence check and structure check use the root path, not the full settings
-                // path including the add-on.
-                sSettingsPath = m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.GLOBAL_ROOT_PATH, eMIMENIXSettingsAccessMode.GLOBAL_READ_ONLY);
+                // The existence check and structure check use the full settings path including the
+                // add-on, where the settings folders lie.
+                sSettingsPath = m_cSettingsAccess.GetNextSettingsPathByAccessMode(eMIMENIXSettingsAccessPathMode.Bundle, eMIMENIXSettingsAccessMode.GlobalReadOnly);
 
                 // Initalize with the full settings path (add on might not exists).
                 DirectoryInfo objGlobalDirInfo = new DirectoryInfo(sSettingsPath);
@@ -351,8 +351,7 @@ namespace MIMENIX.ApplicationData
                 // Write problem, if any.
                 if (MIMENIXNetworkExchange.AnyMissingDirectories(objXmlNetworkAccess))
                 {
-                    // The message adds "\Settings" to the root path, but the structure check
-                    // itself was run on the root path.
+                    // The message adds "\Settings", the first folder of the checked structure.
                     MessageBox.Show(Properties.Resources.DirectoryStructureNotValid + " " + sSettingsPath + "\\Settings",
                                       Properties.Resources.DlgSettingsPathConfig,
                                       MessageBoxButtons.OK, MessageBoxIcon.Stop);
