@@ -21,7 +21,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamAdjustToTrackIt
       TrackitDataModel = p_oTrackitModel;
 
       msro_oLogger.Debug("Started creating intermediate output ...");
-      TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.BEAMADJUST;
+      TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.BeamAdjust;
       XElement oSourceFilenameElement = p_oRequestContent.Element("Request")?.Element("Files")?.Element("File");
       // Without a File element the method returns before the version fields are set. Only the
       // application identifier has been written.

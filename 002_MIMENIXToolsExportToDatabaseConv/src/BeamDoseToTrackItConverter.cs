@@ -428,7 +428,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamDoseToTrackIt
 				}
 				// Capitalised so that, for example, "true" is passed as "True" for the Bool
 				// parameter.
-				CreateParameter(p_oNewMeasurement, "FFF", ParameterValueType.Bool, null, ConverterUtilities.FirstCharToUpper(oParameter.Value));
+				CreateParameter(p_oNewMeasurement, "FFF", ParameterValueType.Boolean, null, ConverterUtilities.FirstCharToUpper(oParameter.Value));
 			}
 			else
 			{
@@ -458,7 +458,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamDoseToTrackIt
 				if (oParameterFieldType.Value.ToLower() == EnumsFieldShape.Electron.GetDescription() ||
 					oParameterFieldType.Value.ToLower() == EnumsFieldShape.Long.GetDescription())
 				{
-					CreateParameter(p_oNewMeasurement, "Field shape", ParameterValueType.Select, null, oParameterFieldType.Value.ToLower());
+					CreateParameter(p_oNewMeasurement, "Field shape", ParameterValueType.Enum, null, oParameterFieldType.Value.ToLower());
 				}
 				else if (oParameterFieldSizeInplane != null && oParameterFieldSizeCrossplane != null)
 				{
@@ -468,11 +468,11 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamDoseToTrackIt
 					// gives 100 x 100 mm, which is Square, and 10 x 20 cm gives Rectangular.
 					if (CompareTools.IsEqual(fFieldSizeWidth, fFieldSizeLength, 0.0001))
 					{
-						CreateParameter(p_oNewMeasurement, "Field shape", ParameterValueType.Select, null, EnumsFieldShape.Square.GetDescription());
+						CreateParameter(p_oNewMeasurement, "Field shape", ParameterValueType.Enum, null, EnumsFieldShape.Square.GetDescription());
 					}
 					else
 					{
-						CreateParameter(p_oNewMeasurement, "Field shape", ParameterValueType.Select, null, EnumsFieldShape.Rectangular.GetDescription());
+						CreateParameter(p_oNewMeasurement, "Field shape", ParameterValueType.Enum, null, EnumsFieldShape.Rectangle.GetDescription());
 					}
 				}
 			}
@@ -496,7 +496,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamDoseToTrackIt
 				float fFieldSizeWidth = BaseTypes.ToFloat(oParameterFieldSizeCrossplane.Value) * 10; // cm => mm 
 				float fFieldSizeLength = BaseTypes.ToFloat(oParameterFieldSizeInplane.Value) * 10; // cm => mm 
 				string value = ConverterUtilities.FieldSizeWidthAndLengthToStringValue(fFieldSizeWidth, fFieldSizeLength);
-				CreateParameter(p_oNewMeasurement, "Field size", ParameterValueType.FieldSize, "cm x cm", value);
+				CreateParameter(p_oNewMeasurement, "Field size", ParameterValueType.Area, "cm x cm", value);
 			}
 			else
 			{
@@ -515,7 +515,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamDoseToTrackIt
 				{
 					return;
 				}
-				CreateParameter(p_oNewMeasurement, "Field size definition", ParameterValueType.Select, null, oParameter.Value);
+				CreateParameter(p_oNewMeasurement, "Field size definition", ParameterValueType.Enum, null, oParameter.Value);
 			}
 			else
 			{
@@ -555,7 +555,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamDoseToTrackIt
 			// Unlike FFF, "none" is logged as a missing parameter.
 			if (!string.IsNullOrWhiteSpace(oParameter?.Value) && oParameter.Value.ToLower() != "none")
 			{
-				CreateParameter(p_oNewMeasurement, "Modality", ParameterValueType.Denominated, null, oParameter.Value);
+				CreateParameter(p_oNewMeasurement, "Modality", ParameterValueType.Modality, null, oParameter.Value);
 			}
 			else
 			{
@@ -569,23 +569,23 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamDoseToTrackIt
 			msro_oLogger.Debug("Creating parameters ...");
 			ConverterUtilities.UiInvoke();
 			
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "Applicator", "Applicator", ParameterValueType.Select, null, null);
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "CollimatorAngle", "Collimator angle", ParameterValueType.Range, "°", 0);
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "Depth", "Depth", ParameterValueType.Range, "mm", null);
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "Energy", "Energy", ParameterValueType.Range, "MV/MeV", 1);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "Applicator", "Applicator", ParameterValueType.Enum, null, null);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "CollimatorAngle", "Collimator angle", ParameterValueType.Double, "°", 0);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "Depth", "Depth", ParameterValueType.Double, "mm", null);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "Energy", "Energy", ParameterValueType.Double, "MV/MeV", 1);
 			CreateParameterFFF(p_oBeamDoseDocument, p_oNewMeasurement);
 			CreateParameterFieldsize(p_oBeamDoseDocument, p_oNewMeasurement);
 			CreateParameterFieldshape(p_oBeamDoseDocument, p_oNewMeasurement);
 			CreateParameterFieldsizedefinition(p_oBeamDoseDocument, p_oNewMeasurement);
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "FieldSizeDefinitionDepth", "Field size definition depth", ParameterValueType.Range, "mm", 0);
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "GantryAngle", "Gantry angle", ParameterValueType.Range, "°", 0);
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "MeasurementOffaxis", "Measurement offaxis", ParameterValueType.Range, "mm", null);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "FieldSizeDefinitionDepth", "Field size definition depth", ParameterValueType.Double, "mm", 0);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "GantryAngle", "Gantry angle", ParameterValueType.Double, "°", 0);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "MeasurementOffaxis", "Measurement offaxis", ParameterValueType.Double, "mm", null);
 			CreateParameterModality(p_oBeamDoseDocument, p_oNewMeasurement);
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "MonitorPreset", "Monitor preset", ParameterValueType.Counter, "MU", null);
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "MonitorRate", "Monitor rate", ParameterValueType.Counter, "MU/min", null);
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "SDD", "SDD", ParameterValueType.Range,  "mm", 0);
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "SSD", "SSD", ParameterValueType.Range, "mm", 0);
-			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "WedgeAngle", "Wedge angle", ParameterValueType.Range, "°", 0);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "MonitorPreset", "Monitor preset", ParameterValueType.Long, "MU", null);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "MonitorRate", "Monitor rate", ParameterValueType.Long, "MU/min", null);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "SDD", "SDD", ParameterValueType.Double,  "mm", 0);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "SSD", "SSD", ParameterValueType.Double, "mm", 0);
+			CreateParameterGeneric(p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "WedgeAngle", "Wedge angle", ParameterValueType.Double, "°", 0);
 			CreateParameterWedgeType(p_oBeamDoseDocument, p_oNewMeasurement);
 			msro_oLogger.Debug("Creating parameters successfully completed.");
 			ConverterUtilities.UiInvoke();
@@ -602,10 +602,10 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamDoseToTrackIt
 				switch (oParameter.Value)
 				{
 					case "DynamicWedge":
-						CreateParameter(p_oNewMeasurement, "Wedge type", ParameterValueType.Select, null, EnumsWedgeType.Motorised.GetDescription());
+						CreateParameter(p_oNewMeasurement, "Wedge type", ParameterValueType.Enum, null, EnumsWedgeType.Dynamic.GetDescription());
 						break;
 					case "HardWedge":
-						CreateParameter(p_oNewMeasurement, "Wedge type", ParameterValueType.Select, null, EnumsWedgeType.Physical.GetDescription());
+						CreateParameter(p_oNewMeasurement, "Wedge type", ParameterValueType.Enum, null, EnumsWedgeType.Hard.GetDescription());
 						break;
 				}
 			}
@@ -723,7 +723,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamDoseToTrackIt
 			if (!string.IsNullOrWhiteSpace(oMeasValue?.Value) && oMeasValue.Value.Trim() != "---")
 			{
 				string value = oMeasValue.Value.Trim().ToLower();
-				if (p_eDataType == MeasValueType.Bool)
+				if (p_eDataType == MeasValueType.Boolean)
 				{
 					// Only "false", in any case, becomes "0". Every other text, including "0" or
 					// "no", becomes "1". Non-Bool values stay lowercased, so a string such as the
@@ -867,10 +867,10 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamDoseToTrackIt
 			msro_oLogger.Debug("Creating measurement values ...");
 			ConverterUtilities.UiInvoke();
 			
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "KAirDensityOne", "Air density correction factor channel 1", MeasValueType.Float, null);
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "KAirDensityTwo", "Air density correction factor channel 2", MeasValueType.Float, null);
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "EquipmentParameters", "DetectorCalibrationFactorChannelOne", "Calibration factor detector channel 1", MeasValueType.Float, "Gy/C");
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "EquipmentParameters", "DetectorCalibrationFactorChannelTwo", "Calibration factor detector channel 2", MeasValueType.Float, "Gy/C");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "KAirDensityOne", "Air density correction factor channel 1", MeasValueType.Double, null);
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "KAirDensityTwo", "Air density correction factor channel 2", MeasValueType.Double, null);
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "EquipmentParameters", "DetectorCalibrationFactorChannelOne", "Calibration factor detector channel 1", MeasValueType.Double, "Gy/C");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "EquipmentParameters", "DetectorCalibrationFactorChannelTwo", "Calibration factor detector channel 2", MeasValueType.Double, "Gy/C");
 
 			// Electric values are recorded only for dose and dose rate modes. In charge or current
 			// mode the measured value is already the analyze value.
@@ -878,40 +878,40 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.BeamDoseToTrackIt
 			switch (strMode)
 			{
 				case "Gy":
-					CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "MeasurementValues", "ElectricValueChannelOne", "Charge channel 1", MeasValueType.Float, "C");
-					CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "MeasurementValues", "ElectricValueChannelTwo", "Charge channel 2", MeasValueType.Float, "C");
+					CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "MeasurementValues", "ElectricValueChannelOne", "Charge channel 1", MeasValueType.Double, "C");
+					CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "MeasurementValues", "ElectricValueChannelTwo", "Charge channel 2", MeasValueType.Double, "C");
 					break;
 				case "Gy/min":
-					CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "MeasurementValues", "ElectricValueChannelOne", "Current channel 1", MeasValueType.Float, "A");
-					CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "MeasurementValues", "ElectricValueChannelTwo", "Current channel 2", MeasValueType.Float, "A");
+					CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "MeasurementValues", "ElectricValueChannelOne", "Current channel 1", MeasValueType.Double, "A");
+					CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "MeasurementValues", "ElectricValueChannelTwo", "Current channel 2", MeasValueType.Double, "A");
 					break;
 			}
 
 			CreateMeasValueDetector(p_oBeamDoseDocument, p_oNewMeasurement);
 			CreateMeasValueDevices(p_oBeamDoseDocument, p_oNewMeasurement);
 
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "EquipmentParameters", "HighVoltageChannelOne", "High voltage channel 1", MeasValueType.Float, "V");
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "EquipmentParameters", "HighVoltageChannelTwo", "High voltage channel 2", MeasValueType.Float, "V");
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "MeasurementValues", "MeasurementTime", "Integration time", MeasValueType.Float, "s");
-			CreateMeasValuePositionOnChamberAxis( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "MeasurementDepth", "Measurement depth", MeasValueType.Float, "mm");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "EquipmentParameters", "HighVoltageChannelOne", "High voltage channel 1", MeasValueType.Double, "V");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "EquipmentParameters", "HighVoltageChannelTwo", "High voltage channel 2", MeasValueType.Double, "V");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "MeasurementValues", "MeasurementTime", "Integration time", MeasValueType.Double, "s");
+			CreateMeasValuePositionOnChamberAxis( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "MeasurementDepth", "Measurement depth", MeasValueType.Double, "mm");
 			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "MountingDirection", "Mounting direction detector channel 1", MeasValueType.String, null);
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "PositionA", "Position A", MeasValueType.Float, "mm");
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "PositionB", "Position B", MeasValueType.Float, "mm");
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "PositionC", "Position C", MeasValueType.Float, "mm");
-			CreateMeasValuePositionOnChamberAxis( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "PositionCorrection", "Position correction", MeasValueType.Float, "mm");
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "IsPositioningOnChamberAxis", "Positioning on chamber axis", MeasValueType.Bool, null);
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "Pressure", "Pressure channel 1", MeasValueType.Float, "hPa");
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "PressureTwo", "Pressure channel 2", MeasValueType.Float, "hPa");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "PositionA", "Position A", MeasValueType.Double, "mm");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "PositionB", "Position B", MeasValueType.Double, "mm");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "PositionC", "Position C", MeasValueType.Double, "mm");
+			CreateMeasValuePositionOnChamberAxis( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "PositionCorrection", "Position correction", MeasValueType.Double, "mm");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Positioning", "IsPositioningOnChamberAxis", "Positioning on chamber axis", MeasValueType.Boolean, null);
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "Pressure", "Pressure channel 1", MeasValueType.Double, "hPa");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "PressureTwo", "Pressure channel 2", MeasValueType.Double, "hPa");
 			CreateMeasValueRange( p_oBeamDoseDocument, p_oNewMeasurement, "SelectedRangeChannelOne", "Range channel 1", MeasValueType.String, null);
 			CreateMeasValueRange( p_oBeamDoseDocument, p_oNewMeasurement, "SelectedRangeChannelTwo", "Range channel 2", MeasValueType.String, null);
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "ReferenceTemperatureChannelOne", "Reference temperature channel 1", MeasValueType.Float, "°C");
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "ReferenceTemperatureChannelTwo", "Reference temperature channel 2", MeasValueType.Float, "°C");
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "SAD", "SAD", MeasValueType.Float, "mm");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "ReferenceTemperatureChannelOne", "Reference temperature channel 1", MeasValueType.Double, "°C");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "ReferenceTemperatureChannelTwo", "Reference temperature channel 2", MeasValueType.Double, "°C");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "AdditionalExportParameters", "SAD", "SAD", MeasValueType.Double, "mm");
 			CreateMeasValueSoftwareId(p_oNewMeasurement);
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "Temperature", "Temperature channel 1", MeasValueType.Float, "°C");
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "TemperatureTwo", "Temperature channel 2", MeasValueType.Float, "°C");
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "KUserChannelOne", "User correction factor channel 1", MeasValueType.Float, null);
-			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "KUserChannelTwo", "User correction factor channel 2", MeasValueType.Float, null);
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "Temperature", "Temperature channel 1", MeasValueType.Double, "°C");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "TemperatureTwo", "Temperature channel 2", MeasValueType.Double, "°C");
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "KUserChannelOne", "User correction factor channel 1", MeasValueType.Double, null);
+			CreateMeasValueGeneric( p_oBeamDoseDocument, p_oNewMeasurement, "Corrections", "KUserChannelTwo", "User correction factor channel 2", MeasValueType.Double, null);
 
 			msro_oLogger.Debug("Creating measurement values successfully completed.");
 			ConverterUtilities.UiInvoke();

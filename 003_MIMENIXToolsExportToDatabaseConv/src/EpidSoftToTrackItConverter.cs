@@ -34,7 +34,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             Request = p_oRequestContent;
             TrackitDataModel = p_oTrackitModel;
-            TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.EPIDSoft;
+            TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.EpidSoft;
 
             msro_oLogger.Debug("Started creating intermediate output ...");
 
@@ -188,11 +188,11 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
 
             // --------------------------------------------
 
-            CreateMeasValue(p_oNewMeasurement, "EPID QC Phantom", string.Format("Device ID {0}", "1"), MeasValueType.Device, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "EPID QC Phantom", string.Format("Device ID {0}", "1"), MeasValueType.String, string.Empty);
 
             string l_strSoftwareName = $"{p_oSofwareInfo.Item2} {p_oSofwareInfo.Item3}";
 
-            CreateMeasValue(p_oNewMeasurement, l_strSoftwareName.TrimEnd(), string.Format("Software ID {0}", " 1"), MeasValueType.Device, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, l_strSoftwareName.TrimEnd(), string.Format("Software ID {0}", " 1"), MeasValueType.String, string.Empty);
 
             msro_oLogger.Debug("Creating measurement values successfully completed.");
 
@@ -208,7 +208,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oAddtionalParameters.TryGetValue("CollimatorAngle", out string l_strCollimatorAngle))
             {
-                CreateParameter<Measurement>(p_oNewMeasurement, "Collimator angle", ParameterValueType.Numeric, "°", l_strCollimatorAngle, 0);
+                CreateParameter<Measurement>(p_oNewMeasurement, "Collimator angle", ParameterValueType.Double, "°", l_strCollimatorAngle, 0);
             }
             else
             {
@@ -227,7 +227,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oAddtionalParameters.TryGetValue("Energy", out string l_strEnergy))
             {
-                CreateParameter<Measurement>(p_oNewMeasurement, "Energy", ParameterValueType.Numeric, "MV/MeV", l_strEnergy, 1);
+                CreateParameter<Measurement>(p_oNewMeasurement, "Energy", ParameterValueType.Double, "MV/MeV", l_strEnergy, 1);
             }
             else
             {
@@ -246,9 +246,9 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oAddtionalParameters.TryGetValue("FieldWidth", out string l_strFieldWidth) && p_oAddtionalParameters.TryGetValue("FieldLength", out string l_strFieldLength))
             {
-                CreateParameter<Measurement>(p_oNewMeasurement, "Field size", ParameterValueType.Tuple, "cm x cm", $"{l_strFieldWidth}x{l_strFieldLength}", -1);
+                CreateParameter<Measurement>(p_oNewMeasurement, "Field size", ParameterValueType.Area, "cm x cm", $"{l_strFieldWidth}x{l_strFieldLength}", -1);
 
-                CreateParameter<Measurement>(p_oNewMeasurement, "Field shape", ParameterValueType.Text, null, l_strFieldWidth == l_strFieldLength ? EnumsFieldShape.quadratic.GetDescription() : EnumsFieldShape.rectangular.GetDescription(), -1);
+                CreateParameter<Measurement>(p_oNewMeasurement, "Field shape", ParameterValueType.String, null, l_strFieldWidth == l_strFieldLength ? EnumsFieldShape.Square.GetDescription() : EnumsFieldShape.Rectangle.GetDescription(), -1);
             }
             else
             {
@@ -267,7 +267,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oAddtionalParameters.TryGetValue("GantryAngle", out string l_strGantryAngle))
             {
-                CreateParameter<Measurement>(p_oNewMeasurement, "Gantry angle", ParameterValueType.Numeric, "°", l_strGantryAngle, 0);
+                CreateParameter<Measurement>(p_oNewMeasurement, "Gantry angle", ParameterValueType.Double, "°", l_strGantryAngle, 0);
             }
             else
             {
@@ -286,7 +286,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oEpidSoftDocument.Document?.Element("epid-eval")?.Element("epid")?.Attribute("device")?.Value is { } l_strImagerElement && !string.IsNullOrWhiteSpace(l_strImagerElement))
             {
-                CreateParameter<Measurement>(p_oNewMeasurement, "Imager", ParameterValueType.Text, null, l_strImagerElement, 0);
+                CreateParameter<Measurement>(p_oNewMeasurement, "Imager", ParameterValueType.String, null, l_strImagerElement, 0);
             }
             else
             {
@@ -307,17 +307,17 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
             {
                 string l_strModalityValue = l_strModality.ToLower() switch
                 {
-                    "protons" => Modality.Proton.ToString(),
-                    "electrons" => Modality.Electron.ToString(),
-                    "cions" => Modality.C_Ion.ToString(),
-                    "heavyparticle" => Modality.Heavy_Particle.ToString(),
-                    "neutrons" => Modality.Neutron.ToString(),
+                    "protons" => Modality.Protons.ToString(),
+                    "electrons" => Modality.Electrons.ToString(),
+                    "cions" => Modality.Carbon12Ions.ToString(),
+                    "heavyparticle" => Modality.HeavyParticles.ToString(),
+                    "neutrons" => Modality.Neutrons.ToString(),
                     "cobalt" => Modality.Cobalt.ToString(),
-                    "photons" => Modality.Photon.ToString(),
+                    "photons" => Modality.Photons.ToString(),
                     _ => l_strModality
                 };
 
-                CreateParameter<Measurement>(p_oNewMeasurement, "Modality", ParameterValueType.Table, null, l_strModalityValue, -1);
+                CreateParameter<Measurement>(p_oNewMeasurement, "Modality", ParameterValueType.Modality, null, l_strModalityValue, -1);
             }
             else
             {
@@ -379,7 +379,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oAddtionalParameters.TryGetValue("SID", out string l_strSourceImageDistance))
             {
-                CreateParameter<Measurement>(p_oNewMeasurement, "Source imager distance", ParameterValueType.Numeric, "mm", l_strSourceImageDistance, 0);
+                CreateParameter<Measurement>(p_oNewMeasurement, "Source imager distance", ParameterValueType.Double, "mm", l_strSourceImageDistance, 0);
             }
             else
             {
@@ -398,7 +398,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oEpidSoftDocument.Document?.Element("epid-eval")?.Element("distortion")?.Element("value")?.Attribute("statistics-value")?.Value is { } l_strDistortionValue && !string.IsNullOrWhiteSpace(l_strDistortionValue) && l_strDistortionValue.Trim() != "-10000")
             {
-                DataType l_oDataType = CreateDataType("Distortion", "distortion", analyzeValueType: AnalyzeValueType.Numeric);
+                DataType l_oDataType = CreateDataType("Distortion", "distortion", analyzeValueType: AnalyzeValueType.Double);
 
                 CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strDistortionValue.ToDouble());
             }
@@ -423,7 +423,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
                 {
                     if (l_oA1A2Node.Attribute("value")?.Value is { } l_strA1A2Value && !string.IsNullOrWhiteSpace(l_strA1A2Value) && l_strA1A2Value.Trim() != "-10000")
                     {
-                        DataType l_oDataType = CreateDataType("Distortion a1/a2", "distortionfactor_a1a2", analyzeValueType: AnalyzeValueType.Numeric);
+                        DataType l_oDataType = CreateDataType("Distortion a1/a2", "distortionfactor_a1a2", analyzeValueType: AnalyzeValueType.Double);
 
                         CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strA1A2Value.ToDouble());
                     }
@@ -439,7 +439,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
                 {
                     if (l_oA2A3Node.Attribute("value")?.Value is { } l_strA2A3Value && !string.IsNullOrWhiteSpace(l_strA2A3Value) && l_strA2A3Value.Trim() != "-10000")
                     {
-                        DataType l_oDataType = CreateDataType("Distortion a2/a3", "distortionfactor_a2a3", analyzeValueType: AnalyzeValueType.Numeric);
+                        DataType l_oDataType = CreateDataType("Distortion a2/a3", "distortionfactor_a2a3", analyzeValueType: AnalyzeValueType.Double);
 
                         CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strA2A3Value.ToDouble());
                     }
@@ -455,7 +455,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
                 {
                     if (l_oA3A4Node.Attribute("value")?.Value is { } l_strA3A4Value && !string.IsNullOrWhiteSpace(l_strA3A4Value) && l_strA3A4Value.Trim() != "-10000")
                     {
-                        DataType l_oDataType = CreateDataType("Distortion a3/a4", "distortionfactor_a3a4", analyzeValueType: AnalyzeValueType.Numeric);
+                        DataType l_oDataType = CreateDataType("Distortion a3/a4", "distortionfactor_a3a4", analyzeValueType: AnalyzeValueType.Double);
 
                         CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strA3A4Value.ToDouble());
                     }
@@ -471,7 +471,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
                 {
                     if (l_oSqrTwoA1D1Node.Attribute("value")?.Value is { } l_strSqrTwoA1D1Value && !string.IsNullOrWhiteSpace(l_strSqrTwoA1D1Value) && l_strSqrTwoA1D1Value.Trim() != "-10000")
                     {
-                        DataType l_oDataType = CreateDataType("Distortion (sqrt(2)*a1)/d1", "distortionfactor_Sqrt2a1d1", analyzeValueType: AnalyzeValueType.Numeric);
+                        DataType l_oDataType = CreateDataType("Distortion (sqrt(2)*a1)/d1", "distortionfactor_Sqrt2a1d1", analyzeValueType: AnalyzeValueType.Double);
 
                         CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strSqrTwoA1D1Value.ToDouble());
                     }
@@ -487,7 +487,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
                 {
                     if (l_oD1D2Node.Attribute("value")?.Value is { } l_strD1D2Value && !string.IsNullOrWhiteSpace(l_strD1D2Value) && l_strD1D2Value.Trim() != "-10000")
                     {
-                        DataType l_oDataType = CreateDataType("Distortion d1/d2", "distortionfactor_d1d2", analyzeValueType: AnalyzeValueType.Numeric);
+                        DataType l_oDataType = CreateDataType("Distortion d1/d2", "distortionfactor_d1d2", analyzeValueType: AnalyzeValueType.Double);
 
                         CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strD1D2Value.ToDouble());
                     }
@@ -512,7 +512,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
 
             if (p_oEpidSoftDocument.Document?.Element("epid-eval")?.Element("homogeneity")?.Element("value")?.Attribute("statistics-value")?.Value is { } l_strHomogenityValue && !string.IsNullOrWhiteSpace(l_strHomogenityValue) && l_strHomogenityValue.Trim() != "-10000")
             {
-                DataType l_oDataType = CreateDataType("Image flatness", l_strFieldRefId, null, AnalyzeValueType.Numeric, "%", null);
+                DataType l_oDataType = CreateDataType("Image flatness", l_strFieldRefId, null, AnalyzeValueType.Double, "%", null);
 
                 CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strHomogenityValue.ToDouble() * 100.0);
             }
@@ -537,7 +537,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
 
                 if (l_oNoiseElement.Attribute("value")?.Value is { } l_oNoiseValue && !string.IsNullOrWhiteSpace(l_oNoiseValue) && l_oNoiseValue.Trim() != "-10000")
                 {
-                    DataType l_oDataType = CreateDataType("Image noise", l_strFieldRefId, null, AnalyzeValueType.Numeric, null, null);
+                    DataType l_oDataType = CreateDataType("Image noise", l_strFieldRefId, null, AnalyzeValueType.Double, null, null);
 
                     CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_oNoiseValue.ToDouble());
 
@@ -563,7 +563,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
 
                 if (l_oNoiseRelativeElement.Attribute("value")?.Value is { } l_oNoiseRelativeValue && !string.IsNullOrWhiteSpace(l_oNoiseRelativeValue) && l_oNoiseRelativeValue.Trim() != "-10000")
                 {
-                    DataType l_oDataType = CreateDataType("Image noise (relative)", l_strFieldRefId, null, AnalyzeValueType.Numeric, "%", 2);
+                    DataType l_oDataType = CreateDataType("Image noise (relative)", l_strFieldRefId, null, AnalyzeValueType.Double, "%", 2);
 
                     CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_oNoiseRelativeValue.ToDouble() * 100.0);
 
@@ -589,7 +589,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
 
                 if (l_oImageRotation.Attribute("value")?.Value is { } l_oImageRotationValue && !string.IsNullOrWhiteSpace(l_oImageRotationValue) && l_oImageRotationValue.Trim() != "-10000")
                 {
-                    DataType l_oDataType = CreateDataType("Image rotation", l_strFieldRefId, null, AnalyzeValueType.Numeric, "°", null);
+                    DataType l_oDataType = CreateDataType("Image rotation", l_strFieldRefId, null, AnalyzeValueType.Double, "°", null);
 
                     CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_oImageRotationValue.ToDouble());
 
@@ -611,7 +611,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oEpidSoftDocument.Document?.Element("epid-eval")?.Element("pointLinearity")?.Attribute("statistics-value")?.Value is { } l_strPointLinearityValue && !string.IsNullOrWhiteSpace(l_strPointLinearityValue) && l_strPointLinearityValue.Trim() != "-10000")
             {
-                DataType l_oDataType = CreateDataType("Local dependency of linearity", "localdependencyloflinearity", analyzeValueType: AnalyzeValueType.Numeric);
+                DataType l_oDataType = CreateDataType("Local dependency of linearity", "localdependencyloflinearity", analyzeValueType: AnalyzeValueType.Double);
 
                 CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strPointLinearityValue.ToDouble());
             }
@@ -632,7 +632,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oEpidSoftDocument.Document?.Element("epid-eval")?.Element("linearity")?.Attribute("statistics-value")?.Value is { } l_strLinearityValue && !string.IsNullOrWhiteSpace(l_strLinearityValue) && l_strLinearityValue.Trim() != "-10000")
             {
-                DataType l_oDataType = CreateDataType("Maximum deviation linearity", "epidmaximaldeviationlinearity", null, AnalyzeValueType.Numeric, "%", null);
+                DataType l_oDataType = CreateDataType("Maximum deviation linearity", "epidmaximaldeviationlinearity", null, AnalyzeValueType.Double, "%", null);
 
                 CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strLinearityValue.ToDouble() * 100.0);
             }
@@ -653,7 +653,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oEpidSoftDocument?.Document?.Element("epid-eval")?.Element("minContrastVisibleBoreHoles")?.Elements("contrast")?.SingleOrDefault(n => n?.Attribute("name")?.Value == "minvalue") is { } l_oMinValueElement && l_oMinValueElement?.Attribute("statistics-value")?.Value is { } l_strMinValueValue && !string.IsNullOrWhiteSpace(l_strMinValueValue) && l_strMinValueValue?.Trim() != "-10000")
             {
-                DataType l_oDataType = CreateDataType("Min. contrast of visible bore holes", "mincontrastvisibleboreholes", analyzeValueType: AnalyzeValueType.Numeric);
+                DataType l_oDataType = CreateDataType("Min. contrast of visible bore holes", "mincontrastvisibleboreholes", analyzeValueType: AnalyzeValueType.Double);
 
                 CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strMinValueValue.ToDouble());
             }
@@ -676,7 +676,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
             {
                 if (l_oHorizontalMtf25.Attribute("value")?.Value is { } l_strMTF25HorValue && !string.IsNullOrWhiteSpace(l_strMTF25HorValue) && l_strMTF25HorValue.Trim() != "-10000")
                 {
-                    DataType l_oDataType = CreateDataType("MTF25 horizontal", "epidmtf25horizontal", null, AnalyzeValueType.Numeric, "lp/mm", null);
+                    DataType l_oDataType = CreateDataType("MTF25 horizontal", "epidmtf25horizontal", null, AnalyzeValueType.Double, "lp/mm", null);
 
                     CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strMTF25HorValue.ToDouble());
                 }
@@ -692,7 +692,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
             {
                 if (l_oHorizontalMtf50.Attribute("value")?.Value is { } l_strMTF50HorValue && !string.IsNullOrWhiteSpace(l_strMTF50HorValue) && l_strMTF50HorValue.Trim() != "-10000")
                 {
-                    DataType l_oDataType = CreateDataType("MTF50 horizontal", "epidmtf50horizontal", null, AnalyzeValueType.Numeric, "lp/mm", null);
+                    DataType l_oDataType = CreateDataType("MTF50 horizontal", "epidmtf50horizontal", null, AnalyzeValueType.Double, "lp/mm", null);
 
                     CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strMTF50HorValue.ToDouble());
                 }
@@ -708,7 +708,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
             {
                 if (l_oVerticalMtf25.Attribute("value")?.Value is { } l_strMTF25VertValue && !string.IsNullOrWhiteSpace(l_strMTF25VertValue) && l_strMTF25VertValue.Trim() != "-10000")
                 {
-                    DataType l_oDataType = CreateDataType("MTF25 vertical", "epidmtf25vertical", null, AnalyzeValueType.Numeric, "lp/mm", null);
+                    DataType l_oDataType = CreateDataType("MTF25 vertical", "epidmtf25vertical", null, AnalyzeValueType.Double, "lp/mm", null);
 
                     CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strMTF25VertValue.ToDouble());
                 }
@@ -724,7 +724,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
             {
                 if (l_oVerticalMtf50.Attribute("value")?.Value is { } l_strMTF50VertValue && !string.IsNullOrWhiteSpace(l_strMTF50VertValue) && l_strMTF50VertValue.Trim() != "-10000")
                 {
-                    DataType l_oDataType = CreateDataType("MTF50 vertical", "epidmtfF50vertical", null, AnalyzeValueType.Numeric, "lp/mm", null);
+                    DataType l_oDataType = CreateDataType("MTF50 vertical", "epidmtfF50vertical", null, AnalyzeValueType.Double, "lp/mm", null);
 
                     CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strMTF50VertValue.ToDouble());
                 }
@@ -755,7 +755,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
 
             if (!string.IsNullOrWhiteSpace(l_strOffsetPositionXValue) && l_strOffsetPositionXValue.Trim() != "-10000")
             {
-                DataType l_oDataTypeOffsetX = CreateDataType("Offset position X", "offsetpositionx", null, AnalyzeValueType.Numeric, "mm", null);
+                DataType l_oDataTypeOffsetX = CreateDataType("Offset position X", "offsetpositionx", null, AnalyzeValueType.Double, "mm", null);
 
                 CreateAnalyzeValue(p_oNewMeasurement, l_oDataTypeOffsetX, l_strOffsetPositionXValue.ToDouble());
             }
@@ -768,7 +768,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
 
             if (!string.IsNullOrWhiteSpace(l_strOffsetPositionYValue) && l_strOffsetPositionYValue.Trim() != "-10000")
             {
-                DataType l_oDataTypeOffsetY = CreateDataType("Offset position Y", "offsetpositiony", null, AnalyzeValueType.Numeric, "mm", null);
+                DataType l_oDataTypeOffsetY = CreateDataType("Offset position Y", "offsetpositiony", null, AnalyzeValueType.Double, "mm", null);
 
                 CreateAnalyzeValue(p_oNewMeasurement, l_oDataTypeOffsetY, l_strOffsetPositionYValue.ToDouble());
             }
@@ -789,7 +789,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oEpidSoftDocument.Document?.Element("epid-eval")?.Element("scalingdiscrepancy")?.Element("value")?.Attribute("statistics-value")?.Value is { } l_strScalingdiscrepancyValue && !string.IsNullOrWhiteSpace(l_strScalingdiscrepancyValue) && l_strScalingdiscrepancyValue.Trim() != "-10000")
             {
-                DataType l_oDataType = CreateDataType("Scaling discrepancy", "epidscalingdiscrepancy", analyzeValueType: AnalyzeValueType.Numeric);
+                DataType l_oDataType = CreateDataType("Scaling discrepancy", "epidscalingdiscrepancy", analyzeValueType: AnalyzeValueType.Double);
 
                 CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strScalingdiscrepancyValue.ToDouble());
             }
@@ -812,7 +812,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
 
             if (!string.IsNullOrWhiteSpace(l_strScalingdiscrepancyHorizValue) && l_strScalingdiscrepancyHorizValue.Trim() != "-10000")
             {
-                if (CreateDataType("Scaling discrepancy horizontal", "epidscalingdiscrepancyHoriz", analyzeValueType: AnalyzeValueType.Numeric) is { } l_oDataType)
+                if (CreateDataType("Scaling discrepancy horizontal", "epidscalingdiscrepancyHoriz", analyzeValueType: AnalyzeValueType.Double) is { } l_oDataType)
                 {
                     CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strScalingdiscrepancyHorizValue.ToDouble());
                 }
@@ -836,7 +836,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
 
             if (!string.IsNullOrWhiteSpace(l_strScalingdiscrepancyVertValue) && l_strScalingdiscrepancyVertValue.Trim() != "-10000")
             {
-                DataType l_oDataType = CreateDataType("Scaling discrepancy vertical", "epidscalingdiscrepancyVert", analyzeValueType: AnalyzeValueType.Numeric);
+                DataType l_oDataType = CreateDataType("Scaling discrepancy vertical", "epidscalingdiscrepancyVert", analyzeValueType: AnalyzeValueType.Double);
 
                 CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strScalingdiscrepancyVertValue.ToDouble());
             }
@@ -857,7 +857,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oEpidSoftDocument.Document?.Element("epid-eval")?.Element("signalToNoiseRatio")?.Attribute("statistics-value")?.Value is { } l_strSignalToNoiseRatioValue && !string.IsNullOrWhiteSpace(l_strSignalToNoiseRatioValue) && l_strSignalToNoiseRatioValue.Trim() != "-10000")
             {
-                DataType l_oDataType = CreateDataType("SNR", "signaltonoiseratio", analyzeValueType: AnalyzeValueType.Numeric);
+                DataType l_oDataType = CreateDataType("SNR", "signaltonoiseratio", analyzeValueType: AnalyzeValueType.Double);
 
                 CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strSignalToNoiseRatioValue.ToDouble());
             }
@@ -878,7 +878,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
         {
             if (p_oEpidSoftDocument.Document?.Element("epid-eval")?.Element("numberVisibleBoreHoles")?.Element("number")?.Attribute("statistics-value")?.Value is { } l_strNumberVisibleBoreHolesValue && !string.IsNullOrWhiteSpace(l_strNumberVisibleBoreHolesValue) && l_strNumberVisibleBoreHolesValue.Trim() != "-10000")
             {
-                DataType l_oDataType = CreateDataType("Visible bore holes", "epidvisibleboreholes", analyzeValueType: AnalyzeValueType.Integer);
+                DataType l_oDataType = CreateDataType("Visible bore holes", "epidvisibleboreholes", analyzeValueType: AnalyzeValueType.Long);
 
                 CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, l_strNumberVisibleBoreHolesValue.ToLong());
             }

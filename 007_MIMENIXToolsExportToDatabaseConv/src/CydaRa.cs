@@ -31,7 +31,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.MIMENIXAnalyzeToTrackIt
             TrackitDataModel = p_oTrackitModel;
             msro_oLogger.Debug("Started creating intermediate output ...");
 
-            TrackitDataModel.TrackItApplicationIdentifier = ExportToDatabase.TrackitDataModel.TrackItApplication.MIMENIXAnalyze;
+            TrackitDataModel.TrackItApplicationIdentifier = ExportToDatabase.TrackitDataModel.TrackItApplication.MimenixAnalyze;
 
             //Get Export-file
             XElement oFileNode = p_oRequestContent.Element("Request")?.Element("Files")?.Element("File");

@@ -314,30 +314,30 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                 IsTrackItActivated = l_o_mimenix_configuration.GetBool("IsTrackItActivated", true),
                 TrackitUrl = l_o_mimenix_configuration.GetString("DatabaseUrlTrackIt", string.Empty),
                 IsVeriSoftVisibleInExport = l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.SofDRS}",
+                    $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.VeriSoft}",
                     false),
                 IsEpidSoftVisibleInExport =
                     l_o_mimenix_configuration.GetBool(
-                        $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.HMatrix}",
+                        $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.EpidSoft}",
                         false),
                 IsMultiCheckVisibleInExport = l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.Isoatt}", false),
+                    $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.MultiCheck}", false),
                 IsIsoCheckEpidVisibleInExport = l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.EPIDQA}",
+                    $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.IsoCheckepid}",
                     false),
                 IsBeamScanVisibleInExport =
                     l_o_mimenix_configuration.GetBool(
-                        $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.Beam}",
+                        $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.BeamScan}",
                         false),
                 IsBeamDoseVisibleInExport = l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.Dosimetry}",
+                    $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.BeamDose}",
                     true),
                 IsQuickCheckVisibleInExport = l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.Quickcheck}",
+                    $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.QuickCheck}",
                     false),
                 IsNOMEXVisibleInExport =
                     l_o_mimenix_configuration.GetBool(
-                        $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.NOMEX}",
+                        $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.Nomex}",
                         true),
                 IsBeamAdjustVisibleInExport = l_o_mimenix_configuration.GetBool(
                     $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.BeamAdjust}",
@@ -351,41 +351,41 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
             // live in the private struct and not in settable auto-properties. Keys take the form
             // "MeasParaLibExport/Limits/<application>".
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.SofDRS,
+                TrackItApplication.VeriSoft,
                 l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.SofDRS}",
+                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.VeriSoft}",
                     false));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.HMatrix,
+                TrackItApplication.EpidSoft,
                 l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.HMatrix}",
+                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.EpidSoft}",
                     false));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.Isoatt,
+                TrackItApplication.MultiCheck,
                 l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.Isoatt}", false));
+                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.MultiCheck}", false));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.EPIDQA,
+                TrackItApplication.IsoCheckepid,
                 l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.EPIDQA}", false));
+                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.IsoCheckepid}", false));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.Beam,
+                TrackItApplication.BeamScan,
                 l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.Beam}", false));
+                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.BeamScan}", false));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.Dosimetry,
+                TrackItApplication.BeamDose,
                 l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.Dosimetry}",
+                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.BeamDose}",
                     false));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.Quickcheck,
+                TrackItApplication.QuickCheck,
                 l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.Quickcheck}",
+                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.QuickCheck}",
                     false));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.NOMEX,
+                TrackItApplication.Nomex,
                 l_o_mimenix_configuration.GetBool(
-                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.NOMEX}", false));
+                    $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.Nomex}", false));
             l_o_configuration.SetIsLimitsInExport(
                 TrackItApplication.BeamAdjust,
                 l_o_mimenix_configuration.GetBool(
@@ -420,28 +420,28 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
             l_o_mimenix_configuration.SetBool("IsTrackItActivated", p_oConfiguration.IsTrackItActivated);
             l_o_mimenix_configuration.SetString("DatabaseUrlTrackIt", p_oConfiguration.TrackitUrl);
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.SofDRS}",
+                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.VeriSoft}",
                 p_oConfiguration.IsVeriSoftVisibleInExport);
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.HMatrix}",
+                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.EpidSoft}",
                 p_oConfiguration.IsEpidSoftVisibleInExport);
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.Isoatt}",
+                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.MultiCheck}",
                 p_oConfiguration.IsMultiCheckVisibleInExport);
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.EPIDQA}",
+                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.IsoCheckepid}",
                 p_oConfiguration.IsIsoCheckEpidVisibleInExport);
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.Beam}",
+                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.BeamScan}",
                 p_oConfiguration.IsBeamScanVisibleInExport);
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.Dosimetry}",
+                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.BeamDose}",
                 p_oConfiguration.IsBeamDoseVisibleInExport);
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.Quickcheck}",
+                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.QuickCheck}",
                 p_oConfiguration.IsQuickCheckVisibleInExport);
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.NOMEX}",
+                $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.Nomex}",
                 p_oConfiguration.IsNOMEXVisibleInExport);
             l_o_mimenix_configuration.SetBool(
                 $"{C_APPLICATION_IDENTIFIER}/{C_VISIBILITY_SETTINGS_IDENTIFIER}/{TrackItApplication.BeamAdjust}",
@@ -451,29 +451,29 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                 p_oConfiguration.IsPQASoftVisibleInExport);
 
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.SofDRS}",
-                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.SofDRS));
+                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.VeriSoft}",
+                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.VeriSoft));
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.HMatrix}",
-                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.HMatrix));
+                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.EpidSoft}",
+                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.EpidSoft));
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.Isoatt}",
-                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.Isoatt));
+                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.MultiCheck}",
+                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.MultiCheck));
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.EPIDQA}",
-                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.EPIDQA));
+                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.IsoCheckepid}",
+                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.IsoCheckepid));
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.Beam}",
-                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.Beam));
+                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.BeamScan}",
+                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.BeamScan));
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.Dosimetry}",
-                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.Dosimetry));
+                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.BeamDose}",
+                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.BeamDose));
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.Quickcheck}",
-                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.Quickcheck));
+                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.QuickCheck}",
+                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.QuickCheck));
             l_o_mimenix_configuration.SetBool(
-                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.NOMEX}",
-                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.NOMEX));
+                $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.Nomex}",
+                p_oConfiguration.GetIsLimitsInExport(TrackItApplication.Nomex));
             l_o_mimenix_configuration.SetBool(
                 $"{C_APPLICATION_IDENTIFIER}/{C_LIMITS_SETTINGS_IDENTIFIER}/{TrackItApplication.BeamAdjust}",
                 p_oConfiguration.GetIsLimitsInExport(TrackItApplication.BeamAdjust));
@@ -487,31 +487,31 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 
         /// <summary>
         /// Editing is allowed exactly when the application is visible in the export. The pairing is
-        /// the same as for the limits, and Null or unknown values give false.
+        /// the same as for the limits, and None or unknown values give false.
         /// </summary>
         public bool AllowEditing(TrackItApplication p_oTrackitApplication)
         {
             switch (p_oTrackitApplication)
             {
-                case TrackItApplication.Null:
+                case TrackItApplication.None:
                     return false;
                 case TrackItApplication.BeamAdjust:
                     return IsBeamAdjustVisibleInExport;
-                case TrackItApplication.Dosimetry:
+                case TrackItApplication.BeamDose:
                     return IsBeamDoseVisibleInExport;
-                case TrackItApplication.HMatrix:
+                case TrackItApplication.EpidSoft:
                     return IsEpidSoftVisibleInExport;
-                case TrackItApplication.EPIDQA:
+                case TrackItApplication.IsoCheckepid:
                     return IsIsoCheckEpidVisibleInExport;
-                case TrackItApplication.Isoatt:
+                case TrackItApplication.MultiCheck:
                     return IsMultiCheckVisibleInExport;
-                case TrackItApplication.NOMEX:
+                case TrackItApplication.Nomex:
                     return IsNOMEXVisibleInExport;
-                case TrackItApplication.Beam:
+                case TrackItApplication.BeamScan:
                     return IsBeamScanVisibleInExport;
-                case TrackItApplication.Quickcheck:
+                case TrackItApplication.QuickCheck:
                     return IsQuickCheckVisibleInExport;
-                case TrackItApplication.SofDRS:
+                case TrackItApplication.VeriSoft:
                     return IsVeriSoftVisibleInExport;
                 case TrackItApplication.PQASoft:
                     return IsPQASoftVisibleInExport;
@@ -551,32 +551,32 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
             };
 
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.SofDRS,
-                GetIsLimitsInExport(TrackItApplication.SofDRS));
+                TrackItApplication.VeriSoft,
+                GetIsLimitsInExport(TrackItApplication.VeriSoft));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.HMatrix,
-                GetIsLimitsInExport(TrackItApplication.HMatrix));
+                TrackItApplication.EpidSoft,
+                GetIsLimitsInExport(TrackItApplication.EpidSoft));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.Quickcheck,
-                GetIsLimitsInExport(TrackItApplication.Quickcheck));
+                TrackItApplication.QuickCheck,
+                GetIsLimitsInExport(TrackItApplication.QuickCheck));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.EPIDQA,
-                GetIsLimitsInExport(TrackItApplication.EPIDQA));
+                TrackItApplication.IsoCheckepid,
+                GetIsLimitsInExport(TrackItApplication.IsoCheckepid));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.Dosimetry,
-                GetIsLimitsInExport(TrackItApplication.Dosimetry));
+                TrackItApplication.BeamDose,
+                GetIsLimitsInExport(TrackItApplication.BeamDose));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.Isoatt,
-                GetIsLimitsInExport(TrackItApplication.Isoatt));
+                TrackItApplication.MultiCheck,
+                GetIsLimitsInExport(TrackItApplication.MultiCheck));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.Beam,
-                GetIsLimitsInExport(TrackItApplication.Beam));
+                TrackItApplication.BeamScan,
+                GetIsLimitsInExport(TrackItApplication.BeamScan));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.SofDRS,
-                GetIsLimitsInExport(TrackItApplication.SofDRS));
+                TrackItApplication.VeriSoft,
+                GetIsLimitsInExport(TrackItApplication.VeriSoft));
             l_o_configuration.SetIsLimitsInExport(
-                TrackItApplication.NOMEX,
-                GetIsLimitsInExport(TrackItApplication.NOMEX));
+                TrackItApplication.Nomex,
+                GetIsLimitsInExport(TrackItApplication.Nomex));
             l_o_configuration.SetIsLimitsInExport(
                 TrackItApplication.PQASoft,
                 GetIsLimitsInExport(TrackItApplication.PQASoft));
@@ -620,32 +620,32 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                 TrackItApplication.BeamAdjust,
                 GetIsLimitsInExport(TrackItApplication.BeamAdjust));
             p_oConfiguration.SetIsLimitsInExport(
-                TrackItApplication.Dosimetry,
-                GetIsLimitsInExport(TrackItApplication.Dosimetry));
+                TrackItApplication.BeamDose,
+                GetIsLimitsInExport(TrackItApplication.BeamDose));
             p_oConfiguration.SetIsLimitsInExport(
-                TrackItApplication.Beam,
-                GetIsLimitsInExport(TrackItApplication.Beam));
+                TrackItApplication.BeamScan,
+                GetIsLimitsInExport(TrackItApplication.BeamScan));
             p_oConfiguration.SetIsLimitsInExport(
-                TrackItApplication.HMatrix,
-                GetIsLimitsInExport(TrackItApplication.HMatrix));
+                TrackItApplication.EpidSoft,
+                GetIsLimitsInExport(TrackItApplication.EpidSoft));
             p_oConfiguration.SetIsLimitsInExport(
-                TrackItApplication.EPIDQA,
-                GetIsLimitsInExport(TrackItApplication.EPIDQA));
+                TrackItApplication.IsoCheckepid,
+                GetIsLimitsInExport(TrackItApplication.IsoCheckepid));
             p_oConfiguration.SetIsLimitsInExport(
-                TrackItApplication.Isoatt,
-                GetIsLimitsInExport(TrackItApplication.Isoatt));
+                TrackItApplication.MultiCheck,
+                GetIsLimitsInExport(TrackItApplication.MultiCheck));
             p_oConfiguration.SetIsLimitsInExport(
-                TrackItApplication.Quickcheck,
-                GetIsLimitsInExport(TrackItApplication.Quickcheck));
+                TrackItApplication.QuickCheck,
+                GetIsLimitsInExport(TrackItApplication.QuickCheck));
             p_oConfiguration.SetIsLimitsInExport(
-                TrackItApplication.NOMEX,
-                GetIsLimitsInExport(TrackItApplication.NOMEX));
+                TrackItApplication.Nomex,
+                GetIsLimitsInExport(TrackItApplication.Nomex));
             p_oConfiguration.SetIsLimitsInExport(
                 TrackItApplication.PQASoft,
                 GetIsLimitsInExport(TrackItApplication.PQASoft));
             p_oConfiguration.SetIsLimitsInExport(
-                TrackItApplication.SofDRS,
-                GetIsLimitsInExport(TrackItApplication.SofDRS));
+                TrackItApplication.VeriSoft,
+                GetIsLimitsInExport(TrackItApplication.VeriSoft));
         }
 
         /// <summary>
@@ -753,33 +753,31 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
         }
 
         /// <summary>
-        /// Pairs each application with its limit flag: SofDRS with VeriSoft, HMatrix with EpidSoft,
-        /// Isoatt with MultiCheck, EPIDQA with IsoCheckEpid, Beam with BeamScan and Dosimetry with
-        /// BeamDose. Null and unknown values read as false.
+        /// Pairs each application with its limit flag. None and unknown values read as false.
         /// </summary>
         public bool GetIsLimitsInExport(TrackItApplication p_eTrackItApplication)
         {
             switch (p_eTrackItApplication)
             {
-                case TrackItApplication.Null:
+                case TrackItApplication.None:
                     return false;
                 case TrackItApplication.BeamAdjust:
                     return m_oLimitsInExport.BeamAdjust;
-                case TrackItApplication.Dosimetry:
+                case TrackItApplication.BeamDose:
                     return m_oLimitsInExport.BeamDose;
-                case TrackItApplication.HMatrix:
+                case TrackItApplication.EpidSoft:
                     return m_oLimitsInExport.EpidSoft;
-                case TrackItApplication.EPIDQA:
+                case TrackItApplication.IsoCheckepid:
                     return m_oLimitsInExport.IsoCheckEpid;
-                case TrackItApplication.Isoatt:
+                case TrackItApplication.MultiCheck:
                     return m_oLimitsInExport.MultiCheck;
-                case TrackItApplication.NOMEX:
+                case TrackItApplication.Nomex:
                     return m_oLimitsInExport.Nomex;
-                case TrackItApplication.Beam:
+                case TrackItApplication.BeamScan:
                     return m_oLimitsInExport.BeamScan;
-                case TrackItApplication.Quickcheck:
+                case TrackItApplication.QuickCheck:
                     return m_oLimitsInExport.QuickCheck;
-                case TrackItApplication.SofDRS:
+                case TrackItApplication.VeriSoft:
                     return m_oLimitsInExport.VeriSoft;
                 case TrackItApplication.PQASoft:
                     return m_oLimitsInExport.PQASoft;
@@ -857,39 +855,39 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
         /// <summary>
         /// Same pairing as GetIsLimitsInExport. This method writes the struct directly and raises
         /// no PropertyChanged, so Load and both Copy methods fill the limits silently. Unlike the
-        /// getter, an unknown value throws here, while Null is ignored.
+        /// getter, an unknown value throws here, while None is ignored.
         /// </summary>
         public void SetIsLimitsInExport(TrackItApplication p_eTrackItApplication, bool p_bValue)
         {
             switch (p_eTrackItApplication)
             {
-                case TrackItApplication.Null:
+                case TrackItApplication.None:
                     break;
                 case TrackItApplication.BeamAdjust:
                     m_oLimitsInExport.BeamAdjust = p_bValue;
                     break;
-                case TrackItApplication.Dosimetry:
+                case TrackItApplication.BeamDose:
                     m_oLimitsInExport.BeamDose = p_bValue;
                     break;
-                case TrackItApplication.HMatrix:
+                case TrackItApplication.EpidSoft:
                     m_oLimitsInExport.EpidSoft = p_bValue;
                     break;
-                case TrackItApplication.EPIDQA:
+                case TrackItApplication.IsoCheckepid:
                     m_oLimitsInExport.IsoCheckEpid = p_bValue;
                     break;
-                case TrackItApplication.Isoatt:
+                case TrackItApplication.MultiCheck:
                     m_oLimitsInExport.MultiCheck = p_bValue;
                     break;
-                case TrackItApplication.NOMEX:
+                case TrackItApplication.Nomex:
                     m_oLimitsInExport.Nomex = p_bValue;
                     break;
-                case TrackItApplication.Beam:
+                case TrackItApplication.BeamScan:
                     m_oLimitsInExport.BeamScan = p_bValue;
                     break;
-                case TrackItApplication.Quickcheck:
+                case TrackItApplication.QuickCheck:
                     m_oLimitsInExport.QuickCheck = p_bValue;
                     break;
-                case TrackItApplication.SofDRS:
+                case TrackItApplication.VeriSoft:
                     m_oLimitsInExport.VeriSoft = p_bValue;
                     break;
                 case TrackItApplication.PQASoft:
@@ -992,7 +990,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                 @"MIMENIX\Tools\ExportToDatabase");
 
             l_o_app_data.Initialize(l_str_configurationPath,
-                eConfigurationSection.CS_ApplicationData | eConfigurationSection.CS_Global);
+                eConfigurationSection.SECTION_APPLICATION | eConfigurationSection.SECTION_MIMENIX);
 
             return l_o_app_data;
         }

@@ -100,7 +100,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 			{
 				msro_oLogger.Error(MIMENIX.Tools.ExportToDatabase.Converter.Interface.Properties.Resource.LOGERROR_WrongSource);
 				ConverterUtilities.UiInvoke();
-				throw new MIMENIXExportToDatabaseException(MIMENIXExportToDatabaseException.MessageType.InvalidInputFormat, MIMENIX.Tools.ExportToDatabase.Converter.Interface.Properties.Resource.LOGERROR_WrongSource);
+				throw new MIMENIXExportToDatabaseException(ConverterErrors.MIMENIX_EXPORTTODB_ERR_WRONG_SOURCE, MIMENIX.Tools.ExportToDatabase.Converter.Interface.Properties.Resource.LOGERROR_WrongSource);
 			}
 		}
 
@@ -216,9 +216,9 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 			}
 		}
 
-		public DataType CreateDataType(string p_strName, string p_strRefKey, string p_strDefinition, AnalyzeValueType p_eValueType, string p_strUnit, int? p_iPrecision = null)
+		public DataType CreateDataType(string p_strName, string p_strRefKey, string p_strDefinition = null, AnalyzeValueType analyzeValueType = AnalyzeValueType.Double, string p_strUnit = null, int? p_iPrecision = null)
 		{
-			DataType l_oDataType = new DataType(p_strName, p_strDefinition, p_eValueType, p_iPrecision)
+			DataType l_oDataType = new DataType(p_strName, p_strDefinition, analyzeValueType, p_iPrecision)
 			{
 				Guid = p_strRefKey
 			};
@@ -327,7 +327,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 			ConverterUtilities.UiInvoke();
 		}
 
-		public static void CreateMeasValue(Measurement p_oNewMeasurement, string p_strValue, string p_strConverterValueName, MeasValueType p_eDataType, string p_strUnit)
+		public static void CreateMeasValue(Measurement p_oNewMeasurement, string p_strValue, string p_strConverterValueName, MeasValueType p_eDataType, string p_strUnit = null)
 		{
 			if (p_strUnit == null)
 			{
@@ -345,7 +345,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 				{
 					double l_fValue = BaseTypes.ToDouble(p_strValue);
 					List<double> l_oValueList = new List<double> { l_fValue };
-					DataSequence l_oNewMeasValue = new DataSequence(l_oValueList, p_eDataType, SequenceSubType.Single)
+					DataSequence l_oNewMeasValue = new DataSequence(l_oValueList, p_eDataType, SequenceSubType.Values)
 					{
 						Unit = p_strUnit,
 						Name = p_strConverterValueName
@@ -355,11 +355,11 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 					ConverterUtilities.UiInvoke();
 					return;
 				}
-				// Both integer widths go through the same long-to-bytes conversion.
-				case MeasValueType.Int32:
-				case MeasValueType.Int64:
+				// Booleans (written as 0 or 1) and integers go through the same long-to-bytes conversion.
+				case MeasValueType.Boolean:
+				case MeasValueType.Long:
 				{
-					DataSequence l_oNewMeasValue = new DataSequence(ConverterUtilities.ConvertLongValueToByteArray(p_strValue), p_eDataType, SequenceSubType.Single)
+					DataSequence l_oNewMeasValue = new DataSequence(ConverterUtilities.ConvertLongValueToByteArray(p_strValue), p_eDataType, SequenceSubType.Values)
 					{
 						Unit = p_strUnit,
 						Name = p_strConverterValueName
@@ -369,10 +369,10 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 					ConverterUtilities.UiInvoke();
 					return;
 				}
-				case MeasValueType.Custom:
+				case MeasValueType.String:
 				case MeasValueType.Image:
 				{
-					DataSequence l_oNewMeasValue = new DataSequence(System.Text.Encoding.UTF8.GetBytes(p_strValue), p_eDataType, SequenceSubType.Single)
+					DataSequence l_oNewMeasValue = new DataSequence(System.Text.Encoding.UTF8.GetBytes(p_strValue), p_eDataType, SequenceSubType.Values)
 					{
 						Unit = p_strUnit,
 						Name = p_strConverterValueName
@@ -382,8 +382,8 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 					ConverterUtilities.UiInvoke();
 					return;
 				}
-				// These types are logged as errors and dropped without an exception; only values
-				// outside the enum throw.
+				// These types are logged as errors and dropped without an exception; any type not
+				// listed here throws.
 				case MeasValueType.XYValue:
 				case MeasValueType.XYValueSeries:
 				case MeasValueType.SpectralValue:
@@ -399,7 +399,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 		public static void CreateMeasValueImage(Measurement p_oNewMeasurement, string p_strValue, string p_strConverterValueName)
 		{
 			// The value is a file path; the file's bytes, not the path, are stored.
-			DataSequence l_oNewMeasValue = new DataSequence(ConverterUtilities.ReadFileIntoByteArray(p_strValue), MeasValueType.Image, SequenceSubType.Single)
+			DataSequence l_oNewMeasValue = new DataSequence(ConverterUtilities.ReadFileIntoByteArray(p_strValue), MeasValueType.Image, SequenceSubType.Values)
 			{
 				Unit = string.Empty,
 				Name = p_strConverterValueName
@@ -543,15 +543,16 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 						// Only the exact, case-sensitive "True" gives true; "true", "1" or
 						// anything else gives false.
 						return new Parameter(l_oType, p_strValue == "True");
-					case ParameterValueType.Integer:
+					case ParameterValueType.Long:
 						// Convert.ToInt64 returns 0 for a null string and throws on non-numeric or
 						// out-of-range text.
 						return new Parameter(l_oType, System.Convert.ToInt64(p_strValue));
 					case ParameterValueType.Double:
 						return new Parameter(l_oType, BaseTypes.ToDouble(p_strValue));
-					case ParameterValueType.Text:
+					case ParameterValueType.Area:
 						return new Parameter(l_oType, p_strValue);
-					case ParameterValueType.RichText:
+					case ParameterValueType.Modality:
+					case ParameterValueType.Enum:
 						return new Parameter(l_oType, p_strValue);
 					default:
 						throw new ArgumentOutOfRangeException(nameof(p_eValueType), p_eValueType, null);

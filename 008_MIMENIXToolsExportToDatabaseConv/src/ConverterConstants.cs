@@ -163,7 +163,11 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
         [Description("circular")]
         Circular,
         [Description("irregular")]
-        Irregular
+        Irregular,
+        [Description("electron")]
+        Electron,
+        [Description("long")]
+        Long
     }
 
     /// <summary>

@@ -78,7 +78,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
         /// <param name="p_strDataTypeName">The name of the data type.</param>
         /// <param name="p_strProtocol">The name of the protocol.</param>
         /// <returns></returns>
-        public static string CreateDataTypeRef(string p_strDataTypeName, string p_strProtocol)
+        public static string CreateDataTypeRef(string p_strDataTypeName, string p_strProtocol = null)
         {
             // Spaces and dots are removed and the result is lowercased, so for example "Dose Rate
             // 1.0" with protocol "TG 51" becomes "doserate10_tg51".
@@ -284,7 +284,15 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
         {
             // Invoking an empty delegate at Background priority blocks until all queued work of
             // higher priority has run, which lets the UI redraw during long operations; it does
-            // nothing when no WPF application is running.
+            // nothing when no WPF application is running. Without WPF loaded there is none, and the
+            // WPF part stays in its own method so that it is only compiled where WPF exists.
+            if (AppDomain.CurrentDomain.GetAssemblies().Any(x => x.GetName().Name == "PresentationFramework"))
+                UiInvokeOnApplication();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void UiInvokeOnApplication()
+        {
             if (Application.Current != null)
                 Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new ThreadStart(delegate { }));
         }
@@ -334,20 +342,20 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                 return Modality.CBCT.GetDisplayName();
             if (p_strModality == Modality.KDK.ToString())
                 return Modality.KDK.GetDisplayName();
-            if (p_strModality == Modality.IntraoralXRay.ToString())
-                return Modality.IntraoralXRay.GetDisplayName();
+            if (p_strModality == Modality.RadFluDent.ToString())
+                return Modality.RadFluDent.GetDisplayName();
             if (p_strModality == Modality.MR.ToString())
                 return Modality.MR.GetDisplayName();
-            if (p_strModality == Modality.PanoramaXRay.ToString())
-                return Modality.PanoramaXRay.GetDisplayName();
-            if (p_strModality == Modality.Photon.ToString())
-                return Modality.Photon.GetDisplayName();
-            if (p_strModality == Modality.Proton.ToString())
-                return Modality.Proton.GetDisplayName();
-            if (p_strModality == Modality.XRAY.ToString())
-                return Modality.XRAY.GetDisplayName();
-            if (p_strModality == Modality.Electron.ToString())
-                return Modality.Electron.GetDisplayName();
+            if (p_strModality == Modality.DentPan.ToString())
+                return Modality.DentPan.GetDisplayName();
+            if (p_strModality == Modality.Photons.ToString())
+                return Modality.Photons.GetDisplayName();
+            if (p_strModality == Modality.Protons.ToString())
+                return Modality.Protons.GetDisplayName();
+            if (p_strModality == Modality.RadFluDent.ToString())
+                return Modality.RadFluDent.GetDisplayName();
+            if (p_strModality == Modality.Electrons.ToString())
+                return Modality.Electrons.GetDisplayName();
 
             return p_strModality;
         }
@@ -369,20 +377,20 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                 return Modality.CBCT.ToString();
             if (p_strModality == Modality.KDK.GetDisplayName())
                 return Modality.KDK.ToString();
-            if (p_strModality == Modality.IntraoralXRay.GetDisplayName())
-                return Modality.IntraoralXRay.ToString();
+            if (p_strModality == Modality.RadFluDent.GetDisplayName())
+                return Modality.RadFluDent.ToString();
             if (p_strModality == Modality.MR.GetDisplayName())
                 return Modality.MR.ToString();
-            if (p_strModality == Modality.PanoramaXRay.GetDisplayName())
-                return Modality.PanoramaXRay.ToString();
-            if (p_strModality == Modality.Photon.GetDisplayName())
-                return Modality.Photon.ToString();
-            if (p_strModality == Modality.Proton.GetDisplayName())
-                return Modality.Proton.ToString();
-            if (p_strModality == Modality.XRAY.GetDisplayName())
-                return Modality.XRAY.ToString();
-            if (p_strModality == Modality.Electron.GetDisplayName())
-                return Modality.Electron.ToString();
+            if (p_strModality == Modality.DentPan.GetDisplayName())
+                return Modality.DentPan.ToString();
+            if (p_strModality == Modality.Photons.GetDisplayName())
+                return Modality.Photons.ToString();
+            if (p_strModality == Modality.Protons.GetDisplayName())
+                return Modality.Protons.ToString();
+            if (p_strModality == Modality.RadFluDent.GetDisplayName())
+                return Modality.RadFluDent.ToString();
+            if (p_strModality == Modality.Electrons.GetDisplayName())
+                return Modality.Electrons.ToString();
 
             return null;
         }

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Xml.Linq;
 using MIMENIX.Framework.Conversion;
 using MIMENIX.Tools.ExportToDatabase.TrackitDataModel;
+using DataType = MIMENIX.Tools.ExportToDatabase.TrackitDataModel.DataType;
 using log4net;
 
 namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
@@ -324,7 +325,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                 var l_strName = l_oMeasValuesNode.Attribute("name")?.Value;
                 var l_strValueType = l_oMeasValuesNode.Attribute("type")?.Value;
 
-                // A missing or unknown type attribute maps to MeasurementString. Its Values are
+                // A missing or unknown type attribute maps to String. Its Values are
                 // then kept as raw decoded bytes.
                 ToMeasValueType(l_strValueType, out var l_oMeasValueType);
 
@@ -333,10 +334,10 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 
                 switch (l_oMeasValueType)
                 {
-                    case TrackitDataModel.MeasValueType.MeasurementString:
-                    case TrackitDataModel.MeasValueType.MeasurementBoolean:
-                    case TrackitDataModel.MeasValueType.MeasurementLong:
-                    case TrackitDataModel.MeasValueType.UserDefinedResults:
+                    case TrackitDataModel.MeasValueType.String:
+                    case TrackitDataModel.MeasValueType.Boolean:
+                    case TrackitDataModel.MeasValueType.Long:
+                    case TrackitDataModel.MeasValueType.UserDefined:
                         // For these types the Base64 payload is stored as raw bytes without
                         // numeric conversion. A blank Values element produces no sequence at all.
                         if (!string.IsNullOrWhiteSpace(l_oValuesNode.Value))
@@ -354,7 +355,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
   
                         break;
 
-                    case TrackitDataModel.MeasValueType.MeasurementDouble:
+                    case TrackitDataModel.MeasValueType.Double:
                         if (!string.IsNullOrWhiteSpace(l_oValuesNode.Value))
                         {
                             // The decoded bytes are reinterpreted as an array of doubles by
@@ -373,7 +374,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                         break;
 
                     case TrackitDataModel.MeasValueType.Profile:
-                    case TrackitDataModel.MeasValueType.DepthDose:
+                    case TrackitDataModel.MeasValueType.PDD:
                         if (!string.IsNullOrWhiteSpace(l_oValuesNode.Value))
                         {
                             l_oNextDataSequence = new DataSequence(ConverterUtilities.ByteArrayToDouble(
@@ -924,41 +925,41 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
         }
 
         /// <summary>
-        /// "PDD" maps to DepthDose. Unknown or null text becomes MeasurementString.
+        /// Unknown or null text becomes String.
         /// </summary>
         public static void ToMeasValueType(this string p_strValueType, out MeasValueType p_oValueType)
         {
             switch (p_strValueType)
             {
                 case "Boolean":
-                    p_oValueType = MeasValueType.MeasurementBoolean;
+                    p_oValueType = MeasValueType.Boolean;
                     break;
                 case "Double":
-                    p_oValueType = MeasValueType.MeasurementDouble;
+                    p_oValueType = MeasValueType.Double;
                     break;
                 case "Long":
-                    p_oValueType = MeasValueType.MeasurementLong;
+                    p_oValueType = MeasValueType.Long;
                     break;
                 case "MCC":
                     p_oValueType = MeasValueType.MCC;
                     break;
                 case "PDD":
-                    p_oValueType = MeasValueType.DepthDose;
+                    p_oValueType = MeasValueType.PDD;
                     break;
                 case "Profile":
                     p_oValueType = MeasValueType.Profile;
                     break;
                 case "String":
-                    p_oValueType = MeasValueType.MeasurementString;
+                    p_oValueType = MeasValueType.String;
                     break;
                 case "UserDefined":
-                    p_oValueType = MeasValueType.UserDefinedResults;
+                    p_oValueType = MeasValueType.UserDefined;
                     break;
                 case "XCC":
                     p_oValueType = MeasValueType.XCC;
                     break;
                 default:
-                    p_oValueType = MeasValueType.MeasurementString;
+                    p_oValueType = MeasValueType.String;
                     break;
             }
         }

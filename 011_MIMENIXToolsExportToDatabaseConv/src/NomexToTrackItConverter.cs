@@ -62,7 +62,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
         if (!string.IsNullOrWhiteSpace(oDetectorSerialNumber?.Value))
           l_strDetector += $" (SN: {oDetectorSerialNumber.Value})";
 
-        CreateMeasValue(p_oNewMeasurement, l_strDetector, "Detector", MeasValueType.ENUM, string.Empty);
+        CreateMeasValue(p_oNewMeasurement, l_strDetector, "Detector", MeasValueType.String, string.Empty);
       }
       else
         msro_oLogger.Debug($"Missing measurement value: '{"Detector"}'.");
@@ -88,7 +88,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
           l_strDosemeterValue += $" (SN: {oDosemeterSerialNumber.Value})";
 
         // The name is always "Device ID 1". The same applies to "Software ID 1" further down.
-        CreateMeasValue(p_oNewMeasurement, l_strDosemeterValue, string.Format("Device ID {0}", 1), MeasValueType.ENUM, string.Empty);
+        CreateMeasValue(p_oNewMeasurement, l_strDosemeterValue, string.Format("Device ID {0}", 1), MeasValueType.String, string.Empty);
       }
       else
         msro_oLogger.Debug($"Missing measurement value: '{"Device ID {0}"}'.");
@@ -110,10 +110,10 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
           // "0" and "8" are fixed codes. These branches return at once and skip the UiInvoke at
           // the end.
           case "0":
-            CreateMeasValue(p_oNewMeasurement, "Not available", "Range kV", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "Not available", "Range kV", MeasValueType.String, string.Empty);
             return;
           case "8":
-            CreateMeasValue(p_oNewMeasurement, "Auto", "Range kV", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "Auto", "Range kV", MeasValueType.String, string.Empty);
             return;
           default:
             IEnumerable<XElement> oKVCurrentRange = p_oMeasurement.Element("MeasurementSettings")?.Element("kVRangeInfoList")?.Elements("kvRangeInfo");
@@ -135,7 +135,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
               if (!(string.IsNullOrWhiteSpace(KVRangeInfoMin?.Value)) && !(string.IsNullOrWhiteSpace(KVRangeInfoMax?.Value)))
               {
                 string l_strCurrentKVValue = $"{KVRangeInfoMin.Value} kV" + " - " + $"{KVRangeInfoMax.Value} kV";
-                CreateMeasValue(p_oNewMeasurement, l_strCurrentKVValue, "Range kV", MeasValueType.ENUM, string.Empty);
+                CreateMeasValue(p_oNewMeasurement, l_strCurrentKVValue, "Range kV", MeasValueType.String, string.Empty);
                 return;
               }
             }
@@ -167,10 +167,10 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
         else
         {
           if (l_dTMValue < 0)
-            CreateMeasValue(p_oNewMeasurement, "Auto", "Range TF", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "Auto", "Range TF", MeasValueType.String, string.Empty);
 
           if (l_dTMValue >= 0)
-            CreateMeasValue(p_oNewMeasurement, $"Manual {TMValue.Value} mm Al", "Range TF", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, $"Manual {TMValue.Value} mm Al", "Range TF", MeasValueType.String, string.Empty);
         }
       }
       else
@@ -183,7 +183,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
     {
       // 1013.25 hPa is standard atmospheric pressure. It is added to every measurement whatever
       // the file contains.
-      CreateMeasValue(p_oNewMeasurement, "1013.25", "Reference pressure", MeasValueType.REAL, "hPa");
+      CreateMeasValue(p_oNewMeasurement, "1013.25", "Reference pressure", MeasValueType.Double, "hPa");
       ConverterUtilities.UiInvoke();
     }
 
@@ -196,7 +196,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
       // it.
       XElement oSoftwareID = p_oMeasurement.Parent?.Parent?.Elements("Item").FirstOrDefault(x => x.Attribute("name")?.Value == "ProgramInfo");
       if (!(string.IsNullOrWhiteSpace(oSoftwareID?.Value)))
-        CreateMeasValue(p_oNewMeasurement, oSoftwareID.Value, $"Software ID {1}", MeasValueType.ENUM, string.Empty);
+        CreateMeasValue(p_oNewMeasurement, oSoftwareID.Value, $"Software ID {1}", MeasValueType.String, string.Empty);
       else
         msro_oLogger.Debug($"Missing measurement value: '{"Software ID {0}"}'.");
 
@@ -209,7 +209,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
       // them.
       Request = p_oRequestContent;
       TrackitDataModel = p_oTrackitModel;
-      TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.NOMEX;
+      TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.Nomex;
 
       msro_oLogger.Debug("Started creating intermediate output ...");
       ConverterUtilities.UiInvoke();
@@ -336,40 +336,40 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
       if (!(string.IsNullOrWhiteSpace(QuantityType?.Value)))
         l_iQuantityType = Convert.ToInt32(QuantityType.Value);
 
-      CreateMeasValue(p_oMeasurement, p_oNewMeasurement, "ADCRange", "ADC range", MeasValueType.ENUM, string.Empty);
-      CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "NextCalibrationDate", "Calibration due date", MeasValueType.ENUM, string.Empty);
+      CreateMeasValue(p_oMeasurement, p_oNewMeasurement, "ADCRange", "ADC range", MeasValueType.String, string.Empty);
+      CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "NextCalibrationDate", "Calibration due date", MeasValueType.String, string.Empty);
 
       // Only codes 0, 1, 2, 4 and 8 produce a calibration factor, each with its own name and unit.
       if (l_iQuantityType == 0)
-        CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "CalibrationFactor", "Calibration factor air kerma", MeasValueType.REAL, "Gy/C");
+        CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "CalibrationFactor", "Calibration factor air kerma", MeasValueType.Double, "Gy/C");
 
       if (l_iQuantityType == 8)
-        CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "CalibrationFactor", "Calibration factor ambient dose equivalent", MeasValueType.REAL, "Sv/C");
+        CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "CalibrationFactor", "Calibration factor ambient dose equivalent", MeasValueType.Double, "Sv/C");
 
       if (l_iQuantityType == 2)
-        CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "CalibrationFactor", "Calibration factor dose length product", MeasValueType.REAL, "Gy * cm/C");
+        CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "CalibrationFactor", "Calibration factor dose length product", MeasValueType.Double, "Gy * cm/C");
 
       if (l_iQuantityType == 1)
-        CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "CalibrationFactor", "Calibration factor exposure", MeasValueType.REAL, "R/C");
+        CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "CalibrationFactor", "Calibration factor exposure", MeasValueType.Double, "R/C");
 
       if (l_iQuantityType == 4)
-        CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "CalibrationFactor", "Calibration factor exposure length product", MeasValueType.REAL, "R * cm/C");
+        CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "CalibrationFactor", "Calibration factor exposure length product", MeasValueType.Double, "R * cm/C");
 
-      CreateMeasValue(p_oMeasurement, p_oNewMeasurement, "IsDemoData", "Demo mode", MeasValueType.BOOL, string.Empty); 
+      CreateMeasValue(p_oMeasurement, p_oNewMeasurement, "IsDemoData", "Demo mode", MeasValueType.Boolean, string.Empty); 
       CreateMeasValueDetector(p_oMeasurement, p_oNewMeasurement);
       CreateMeasValueDeviceID(p_oMeasurement, p_oNewMeasurement);
-      CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "ChamberVoltage", "High voltage", MeasValueType.REAL, "V");
-      CreateMeasValue(p_oMeasurement.Element("MeasurementSettings")?.Element("AirDensity"), p_oNewMeasurement, "AirPressure", "Pressure", MeasValueType.REAL,"hPa");
+      CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "ChamberVoltage", "High voltage", MeasValueType.Double, "V");
+      CreateMeasValue(p_oMeasurement.Element("MeasurementSettings")?.Element("AirDensity"), p_oNewMeasurement, "AirPressure", "Pressure", MeasValueType.Double,"hPa");
       CreateMeasValueRangeKV(p_oMeasurement, p_oNewMeasurement);
       CreateMeasValueRangeTF(p_oMeasurement, p_oNewMeasurement);
       CreateMeasValueReferencePressure(p_oNewMeasurement);
-      CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "ReferenceTemperature", "Reference temperature", MeasValueType.REAL, "°C");
-      CreateMeasValue(p_oMeasurement.Element("MeasurementSettings"), p_oNewMeasurement, "kVSamplingRate", "Sampling rate", MeasValueType.ENUM, string.Empty);
+      CreateMeasValue(p_oMeasurement.Element("Calibration"), p_oNewMeasurement, "ReferenceTemperature", "Reference temperature", MeasValueType.Double, "°C");
+      CreateMeasValue(p_oMeasurement.Element("MeasurementSettings"), p_oNewMeasurement, "kVSamplingRate", "Sampling rate", MeasValueType.String, string.Empty);
       CreateMeasValueSensitivityMode(p_oMeasurement, p_oNewMeasurement);
       CreateMeasValueSoftwareID(p_oMeasurement, p_oNewMeasurement);
-      CreateMeasValue(p_oMeasurement.Element("MeasurementSettings"), p_oNewMeasurement, "kVDelay", "Start delay kV", MeasValueType.REAL, "ms");
+      CreateMeasValue(p_oMeasurement.Element("MeasurementSettings"), p_oNewMeasurement, "kVDelay", "Start delay kV", MeasValueType.Double, "ms");
       CreateMeasValueStopDelay(p_oMeasurement, p_oNewMeasurement);
-      CreateMeasValue(p_oMeasurement.Element("MeasurementSettings")?.Element("AirDensity"), p_oNewMeasurement, "Temperature", "Temperature", MeasValueType.REAL,"°C");
+      CreateMeasValue(p_oMeasurement.Element("MeasurementSettings")?.Element("AirDensity"), p_oNewMeasurement, "Temperature", "Temperature", MeasValueType.Double,"°C");
 
       msro_oLogger.Debug($"Creating measurement values successfully completed.");
       ConverterUtilities.UiInvoke();
@@ -385,16 +385,16 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
         switch (Convert.ToInt32(SensitivityMode.Value))
         {
           case 0:
-            CreateMeasValue(p_oNewMeasurement, "Not available", "Sensitivity mode", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "Not available", "Sensitivity mode", MeasValueType.String, string.Empty);
             break;
           case 1:
-            CreateMeasValue(p_oNewMeasurement, "Normal, >5 µGy/s", "Sensitivity mode", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "Normal, >5 µGy/s", "Sensitivity mode", MeasValueType.String, string.Empty);
             break;
           case 2:
-            CreateMeasValue(p_oNewMeasurement, "High, HF, <5 µGy/s", "Sensitivity mode", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "High, HF, <5 µGy/s", "Sensitivity mode", MeasValueType.String, string.Empty);
             break;
           case 4:
-            CreateMeasValue(p_oNewMeasurement, "Heavily filtered, HF, TF >1 mm Cu", "Sensitivity mode", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "Heavily filtered, HF, TF >1 mm Cu", "Sensitivity mode", MeasValueType.String, string.Empty);
             break;
         }
       }
@@ -414,25 +414,25 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
         switch (Convert.ToInt32(StopDelay.Value))
         {
           case 0:
-            CreateMeasValue(p_oNewMeasurement, "Not available", "Stop delay", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "Not available", "Stop delay", MeasValueType.String, string.Empty);
             break;
           case 1:
-            CreateMeasValue(p_oNewMeasurement, "Off", "Stop delay", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "Off", "Stop delay", MeasValueType.String, string.Empty);
             break;
           case 2:
-            CreateMeasValue(p_oNewMeasurement, "1 s", "Stop delay", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "1 s", "Stop delay", MeasValueType.String, string.Empty);
             break;
           case 4:
-            CreateMeasValue(p_oNewMeasurement, "2 s", "Stop delay", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "2 s", "Stop delay", MeasValueType.String, string.Empty);
             break;
           case 8:
-            CreateMeasValue(p_oNewMeasurement, "3 s", "Stop delay", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "3 s", "Stop delay", MeasValueType.String, string.Empty);
             break;
           case 16:
-            CreateMeasValue(p_oNewMeasurement, "4 s", "Stop delay", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "4 s", "Stop delay", MeasValueType.String, string.Empty);
             break;
           case 32:
-            CreateMeasValue(p_oNewMeasurement, "5 s", "Stop delay", MeasValueType.ENUM, string.Empty);
+            CreateMeasValue(p_oNewMeasurement, "5 s", "Stop delay", MeasValueType.String, string.Empty);
             break;
         }
       }
@@ -447,7 +447,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
       // Any Paddle value other than blank or "0" adds the accessory.
       if (!(string.IsNullOrWhiteSpace(Accessory?.Value)) && Accessory.Value != "0")
       {
-        CreateParameter(p_oNewMeasurement, "Accessory", ParameterValueType.STRING, null, "Compression paddle");
+        CreateParameter(p_oNewMeasurement, "Accessory", ParameterValueType.String, null, "Compression paddle");
       }
 
       XElement oModality = p_oMeasurement.Elements("Item").FirstOrDefault(x => x.Attribute("name")?.Value == "DetectorType");
@@ -483,9 +483,9 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
             default:
               // An unmapped detector name is kept only if it equals one of these Modality
               // descriptions. Otherwise no Modality parameter is added.
-              if (MeasModality.Value == Modality.Radiography.GetDescription() || MeasModality.Value == Modality.Fluoroscopy.GetDescription() ||
-                  MeasModality.Value == Modality.OPT.GetDescription() || MeasModality.Value == Modality.Dent.GetDescription() ||
-                  MeasModality.Value == Modality.NM.GetDescription() || MeasModality.Value == Modality.Mammography.GetDescription() ||
+              if (MeasModality.Value == Modality.RadFluDent.GetDescription() || MeasModality.Value == Modality.RadFluDent.GetDescription() ||
+                  MeasModality.Value == Modality.DentPan.GetDescription() || MeasModality.Value == Modality.RadFluDent.GetDescription() ||
+                  MeasModality.Value == Modality.NM.GetDescription() || MeasModality.Value == Modality.Mam.GetDescription() ||
                   MeasModality.Value == Modality.CT.GetDescription()
                 )
                 l_strModality = MeasModality.Value;
@@ -496,7 +496,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
           }
 
           if (!(string.IsNullOrWhiteSpace(l_strModality)))
-            CreateParameter(p_oNewMeasurement, "Modality", ParameterValueType.ENUM, null, l_strModality);
+            CreateParameter(p_oNewMeasurement, "Modality", ParameterValueType.Modality, null, l_strModality);
         }
       }
 
@@ -504,7 +504,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
       {
         XElement Quality = p_oMeasurement.Element("Calibration")?.Elements("Item").FirstOrDefault(x => x.Attribute("name")?.Value == "CalibrationName");
         if (!(string.IsNullOrWhiteSpace(Quality?.Value)))
-          CreateParameter(p_oNewMeasurement, "X-ray beam quality", ParameterValueType.STRING, null, Quality.Value);
+          CreateParameter(p_oNewMeasurement, "X-ray beam quality", ParameterValueType.String, null, Quality.Value);
       }
     }
 
@@ -578,14 +578,14 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
           // catch ends the loop.
           switch (p_oValueType)
           {
-            case AnalyzeValueType.STRING:
+            case AnalyzeValueType.String:
               break;
-            case AnalyzeValueType.INTEGER:
+            case AnalyzeValueType.Long:
               // The text is parsed as a double and then rounded by Convert.ToInt32 to the nearest
               // integer, with ties going to even: "2.5" gives 2 and "3.5" gives 4.
               CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, (Convert.ToInt32(BaseTypes.ToDouble(MeasValue.Value))));
               break;
-            case AnalyzeValueType.DOUBLE:
+            case AnalyzeValueType.Double:
               CreateAnalyzeValue(p_oNewMeasurement, l_oDataType, BaseTypes.ToDouble(MeasValue.Value));
               break;
             default:
@@ -610,52 +610,52 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
       // gives dose length product and its rate, 8 gives ambient dose equivalent and its rate. Any
       // other code adds no dose data point. An absent type counts as 0.
       if (l_iQuantityType == 8)
-        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseGy", p_oNewMeasurement, "Ambient dose equivalent", AnalyzeValueType.DOUBLE, "Sv");
+        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseGy", p_oNewMeasurement, "Ambient dose equivalent", AnalyzeValueType.Double, "Sv");
 
       if (l_iQuantityType == 8)
-        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseRateGy", p_oNewMeasurement, "Ambient dose equivalent rate", AnalyzeValueType.DOUBLE, "Sv/s");
+        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseRateGy", p_oNewMeasurement, "Ambient dose equivalent rate", AnalyzeValueType.Double, "Sv/s");
 
       // Charge and current are given a precision of 11. The other data types are created without a
       // precision argument.
-      CreateDataTypeAndDataPoint(p_oMeasurement, "Charge", p_oNewMeasurement, "Charge", AnalyzeValueType.DOUBLE, "C", 11);
-      CreateDataTypeAndDataPoint(p_oMeasurement, "Current", p_oNewMeasurement, "Current", AnalyzeValueType.DOUBLE, "A", 11);
+      CreateDataTypeAndDataPoint(p_oMeasurement, "Charge", p_oNewMeasurement, "Charge", AnalyzeValueType.Double, "C", 11);
+      CreateDataTypeAndDataPoint(p_oMeasurement, "Current", p_oNewMeasurement, "Current", AnalyzeValueType.Double, "A", 11);
 
       if (l_iQuantityType == 0)
-        CreateDataTypeAndDataPoint(p_oMeasurement, "DosePulseGy", p_oNewMeasurement, "Dose per pulse", AnalyzeValueType.DOUBLE, "Gy");
+        CreateDataTypeAndDataPoint(p_oMeasurement, "DosePulseGy", p_oNewMeasurement, "Dose per pulse", AnalyzeValueType.Double, "Gy");
 
       // ExpTime is reported as "Exposure time" for every type except 8, where it is reported
       // further down as "Measurement time".
       if (l_iQuantityType != 8)
-        CreateDataTypeAndDataPoint(p_oMeasurement, "ExpTime", p_oNewMeasurement, "Exposure time", AnalyzeValueType.DOUBLE, "s");
+        CreateDataTypeAndDataPoint(p_oMeasurement, "ExpTime", p_oNewMeasurement, "Exposure time", AnalyzeValueType.Double, "s");
 
-      CreateDataTypeAndDataPoint(p_oMeasurement, "HVL", p_oNewMeasurement, "Half value layer", AnalyzeValueType.DOUBLE, "mm Al");
-      CreateDataTypeAndDataPoint(p_oMeasurement, "VoltageMax", p_oNewMeasurement, "Max. kVp", AnalyzeValueType.DOUBLE, "kV/keV");
-      CreateDataTypeAndDataPoint(p_oMeasurement, "VoltageMean", p_oNewMeasurement, "Mean kVp", AnalyzeValueType.DOUBLE, "kV/keV");
+      CreateDataTypeAndDataPoint(p_oMeasurement, "HVL", p_oNewMeasurement, "Half value layer", AnalyzeValueType.Double, "mm Al");
+      CreateDataTypeAndDataPoint(p_oMeasurement, "VoltageMax", p_oNewMeasurement, "Max. kVp", AnalyzeValueType.Double, "kV/keV");
+      CreateDataTypeAndDataPoint(p_oMeasurement, "VoltageMean", p_oNewMeasurement, "Mean kVp", AnalyzeValueType.Double, "kV/keV");
 
       if (l_iQuantityType == 8)
-        CreateDataTypeAndDataPoint(p_oMeasurement, "ExpTime", p_oNewMeasurement, "Measurement time", AnalyzeValueType.DOUBLE, "s");
+        CreateDataTypeAndDataPoint(p_oMeasurement, "ExpTime", p_oNewMeasurement, "Measurement time", AnalyzeValueType.Double, "s");
 
-      CreateDataTypeAndDataPoint(p_oMeasurement, "VoltagePPV", p_oNewMeasurement, "Practical peak voltage", AnalyzeValueType.DOUBLE, "kV/keV");
-      CreateDataTypeAndDataPoint(p_oMeasurement, "Pulses", p_oNewMeasurement, "Pulses", AnalyzeValueType.INTEGER, string.Empty);
-      CreateDataTypeAndDataPoint(p_oMeasurement, "TF", p_oNewMeasurement, "Total filtration", AnalyzeValueType.DOUBLE, "mm Al");
-
-      if (l_iQuantityType == 0)
-        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseGy", p_oNewMeasurement, "X-ray dose", AnalyzeValueType.DOUBLE, "Gy");
-
-      if (l_iQuantityType == 2)
-        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseGy", p_oNewMeasurement, "X-ray dose length product", AnalyzeValueType.DOUBLE, "Gy*cm");
-
-      if (l_iQuantityType == 2)
-        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseRateGy", p_oNewMeasurement, "X-ray dose length product rate", AnalyzeValueType.DOUBLE, "Gy*cm/s");
+      CreateDataTypeAndDataPoint(p_oMeasurement, "VoltagePPV", p_oNewMeasurement, "Practical peak voltage", AnalyzeValueType.Double, "kV/keV");
+      CreateDataTypeAndDataPoint(p_oMeasurement, "Pulses", p_oNewMeasurement, "Pulses", AnalyzeValueType.Long, string.Empty);
+      CreateDataTypeAndDataPoint(p_oMeasurement, "TF", p_oNewMeasurement, "Total filtration", AnalyzeValueType.Double, "mm Al");
 
       if (l_iQuantityType == 0)
-        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseRateGy", p_oNewMeasurement, "X-ray dose rate", AnalyzeValueType.DOUBLE, "Gy/s");
+        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseGy", p_oNewMeasurement, "X-ray dose", AnalyzeValueType.Double, "Gy");
 
-      CreateDataTypeAndDataPoint(p_oMeasurement, "Frequency", p_oNewMeasurement, "X-ray pulse frequency", AnalyzeValueType.DOUBLE, "Hz");
-      CreateDataTypeAndDataPoint(p_oMeasurement, "mAs", p_oNewMeasurement, "X-ray tube charge measured", AnalyzeValueType.DOUBLE, "mA s");
-      CreateDataTypeAndDataPoint(p_oMeasurement, "mAsPulse", p_oNewMeasurement, "X-ray tube charge per pulse measured", AnalyzeValueType.DOUBLE, "mA s");
-      CreateDataTypeAndDataPoint(p_oMeasurement, "mA", p_oNewMeasurement, "X-ray tube current measured", AnalyzeValueType.DOUBLE, "A");
-      CreateDataTypeAndDataPoint(p_oMeasurement, "ChargePulse", p_oNewMeasurement, "Charge per pulse", AnalyzeValueType.DOUBLE, "C");
+      if (l_iQuantityType == 2)
+        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseGy", p_oNewMeasurement, "X-ray dose length product", AnalyzeValueType.Double, "Gy*cm");
+
+      if (l_iQuantityType == 2)
+        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseRateGy", p_oNewMeasurement, "X-ray dose length product rate", AnalyzeValueType.Double, "Gy*cm/s");
+
+      if (l_iQuantityType == 0)
+        CreateDataTypeAndDataPoint(p_oMeasurement, "DoseRateGy", p_oNewMeasurement, "X-ray dose rate", AnalyzeValueType.Double, "Gy/s");
+
+      CreateDataTypeAndDataPoint(p_oMeasurement, "Frequency", p_oNewMeasurement, "X-ray pulse frequency", AnalyzeValueType.Double, "Hz");
+      CreateDataTypeAndDataPoint(p_oMeasurement, "mAs", p_oNewMeasurement, "X-ray tube charge measured", AnalyzeValueType.Double, "mA s");
+      CreateDataTypeAndDataPoint(p_oMeasurement, "mAsPulse", p_oNewMeasurement, "X-ray tube charge per pulse measured", AnalyzeValueType.Double, "mA s");
+      CreateDataTypeAndDataPoint(p_oMeasurement, "mA", p_oNewMeasurement, "X-ray tube current measured", AnalyzeValueType.Double, "A");
+      CreateDataTypeAndDataPoint(p_oMeasurement, "ChargePulse", p_oNewMeasurement, "Charge per pulse", AnalyzeValueType.Double, "C");
 
       msro_oLogger.Debug("Creating data types and data points completed.");
     }

@@ -29,26 +29,26 @@ namespace MIMENIX.Scans.Adapter
         {
             // In movie mode each profile is one interval, so profile 3 with interval 0.5 gives
             // time 1.5, whatever the unit.
-            if (p_eMeasMode == mimenixDetectorMeasMode.mimenixDetectorMovie)
+            if (p_eMeasMode == mimenixDetectorMeasMode.Movie)
             {
                 return p_iProfileIndex * p_fIntervalTime;
             }
 
             switch (p_eMeasUnit)
             {
-                case mimenixDetectorUnit.mimenixDetectorUnitSeconds:
+                case mimenixDetectorUnit.Second:
                     return p_fMeasTime;
-                case mimenixDetectorUnit.mimenixDetectorUnitMonitorUnits:
-                case mimenixDetectorUnit.mimenixDetectorUnitTigger:
+                case mimenixDetectorUnit.MonitorUnit:
+                case mimenixDetectorUnit.Trigger:
                     return p_fIntervalTime;
                 // Coulomb depends on the data type: dose data uses the interval, charge data the
                 // measured time; any other type falls through to 0.
-                case mimenixDetectorUnit.mimenixDetectorUnitCoulomb:
+                case mimenixDetectorUnit.Coulomb:
                     switch (p_eDoseType)
                     {
-                        case mimenixDetectorDataTypes.mimenixDetectorData:
+                        case mimenixDetectorDataTypes.Dose:
                             return p_fIntervalTime;
-                        case mimenixDetectorDataTypes.mimenixDetectorDataCharge:
+                        case mimenixDetectorDataTypes.Charge:
                             return p_fMeasTime;
                     }
                     break;

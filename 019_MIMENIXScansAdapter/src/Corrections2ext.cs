@@ -12,7 +12,7 @@ namespace MIMENIX.Scans.Adapter
     public class Corrections2Ext:Corrections2
     {
         public Corrections2Ext(ELLETRAScan p_oScan)
-            :base(ConstructMode.ePersistent)
+            :base(ConstructMode.ConstructToInvalid)
         {
             Load(p_oScan);
         }

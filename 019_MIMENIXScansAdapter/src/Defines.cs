@@ -1,4 +1,3 @@
-using MIMENIX.Data;
 using MIMENIX.Device.DetectorArray;
 using MIMENIXDefinesTlb51;
 
@@ -24,15 +23,15 @@ namespace MIMENIX.Scans.Adapter
             switch (p_eUnit)
             {
                 case mimenixMeasUnit.mimenixSECONDS:
-                    return mimenixDetectorUnit.mimenixDetectorUnitSeconds;
+                    return mimenixDetectorUnit.Second;
                 case mimenixMeasUnit.mimenixFLUENCE:
-                    return mimenixDetectorUnit.mimenixDetectorUnitMonitorUnits;
+                    return mimenixDetectorUnit.MonitorUnit;
                 case mimenixMeasUnit.mimenixTRIGGER:
-                    return mimenixDetectorUnit.mimenixDetectorUnitTigger;
+                    return mimenixDetectorUnit.Trigger;
                 case mimenixMeasUnit.mimenixCOULOMB:
-                    return mimenixDetectorUnit.mimenixDetectorUnitCoulomb;
+                    return mimenixDetectorUnit.Coulomb;
                 default:
-                    return mimenixDetectorUnit.mimenixDetectorUnitNone;
+                    return mimenixDetectorUnit.Invalid;
             }
         }
     }

@@ -1,5 +1,3 @@
-using MIMENIX.Device.DetectorArray.Request;
-using MIMENIX.Framework.ErrorManager;
 
 namespace MIMENIX.Scans.Adapter
 {

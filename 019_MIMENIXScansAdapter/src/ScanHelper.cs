@@ -4,13 +4,11 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-using MIMENIX.Devices.VirtualDetectorArray.InfoUi;
 using MIMENIX.Device.DetectorArray;
 using MIMENIX.Framework;
 using MIMENIX.Framework.Conversion;
 using MIMENIX.Framework.MeasData;
 using MIMENIX.Interfaces;
-using MIMENIX.Framework.MeasData.DetectorArrayWrapper;
 using MIMENIXDefinesTlb51;
 
 namespace MIMENIX.Scans.Adapter
@@ -23,12 +21,12 @@ namespace MIMENIX.Scans.Adapter
             {
                 case eMeasModuleMeasMode.DOSERATE:
                 case eMeasModuleMeasMode.STARTUP:
-                    return mimenixDetectorDataTypes.eDetectorDoseRate;
+                    return mimenixDetectorDataTypes.Doserate;
 
                 case eMeasModuleMeasMode.DOSE:
-                    return mimenixDetectorDataTypes.eDetectorDose;
+                    return mimenixDetectorDataTypes.Dose;
             }
-            return mimenixDetectorDataTypes.eDetectorNone;
+            return mimenixDetectorDataTypes.None;
         }
 
 
@@ -155,22 +153,22 @@ namespace MIMENIX.Scans.Adapter
             // mapped it to crossplane.
             switch (p_eProfileType)
             {
-                case mimenixDetectorProfileDirections.eptwDetectorProfileY:
+                case mimenixDetectorProfileDirections.TG:
                     {
                         p_cScan.ScanOffaxisInplane = p_fOffset;
                         break;
                     }
-                case mimenixDetectorProfileDirections.eptwDetectorProfileX:
+                case mimenixDetectorProfileDirections.LR:
                     {
                         p_cScan.ScanOffaxisCrossplane = p_fOffset;
                         break;
                     }
-                case mimenixDetectorProfileDirections.eptwDetectorProfileDiagonalN:
+                case mimenixDetectorProfileDirections.TL_GR:
                     {
                         p_cScan.ScanOffaxisCrossplane = p_fOffset;
                         break;
                     }
-                case mimenixDetectorProfileDirections.eptwDetectorProfileDiagonalP:
+                case mimenixDetectorProfileDirections.TR_GL:
                     {
                         p_cScan.ScanOffaxisCrossplane = p_fOffset;
                         break;
@@ -249,7 +247,7 @@ namespace MIMENIX.Scans.Adapter
                 throw new Exception("Can not get information from scan whether scan holds data of trigger meas or not. Object is null.");
             }
 
-            return (DefinesToDetectorArray.GetDetectorMeasPreset(p_oScan.MeasPreset) == mimenixDetectorMeasPreset.eMeasPresetTrigger);
+            return (DefinesToDetectorArray.GetDetectorMeasPreset(p_oScan.MeasPreset) == mimenixDetectorMeasPreset.MonitorTrigger);
         }
 
         public static bool GetIsStartup(this MIMENIXScansLib59.ELLETRAScan p_oScan)
@@ -261,20 +259,20 @@ namespace MIMENIX.Scans.Adapter
         {
             if (GetIsStartup(p_oScan))
             {
-                return mimenixDetectorMeasMode.eMM_Fluctuation;
+                return mimenixDetectorMeasMode.Startup;
             }
 
             if (p_bIsMovie)
             {
-                return mimenixDetectorMeasMode.eMM_Movie;
+                return mimenixDetectorMeasMode.Movie;
             }
 
             if (p_bIsFastMode)
             {
-                return mimenixDetectorMeasMode.eMM_Fast;
+                return mimenixDetectorMeasMode.Fast;
             }
 
-            return mimenixDetectorMeasMode.eMM_Normal;
+            return mimenixDetectorMeasMode.Standard;
         }
 
         public static bool GetIsRUCorrected(MIMENIXScansLib59.ELLETRAScan p_oScan)
@@ -320,17 +318,17 @@ namespace MIMENIX.Scans.Adapter
                         case mimenixProfileType.eMIMENIX_Profile_Crossplane:
                             if (p_oScan.InplaneAxisDirection != mimenixInplaneAxisDir.eMIMENIX_Inplane_Axis_Right)
                             {
-                                return mimenixDetectorProfileDirections.eptwDetectorProfileUndef;
+                                return mimenixDetectorProfileDirections.None;
                             }
-                            return mimenixDetectorProfileDirections.eptwDetectorProfileX;
+                            return mimenixDetectorProfileDirections.LR;
                         case mimenixProfileType.eMIMENIX_Profile_Inplane:
                             if (p_oScan.CrossplaneAxisDirection != mimenixCrossplaneAxisDir.eMIMENIX_Crossplane_Axis_Down)
                             {
-                                return mimenixDetectorProfileDirections.eptwDetectorProfileUndef;
+                                return mimenixDetectorProfileDirections.None;
                             }
-                            return mimenixDetectorProfileDirections.eptwDetectorProfileY;
+                            return mimenixDetectorProfileDirections.TG;
                         default:
-                            return mimenixDetectorProfileDirections.eptwDetectorProfileUndef;
+                            return mimenixDetectorProfileDirections.None;
                     }
                 case mimenixScanDiagonal.eMIMENIX_Scan_DiagonalN_:
                     switch (p_oScan.ProfileType)
@@ -338,17 +336,17 @@ namespace MIMENIX.Scans.Adapter
                         case mimenixProfileType.eMIMENIX_Profile_Crossplane:
                             if (p_oScan.InplaneAxisDirection != mimenixInplaneAxisDir.eMIMENIX_Inplane_Axis_Right)
                             {
-                                return mimenixDetectorProfileDirections.eptwDetectorProfileUndef;
+                                return mimenixDetectorProfileDirections.None;
                             }
-                            return mimenixDetectorProfileDirections.eptwDetectorProfileDiagonalN;
+                            return mimenixDetectorProfileDirections.TL_GR;
                         case mimenixProfileType.eMIMENIX_Profile_Inplane:
                             if (p_oScan.CrossplaneAxisDirection != mimenixCrossplaneAxisDir.eMIMENIX_Crossplane_Axis_Up)
                             {
-                                return mimenixDetectorProfileDirections.eptwDetectorProfileUndef;
+                                return mimenixDetectorProfileDirections.None;
                             }
-                            return mimenixDetectorProfileDirections.eptwDetectorProfileDiagonalP;
+                            return mimenixDetectorProfileDirections.TR_GL;
                         default:
-                            return mimenixDetectorProfileDirections.eptwDetectorProfileUndef;
+                            return mimenixDetectorProfileDirections.None;
                     }
                 case mimenixScanDiagonal.eMIMENIX_Scan_DiagonalP_:
                     switch (p_oScan.ProfileType)
@@ -356,20 +354,20 @@ namespace MIMENIX.Scans.Adapter
                         case mimenixProfileType.eMIMENIX_Profile_Crossplane:
                             if (p_oScan.InplaneAxisDirection != mimenixInplaneAxisDir.eMIMENIX_Inplane_Axis_Up)
                             {
-                                return mimenixDetectorProfileDirections.eptwDetectorProfileUndef;
+                                return mimenixDetectorProfileDirections.None;
                             }
-                            return mimenixDetectorProfileDirections.eptwDetectorProfileDiagonalP;
+                            return mimenixDetectorProfileDirections.TR_GL;
                         case mimenixProfileType.eMIMENIX_Profile_Inplane:
                             if (p_oScan.CrossplaneAxisDirection != mimenixCrossplaneAxisDir.eMIMENIX_Crossplane_Axis_Up)
                             {
-                                return mimenixDetectorProfileDirections.eptwDetectorProfileUndef;
+                                return mimenixDetectorProfileDirections.None;
                             }
-                            return mimenixDetectorProfileDirections.eptwDetectorProfileDiagonalN;
+                            return mimenixDetectorProfileDirections.TL_GR;
                         default:
-                            return mimenixDetectorProfileDirections.eptwDetectorProfileUndef;
+                            return mimenixDetectorProfileDirections.None;
                     }
             }
-            return mimenixDetectorProfileDirections.eptwDetectorProfileUndef;
+            return mimenixDetectorProfileDirections.None;
         }
 
         public static float GetOffset(this MIMENIXScansLib59.ELLETRAScan p_oScan)
@@ -392,10 +390,8 @@ namespace MIMENIX.Scans.Adapter
             Regex oRegEx = new Regex(@"(_)(\d+\.\d+)");
             Match oMatch = oRegEx.Match(p_strGroupname);
 
-            // Groups.Count equals the number of groups in the pattern even when there is no match,
-            // so this check is never true. A string with no match reaches ToFloat with an empty
-            // group value.
-            if (oMatch.Groups.Count < 3)
+            // No match means the group name holds no time.
+            if (!oMatch.Success)
             {
                 return float.NaN;
             }
@@ -681,8 +677,8 @@ namespace MIMENIX.Scans.Adapter
             MIMENIXScansLib59.ELLETRAScan newScan = GetProfileDataAsMIMENIXScan(p_oProfileData, null);
 
             SaveParameters(p_oMeasurementDate, newScan, p_strDetectorSerialNumber, p_strInterfaceSerialNumber, p_strCalibrationFileName,
-              p_oCorrections, p_bIsRuCorrectionsActivated, (p_oProfileData == null) ? false : (p_oProfileData.DetectorKey == mimenixDetectorKey.eptwDetectorLA48), p_bIsLa48LinearityCorrected,
-              (p_oProfileData == null) ? mimenixDetectorProfileDirections.eptwDetectorProfileUndef : p_oProfileData.Direction, (p_oProfileData == null) ? -10000 : p_oProfileData.Offset,
+              p_oCorrections, p_bIsRuCorrectionsActivated, (p_oProfileData == null) ? false : (p_oProfileData.DetectorKey == mimenixDetectorKey.LA48), p_bIsLa48LinearityCorrected,
+              (p_oProfileData == null) ? mimenixDetectorProfileDirections.None : p_oProfileData.Direction, (p_oProfileData == null) ? -10000 : p_oProfileData.Offset,
               p_oAcceleratorSettings, p_dScanDepthMm, p_strComment, p_strProgramName);
 
             return newScan;
@@ -714,12 +710,12 @@ namespace MIMENIX.Scans.Adapter
             newScan.Detector = p_eDetector;
             newScan.Electrometer = p_eElectrometer;
 
-            newScan.MeasUnit = Conversion.GetMeasUnit(p_oProfileData.Unit, p_oMeasPreset == mimenixDetectorMeasPreset.eMeasPresetTrigger);
+            newScan.MeasUnit = Conversion.GetMeasUnit(p_oProfileData.Unit, p_oMeasPreset == mimenixDetectorMeasPreset.MonitorTrigger);
 
             // The OR with eDetectorDose equals eDetectorDose only when the data type carries no
             // bits outside that flag, so pure dose data (and startup) store the full measurement
             // duration; anything else, such as dose rate, stores the interval time.
-            float time = ((((uint)p_oProfileData.DataType | (uint)mimenixDetectorDataTypes.eDetectorDose) == (uint)mimenixDetectorDataTypes.eDetectorDose) || p_bIsStartup) ? p_fMeasDuration : p_fIntervalTime;
+            float time = ((((uint)p_oProfileData.DataType | (uint)mimenixDetectorDataTypes.Dose) == (uint)mimenixDetectorDataTypes.Dose) || p_bIsStartup) ? p_fMeasDuration : p_fIntervalTime;
             newScan.MeasTime = time;
             newScan.MeasDateTime = p_fMeasDataTime.ToTime();
 
@@ -741,7 +737,7 @@ namespace MIMENIX.Scans.Adapter
                                         p_oDetectorProfileType, p_eNativeMeasMode != eMeasModuleMeasMode.STARTUP ? p_fOffset : (p_fMeasDuration - p_fIntervalTime) / p_fIntervalTime, p_oAccelerator, 
                                         p_dScanDepth, p_oAccelerator.Comment, p_strProgramName);
 
-            if (p_oProfileData.DetectorKey == mimenixDetectorKey.eptwDetectorSFD)
+            if (p_oProfileData.DetectorKey == mimenixDetectorKey.SFD)
             {
                 // The SFD conversion entry is added only once. Cross calibration is reset to 1
                 // only when that entry was newly added.
@@ -793,7 +789,7 @@ namespace MIMENIX.Scans.Adapter
             newScan.DeactivatedChambers = p_strDeactivatedChambers;
 
             string strHoldingFrames = p_strInterpolatedFrames;
-            if (p_bIsSawToothCorrected == SawToothCorrected.True)
+            if (p_bIsSawToothCorrected == SawToothCorrected.Corrected)
             {
                 // "NSTC" is appended after any interpolated-frame text, separated by "; ".
                 // MIMENIXSystem is written only when the result is non-empty.

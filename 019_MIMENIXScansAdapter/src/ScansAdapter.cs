@@ -97,14 +97,14 @@ namespace MIMENIX.Scans.Adapter
                 mimenixDetectorUnit eUnitUsed = DefinesToDetectorArray.GetDetectorUnit(p_oSingleFrameScans[0].MeasUnit);
                 // Voltage and dose units pass without further checks; only other units go on to
                 // the dose type test below.
-                if (eUnitUsed != mimenixDetectorUnit.PTWDT_UNIT_VOLTAGE && eUnitUsed != mimenixDetectorUnit.PTWDT_UNIT_DOSE)
+                if (eUnitUsed != mimenixDetectorUnit.Volt && eUnitUsed != mimenixDetectorUnit.Gray)
                 {
                     // The dose type is taken from the first scan alone, not from the whole scans
                     // object as in the public constructor.
-                    bool bIsDoseTypeUnknown = (ScansHelper.GetDetectorDoseType(p_oSingleFrameScans[0]) == mimenixDetectorDataTypes.PTWDT_NONE);
+                    bool bIsDoseTypeUnknown = (ScansHelper.GetDetectorDoseType(p_oSingleFrameScans[0]) == mimenixDetectorDataTypes.None);
                     // Rejected only when the dose type is unknown and the first scan names the
                     // LA48 detector; other detectors with an unknown dose type are accepted.
-                    if (bIsDoseTypeUnknown && DefinesToDetectorArray.GetDetectorKey(p_oSingleFrameScans[0].Detector) == mimenixDetectorKey.PTWDT_LA48_DETECTOR)
+                    if (bIsDoseTypeUnknown && DefinesToDetectorArray.GetDetectorKey(p_oSingleFrameScans[0].Detector) == mimenixDetectorKey.LA48)
                         throw new UnsupportedMeasDataException("Can not construct ScansAdapter object. Data must not be a relative La48- meaurement.");
                 }
 			}
@@ -150,7 +150,7 @@ namespace MIMENIX.Scans.Adapter
 		    switch (eUsedFactoryMember)
 		    {
                 // Single scan or 4- scan system- profile
-                case mimenixFactoryMemberToUse.eSingleOrQuartet:
+                case mimenixFactoryMemberToUse.CreateFromProfile:
 		            {
                         // This profile uses the dose type given to the constructor, which may be
                         // forced, unlike the multiple-profiles branch that reads it from the
@@ -168,25 +168,26 @@ namespace MIMENIX.Scans.Adapter
                         switch (MeasUnit)
                         {
                             // Reference-corrected data is treated as dose.
-                            case mimenixDetectorUnit.PTWDT_UNIT_DOSE:
-                            case mimenixDetectorUnit.PTWDT_UNIT_REF_CORRECTION:
+                            case mimenixDetectorUnit.Gray:
+                            case mimenixDetectorUnit.ArbitraryUnit:
                                 oSingleDoseProfile = oSingleProfileData;
                                 break;
-                            case mimenixDetectorUnit.PTWDT_UNIT_VOLTAGE:
+                            case mimenixDetectorUnit.Volt:
                                 oSingleRawDataProfile = oSingleProfileData;
                                 break;
                             // For dose-rate units the kind of data depends on the dose type stored
                             // in m_eDoseType, so this switch must run after that field is
                             // assigned.
-                            case mimenixDetectorUnit.PTWDT_UNIT_DOSE_RATE:
+                            case mimenixDetectorUnit.GrayMin:
                                 // A dose type other than those listed leaves both profiles null.
                                 switch (DataType)
                                 {
-                                    case mimenixDetectorDataTypes.PTWDT_DOSE:
+                                    case mimenixDetectorDataTypes.Dose:
+                                    case mimenixDetectorDataTypes.Doserate:
                                         oSingleDoseProfile = oSingleProfileData;
                                         break;
-                                    case mimenixDetectorDataTypes.PTWDT_VOLTAGE:
-                                    case mimenixDetectorDataTypes.PTWDT_CHARGE:
+                                    case mimenixDetectorDataTypes.Voltage:
+                                    case mimenixDetectorDataTypes.Charge:
                                         oSingleRawDataProfile = oSingleProfileData;
                                         break;
                                 }
@@ -195,8 +196,10 @@ namespace MIMENIX.Scans.Adapter
 
                         // The offset argument is 0 and the gantry angle comes straight from the
                         // first scan, not from the accelerator adapter used in the
-                        // detector-specific branch.
-                        m_oDetectorArrayData = DetectorArrayDataFactory.CreateFromProfile(DetectorKey, oSingleRawDataProfile, oSingleDoseProfile,
+                        // detector-specific branch. The factory takes a dose and a dose rate
+                        // profile: the calibrated profile goes to the slot of its dose type.
+                        m_oDetectorArrayData = DetectorArrayDataFactory.CreateFromProfile(DetectorKey, DataType == mimenixDetectorDataTypes.Doserate ? null : oSingleDoseProfile,
+                                                                                    DataType == mimenixDetectorDataTypes.Doserate ? oSingleDoseProfile : null,
                                                                                     chamberNoListNull, MeasDuration, MeasDateTime, 0, IntervalTime,
                                                                                     m_oSingleFrameScans[0].Gantry, oSingleProfileData.Direction, MeasMode, MeasPreset, Electrometer);
                         // The profile direction comes from the scan adapter just built, so it
@@ -205,7 +208,7 @@ namespace MIMENIX.Scans.Adapter
 		            }
 
                 // A number of profiles from consecutive measurements due to not supported 4- scan measurement such as area dependent correction.
-                case mimenixFactoryMemberToUse.eMultipleProfiles:
+                case mimenixFactoryMemberToUse.CreateFromMovieProfiles:
 		            {
 		                // AvailableDataTypes is derived from the meas unit, not from the possibly
 		                // forced m_eDoseType.
@@ -233,7 +236,7 @@ namespace MIMENIX.Scans.Adapter
 		            }
 
                 // Should be OctaVB3, Seven29 or RFA10. 
-                case mimenixFactoryMemberToUse.eDetectorSpecific:          
+                case mimenixFactoryMemberToUse.Create:          
 					{
 						// Prechecks for merged scans object
                         if (CorrectionsExtImmutable.Flags.Contains(mimenixCorrections.PTWCORR_AREADEPENDENCY))
@@ -249,7 +252,7 @@ namespace MIMENIX.Scans.Adapter
                         // Channel values ordered by chamber number; any result other than success
                         // aborts construction with the library's error text.
                         mimenixScansError eError = m_oSingleFrameScans.GetMeasValuesAccordingChamberNo(out oChannelData);
-                        if (eError != mimenixScansError.PTWSCANS_SUCCESS)
+                        if (eError != mimenixScansError.mimenixScansError_None)
 							throw new UnsupportedMeasDataException(string.Format("Can not contstruct scans adapter object from scans. " +
 												"Call of MIMENIXScans::GetMeasValuesAccordingChamberNo failed. {0}", m_oSingleFrameScans.GetErrorString(eError)));
 
@@ -270,19 +273,20 @@ namespace MIMENIX.Scans.Adapter
 		                // arrays null.
 		                switch (MeasUnit)
 		                {
-		                    case mimenixDetectorUnit.PTWDT_UNIT_DOSE:
-                            case mimenixDetectorUnit.PTWDT_UNIT_REF_CORRECTION:
+		                    case mimenixDetectorUnit.Gray:
+                            case mimenixDetectorUnit.ArbitraryUnit:
 			                    dose = afChannelData;
 			                    break;
-                            case mimenixDetectorUnit.PTWDT_UNIT_VOLTAGE:
+                            case mimenixDetectorUnit.Volt:
 			                    pfRaw = afChannelData;
 			                    break;
 		                }
 
-                        // At least one out of three must be set
-                        m_oDetectorArrayData = DetectorArrayDataFactory.Create(DetectorKey, pfRaw, dose, null, chamberNoListNull, MeasDuration, MeasDateTime, 
-                                        0,  IntervalTime, GantryAngle, mimenixDetectorProfileDirections.PTWDT_PROFILE_NONE, mimenixDetectorMeasMode.mimenixDetectorMeasMode_STATIC, 
-                                        MeasPreset, Inclinometer, mimenixLA48Orientation.PTWDT_LA48_ORIENTATION_UP, Electrometer);
+                        // At least one out of three must be set; the values go to the slot of their dose type.
+                        m_oDetectorArrayData = DetectorArrayDataFactory.Create(DetectorKey, DataType == mimenixDetectorDataTypes.Doserate ? null : dose,
+                                        DataType == mimenixDetectorDataTypes.Doserate ? dose : null, null, chamberNoListNull, MeasDuration, MeasDateTime, 
+                                        0,  IntervalTime, GantryAngle, mimenixDetectorProfileDirections.None, mimenixDetectorMeasMode.Standard, 
+                                        MeasPreset, Inclinometer, mimenixLA48Orientation.Target, Electrometer);
                         // Detector-specific data is always handed over as static with no profile
                         // direction and LA48 orientation up, whatever the scans store.
                         break;
@@ -364,9 +368,9 @@ namespace MIMENIX.Scans.Adapter
                 if (eMeasPreset == mimenixMeasPreset.PTWMEAS_NONE)
                 {
                     if (m_oSingleFrameScans[0].MeasUnit == mimenixMeasUnit.MIMENIX_DOSE_RATE_UNIT)
-                        return mimenixDetectorMeasPreset.mimenixDetectorMeasPreset_FFF;
+                        return mimenixDetectorMeasPreset.FFF;
 
-                    return mimenixDetectorMeasPreset.mimenixDetectorMeasPreset_NONE;
+                    return mimenixDetectorMeasPreset.None;
                 }
 
                 return DefinesToDetectorArray.GetDetectorMeasPreset(eMeasPreset);
@@ -426,7 +430,7 @@ namespace MIMENIX.Scans.Adapter
                     case (mimenixMeasUnit.MIMENIX_PC_UNIT):
                     case (mimenixMeasUnit.MIMENIX_VOLTAGE_RATE_UNIT):
                     case (mimenixMeasUnit.MIMENIX_CHARGE_RATE_UNIT):
-                        return mimenixDetectorDataTypes.PTWDT_VOLTAGE;
+                        return mimenixDetectorDataTypes.Voltage;
 
                     case (mimenixMeasUnit.MIMENIX_DOSE_UNIT):
                     case (mimenixMeasUnit.MIMENIX_REFERENCE_CORR_UNIT):
@@ -434,10 +438,10 @@ namespace MIMENIX.Scans.Adapter
                     case (mimenixMeasUnit.MIMENIX_FILTER_RATIO_UNIT):
                     case (mimenixMeasUnit.MIMENIX_USER_UNIT):
                     case (mimenixMeasUnit.MIMENIX_USER_RAW_UNIT):
-                        return mimenixDetectorDataTypes.PTWDT_DOSE;
+                        return mimenixDetectorDataTypes.Dose;
                 }
 
-                return mimenixDetectorDataTypes.PTWDT_NONE;
+                return mimenixDetectorDataTypes.None;
             }
         }
 
@@ -488,20 +492,20 @@ namespace MIMENIX.Scans.Adapter
             {
                 switch (this.MeasMode)
                 {
-                    case mimenixDetectorMeasMode.mimenixDetectorMeasMode_ARC_PLAN:
+                    case mimenixDetectorMeasMode.ArcPlan:
                         return ScanHelper.GetDetectorProfileType(m_oSingleFrameScans[0]);
 
-                    case mimenixDetectorMeasMode.mimenixDetectorMeasMode_ARC_BC:
+                    case mimenixDetectorMeasMode.ArcBeamCheck:
                         return ScanHelper.GetDetectorProfileType(m_oSingleFrameScans[0]);
                     
-                    case mimenixDetectorMeasMode.mimenixDetectorMeasMode_MOVIE:
+                    case mimenixDetectorMeasMode.Movie:
                     {
 						if(ScansHelper.GetIsFastMovie(m_oSingleFrameScans))
 							return ScanHelper.GetDetectorProfileType(m_oSingleFrameScans[0]);
 
-						// A movie that is not fast reports all three directions combined.
-						return mimenixDetectorProfileDirections.PTWDT_PROFILE_IN | mimenixDetectorProfileDirections.PTWDT_PROFILE_CROSS |
-								 mimenixDetectorProfileDirections.PTWDT_PROFILE_CIN;
+						// A movie that is not fast reports all directions combined.
+						return mimenixDetectorProfileDirections.TG | mimenixDetectorProfileDirections.LR |
+								 mimenixDetectorProfileDirections.TL_GR | mimenixDetectorProfileDirections.TR_GL;
                     }
                 }
                 // Only one or four scans give a direction; any other count yields
@@ -518,7 +522,7 @@ namespace MIMENIX.Scans.Adapter
                                ScanHelper.GetDetectorProfileType(m_oSingleFrameScans[2]) |
                                ScanHelper.GetDetectorProfileType(m_oSingleFrameScans[3]));
                 }
-                return mimenixDetectorProfileDirections.PTWDT_PROFILE_NONE;
+                return mimenixDetectorProfileDirections.None;
             }
         }
 
@@ -557,7 +561,7 @@ namespace MIMENIX.Scans.Adapter
             get
             {
                 // Measurement duration for RU is always stored in ScanHeader
-                if(ScansHelper.GetDetectorDoseType(m_oSingleFrameScans) == mimenixDetectorDataTypes.PTWDT_VOLTAGE)
+                if(ScansHelper.GetDetectorDoseType(m_oSingleFrameScans) == mimenixDetectorDataTypes.Voltage)
                     return m_oSingleFrameScans[0].MeasTime;
 
                 // If movie was measure in raw data mode measurement duration is stored in Groupname
@@ -576,7 +580,7 @@ namespace MIMENIX.Scans.Adapter
         /// </summary>
         public  DateTime MeasDateTime
         {
-            get { return m_oSingleFrameScans[0].MeasDateTime.ToDateTime(); }
+            get { return BaseTypes.ToDateTime(m_oSingleFrameScans[0].MeasDateTime); }
         }
 
         /// <summary>
@@ -647,14 +651,14 @@ namespace MIMENIX.Scans.Adapter
 				return m_oDetectorArrayData.GetStreamData(p_eDoseType);
             switch (p_eDoseType)
             {
-                case mimenixDetectorDataTypes.PTWDT_VOLTAGE:
+                case mimenixDetectorDataTypes.Voltage:
                     if (m_oSingleFrameScans[0].MeasUnit == mimenixMeasUnit.MIMENIX_VOLTAGE_UNIT)
                         return new RawData(m_oSingleFrameScans);
 
                     throw new Exception(string.Format("Can not get raw data. Meas unit is expected to be {0} but was {1} detected.",
                                                         mimenixMeasUnit.MIMENIX_VOLTAGE_UNIT, m_oSingleFrameScans[0].MeasUnit));
 
-                case mimenixDetectorDataTypes.PTWDT_DOSE:
+                case mimenixDetectorDataTypes.Dose:
                     if (m_oSingleFrameScans[0].MeasUnit == mimenixMeasUnit.MIMENIX_DOSE_UNIT)
                         return new RawData(m_oSingleFrameScans);
                         
@@ -825,7 +829,7 @@ namespace MIMENIX.Scans.Adapter
         {
             for (int i = 0; i < p_oScans.Count; ++i)
             {
-                if (!p_oScans[0].MeasTime.IsEqual( p_oScans[i].MeasTime))
+                if (!CompareTools.IsEqual(p_oScans[0].MeasTime, p_oScans[i].MeasTime))
                     return false;
             }
             return true;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using MIMENIX.Device.DetectorArray;
 using MIMENIXDefinesTlb51;
 using MIMENIXScansLib59;
-using MIMENIX.Scans;
+using MIMENIXDetectorArrayDataLib51;
 using MIMENIX.Device.AngleDetection;
 using MIMENIX.Interfaces;
 using MIMENIX.Framework.MeasData;
@@ -165,7 +165,7 @@ namespace MIMENIX.Scans.Adapter
 
             // A missing interval on the first scan together with integral dose data means the
             // first scan's MeasTime holds the interval.
-            bool bItIsRate = ((p_oScans.Item(0).IntervalTime <= 0) && (p_oScans.GetDetectorDoseType() == mimenixDetectorDataTypes.INTEG));
+            bool bItIsRate = ((p_oScans.Item(0).IntervalTime <= 0) && (p_oScans.GetDetectorDoseType() == mimenixDetectorDataTypes.Dose));
 
             if (bItIsRate) // sometimes scan item 0 have the right meas time
             {
@@ -198,10 +198,10 @@ namespace MIMENIX.Scans.Adapter
                 //This is due to the fact that there are no gaps between subsequent 
                 //Scans belonging to one and the same file.
 
-                bool bItIsRate = p_oScans.GetDetectorDoseType() == mimenixDetectorDataTypes.RATE;
+                bool bItIsRate = p_oScans.GetDetectorDoseType() == mimenixDetectorDataTypes.Doserate;
                 // For integral data the first scan's MeasTime is used for every scan, and a file
                 // with one scan gives NaN.
-                if (p_oScans.GetDetectorDoseType() == mimenixDetectorDataTypes.INTEG)
+                if (p_oScans.GetDetectorDoseType() == mimenixDetectorDataTypes.Dose)
                 {
                     // doses always save interval, but  sometimes not in the first scan
                     if (p_oScans.Count <= 1)
@@ -306,14 +306,14 @@ namespace MIMENIX.Scans.Adapter
             // Null or empty input gives NONE, not an exception.
             if (p_oScans == null || p_oScans.Count < 1)
             {
-                return mimenixDetectorDataTypes.NONE;
+                return mimenixDetectorDataTypes.None;
 
             }
 
             // The unit and mode of the first scan decide first. The rules below apply only when
             // that gives NONE.
             mimenixDetectorDataTypes eDataType = ScansHelper.GetDetectorDoseType(p_oScans.Item(0));
-            if (eDataType != mimenixDetectorDataTypes.NONE)
+            if (eDataType != mimenixDetectorDataTypes.None)
             {
                 return eDataType;
             }
@@ -322,19 +322,19 @@ namespace MIMENIX.Scans.Adapter
             // integral and MU means rate.
             switch (DefinesToDetectorArray.GetDetectorUnit(p_oScans.Item(0).MeasUnit))
             {
-                case mimenixDetectorUnit.CGY:
+                case mimenixDetectorUnit.Gray:
                     {
-                        return mimenixDetectorDataTypes.INTEG;
+                        return mimenixDetectorDataTypes.Dose;
                     }
-                case mimenixDetectorUnit.MU:
+                case mimenixDetectorUnit.MonitorUnit:
                     {
-                        return mimenixDetectorDataTypes.RATE;
+                        return mimenixDetectorDataTypes.Doserate;
                     }
                 default:
                     {
                         // maybe movie data 
                         if (DefinesToDetectorArray.GetDetectorKey(p_oScans.Item(0).Detector) !=
-                            mimenixDetectorKey.mimenixLinac)
+                            mimenixDetectorKey.Linac)
                         {
                             // Only linac-detector data goes on to the task and movie rules; all
                             // others stay NONE.
@@ -346,15 +346,15 @@ namespace MIMENIX.Scans.Adapter
                         {
                             if (p_oScans.Item(0).Task == ScansHelper.INTEGMEASTASKNAME)
                             {
-                                return mimenixDetectorDataTypes.INTEG;
+                                return mimenixDetectorDataTypes.Dose;
                             }
                             else if (p_oScans.Item(0).Task == ScansHelper.RATEMEASTASKNAME)
                             {
-                                return mimenixDetectorDataTypes.RATE;
+                                return mimenixDetectorDataTypes.Doserate;
                             }
                             else
                             {
-                                return mimenixDetectorDataTypes.NONE;
+                                return mimenixDetectorDataTypes.None;
                             }
                         }
                         // distinguish Linac 0/x Hz
@@ -363,13 +363,13 @@ namespace MIMENIX.Scans.Adapter
                             return eDataType;
                         }
                         // on x Hz Linac second movie measTime is normally lower than 0.5 s then to the first one
-                        if ((eDataType == mimenixDetectorDataTypes.NONE) &&
+                        if ((eDataType == mimenixDetectorDataTypes.None) &&
                             (p_oScans.Item(0).Detector == mimenixDetector.mimenixDetector_Linac))
                         {
                             // need that because of rounding problems MeasTime is stored in xml file with 0.1 accurracy
-                            return (p_oScans.Item(1).MeasTime > (p_oScans.Item(0).MeasTime + 0.5f)) ? mimenixDetectorDataTypes.INTEG : mimenixDetectorDataTypes.RATE;
+                            return (p_oScans.Item(1).MeasTime > (p_oScans.Item(0).MeasTime + 0.5f)) ? mimenixDetectorDataTypes.Dose : mimenixDetectorDataTypes.Doserate;
                         }
-                        return mimenixDetectorDataTypes.NONE;
+                        return mimenixDetectorDataTypes.None;
                     }
             }
 
@@ -391,7 +391,7 @@ namespace MIMENIX.Scans.Adapter
                 case mimenixMeasUnit.mimenixMeasUnit_Gy:
                 case mimenixMeasUnit.mimenixMeasUnit_Imp:
                     {
-                        return mimenixDetectorDataTypes.INTEG;
+                        return mimenixDetectorDataTypes.Dose;
                     }
                 case mimenixMeasUnit.mimenixMeasUnit_MU:
                 // Counted as a rate unit even though such files can hold integral profiles.
@@ -402,7 +402,7 @@ namespace MIMENIX.Scans.Adapter
                 case mimenixMeasUnit.mimenixMeasUnit_MGyPd:
                 case mimenixMeasUnit.mimenixMeasUnit_MGyPw:
                     {
-                        return mimenixDetectorDataTypes.RATE;
+                        return mimenixDetectorDataTypes.Doserate;
                     }
                 case mimenixMeasUnit.mimenixMeasUnit_Percent:
                     {
@@ -410,11 +410,11 @@ namespace MIMENIX.Scans.Adapter
                         {
                             case mimenixMeasMode.mimenixMeasMode_Interval:
                                 {
-                                    return mimenixDetectorDataTypes.INTEG;
+                                    return mimenixDetectorDataTypes.Dose;
                                 }
                             case mimenixMeasMode.mimenixMeasMode_DoseRate:
                                 {
-                                    return mimenixDetectorDataTypes.RATE;
+                                    return mimenixDetectorDataTypes.Doserate;
                                 }
                             default:
                                 {
@@ -432,13 +432,13 @@ namespace MIMENIX.Scans.Adapter
                 // Startup is saved as dose-rate data, so this returns RATE and cannot tell startup
                 // apart from normal rate data.
                 case eMeasModuleMeasMode.STARTUP:
-                    return mimenixDetectorDataTypes.RATE;
+                    return mimenixDetectorDataTypes.Doserate;
 
                 case eMeasModuleMeasMode.DOSE:
-                    return mimenixDetectorDataTypes.INTEG;
+                    return mimenixDetectorDataTypes.Dose;
 
                 default:
-                    return mimenixDetectorDataTypes.NONE;
+                    return mimenixDetectorDataTypes.None;
             }
 
         }
@@ -829,7 +829,7 @@ namespace MIMENIX.Scans.Adapter
             {
                 List<IProfileData> oStartupProfileList = new List<IProfileData>();
                 // Startup profiles are always taken as rate data.
-                foreach (IProfileData oStartupProfile in p_oStartup.GetProfilesData(mimenixDetectorDataTypes.RATE))
+                foreach (IProfileData oStartupProfile in p_oStartup.GetProfilesData(mimenixDetectorDataTypes.Doserate))
                 {
                     oStartupProfileList.Add(oStartupProfile);
                 }

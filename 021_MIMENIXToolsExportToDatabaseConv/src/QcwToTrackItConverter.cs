@@ -127,7 +127,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
             // save parameters
             Request = p_oRequestContent;
             TrackitDataModel = p_oTrackitModel;
-            TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.PDFReport;
+            TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.QuickCheck;
             msro_oLogger.Debug("Started creating intermediate output ...");
             ConverterUtilities.UiInvoke();
 
@@ -315,7 +315,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
             var l_oQcwValue = p_oAdminValues?.Element("MU");
             if (l_oQcwValue != null)
             {
-                CreateParameter(p_oMeasurement, "Monitor preset", ParameterValueType.Numeric, "MU", l_oQcwValue.Value, -1);
+                CreateParameter(p_oMeasurement, "Monitor preset", ParameterValueType.Double, "MU", l_oQcwValue.Value, -1);
             }
             else
             {
@@ -331,7 +331,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
             if (l_oQcwValue != null)
             {
 
-                CreateParameter(p_oMeasurement, "SDD", ParameterValueType.Value, "mm", l_oQcwValue.Value, 0);
+                CreateParameter(p_oMeasurement, "SDD", ParameterValueType.Double, "mm", l_oQcwValue.Value, 0);
             }
             else
             {
@@ -347,7 +347,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
             if (l_oQcwValue != null)
             {
 
-                CreateParameter(p_oMeasurement, "Wedge angle", ParameterValueType.Value, "°", l_oQcwValue.Value, 0);
+                CreateParameter(p_oMeasurement, "Wedge angle", ParameterValueType.Double, "°", l_oQcwValue.Value, 0);
             }
             else
             {
@@ -363,7 +363,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
             if (l_oQcwValue != null)
             {
 
-                CreateParameter(p_oMeasurement, "Gantry angle", ParameterValueType.Value, "°", l_oQcwValue.Value, 0);
+                CreateParameter(p_oMeasurement, "Gantry angle", ParameterValueType.Double, "°", l_oQcwValue.Value, 0);
             }
             else
             {
@@ -402,11 +402,11 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
                     l_strFieldSize = string.Format(l_oNumberFormatInfo, "{0:N}x{1:N}", l_fPreCalcValue, l_fPreCalcValue);
                 }
 
-                CreateParameter(p_oMeasurement, "Field size", ParameterValueType.Attribute, "cm x cm", l_strFieldSize, -1);
+                CreateParameter(p_oMeasurement, "Field size", ParameterValueType.Area, "cm x cm", l_strFieldSize, -1);
 
                 // The field shape is always this fixed value and is written only when a Fieldsize
                 // element exists.
-                CreateParameter(p_oMeasurement, "Field shape", ParameterValueType.Text, null, EnumsFieldShape.RectangularEndviewScreen.GetDescription(), -1);
+                CreateParameter(p_oMeasurement, "Field shape", ParameterValueType.String, null, EnumsFieldShape.Rectangle.GetDescription(), -1);
             }
             else
             {
@@ -422,7 +422,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
             var l_oQcwValue = p_oAdminValues?.Element("Energy");
             if (l_oQcwValue != null)
             {
-                CreateParameter(p_oMeasurement, "Energy", ParameterValueType.Value, "MV/MeV", l_oQcwValue.Value, 1);
+                CreateParameter(p_oMeasurement, "Energy", ParameterValueType.Double, "MV/MeV", l_oQcwValue.Value, 1);
             }
             else
             {
@@ -471,11 +471,11 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
                     l_strBoolean = "True";
                 }
 
-                CreateParameter(p_oMeasurement, "FFF", ParameterValueType.SpecialBoolean, null, l_strBoolean, -1);
+                CreateParameter(p_oMeasurement, "FFF", ParameterValueType.Boolean, null, l_strBoolean, -1);
             }
             else
             {
-                CreateParameter(p_oMeasurement, "FFF", ParameterValueType.SpecialBoolean, null, "False", -1);
+                CreateParameter(p_oMeasurement, "FFF", ParameterValueType.Boolean, null, "False", -1);
             }
 
             ConverterUtilities.UiInvoke();
@@ -558,7 +558,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
             //================================================================
 
             // CAX  
-            var l_oCaxDataType = CreateDataType("CAX dose (relative)", ConverterUtilities.CreateDataTypeRef("CAX dose (relative)"), string.Empty, AnalyzeValueType.DoubleValue);
+            var l_oCaxDataType = CreateDataType("CAX dose (relative)", ConverterUtilities.CreateDataTypeRef("CAX dose (relative)"), string.Empty, AnalyzeValueType.Double);
 
             // Flatness
             DataType l_oFlatnessDataType = null;
@@ -567,12 +567,12 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
             // type is ever passed on.
             if (!l_oIsWedgeTest)
             {
-                l_oFlatnessDataType = CreateDataType("Flatness 2D (relative)", ConverterUtilities.CreateDataTypeRef("Flatness 2D (relative)", p_strCurrentProtocolName), p_strCurrentProtocolName, AnalyzeValueType.DoubleValue);
+                l_oFlatnessDataType = CreateDataType("Flatness 2D (relative)", ConverterUtilities.CreateDataTypeRef("Flatness 2D (relative)", p_strCurrentProtocolName), p_strCurrentProtocolName, AnalyzeValueType.Double);
             }
 
-            var l_oSymmetryInPlaneDataType = CreateDataType("Symmetry inplane (relative)", ConverterUtilities.CreateDataTypeRef("Symmetry inplane (relative)", p_strCurrentProtocolName), p_strCurrentProtocolName, AnalyzeValueType.DoubleValue);
+            var l_oSymmetryInPlaneDataType = CreateDataType("Symmetry inplane (relative)", ConverterUtilities.CreateDataTypeRef("Symmetry inplane (relative)", p_strCurrentProtocolName), p_strCurrentProtocolName, AnalyzeValueType.Double);
 
-            var l_oSymmetryCrossplaneDataType = CreateDataType("Symmetry crossplane (relative)", ConverterUtilities.CreateDataTypeRef("Symmetry crossplane (relative)", p_strCurrentProtocolName), p_strCurrentProtocolName, AnalyzeValueType.DoubleValue);
+            var l_oSymmetryCrossplaneDataType = CreateDataType("Symmetry crossplane (relative)", ConverterUtilities.CreateDataTypeRef("Symmetry crossplane (relative)", p_strCurrentProtocolName), p_strCurrentProtocolName, AnalyzeValueType.Double);
 
             var l_oBeamQualityDataType = CreateDataType("BQF (relative)", ConverterUtilities.CreateDataTypeRef("BQF (relative)"));
 
@@ -635,41 +635,41 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
             //================================================================
             // Create measurement values
             //================================================================
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "CAX", "CAX dose", MeasValueType.ValueUnit, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "CAX", "CAX dose", MeasValueType.Double, "Gy");
 
             // The device attribute carries the serial number. When it is present it is appended,
             // so device="1234" gives the fixed name followed by " (SN: 1234)".
             string l_strDeviceName = p_oTrendDataNode.Attribute("device") != null ? $@"QUICKCHECK webline (SN: {p_oTrendDataNode.Attribute("device")?.Value})" : "QUICKCHECK webline";
-            CreateMeasValue(p_oMeasurementNode, l_strDeviceName, "Device ID 1", MeasValueType.Language, string.Empty);
+            CreateMeasValue(p_oMeasurementNode, l_strDeviceName, "Device ID 1", MeasValueType.String, string.Empty);
 
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "CAXRate", "Dose rate", MeasValueType.ValueUnit, "cGy/min");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "E1", "E1 dose", MeasValueType.ValueUnit, "Gy");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "E2", "E2 dose", MeasValueType.ValueUnit, "Gy");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "E3", "E3 dose", MeasValueType.ValueUnit, "Gy");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "E4", "E4 dose", MeasValueType.ValueUnit, "Gy");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "ExpTime", "Exposure time", MeasValueType.ValueUnit, "s");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "G10", "G10 dose", MeasValueType.ValueUnit, "Gy");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "G20", "G20 dose", MeasValueType.ValueUnit, "Gy");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "L10", "L10 dose", MeasValueType.ValueUnit, "Gy");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "L20", "L20 dose", MeasValueType.ValueUnit, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "CAXRate", "Dose rate", MeasValueType.Double, "cGy/min");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "E1", "E1 dose", MeasValueType.Double, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "E2", "E2 dose", MeasValueType.Double, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "E3", "E3 dose", MeasValueType.Double, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "E4", "E4 dose", MeasValueType.Double, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "ExpTime", "Exposure time", MeasValueType.Double, "s");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "G10", "G10 dose", MeasValueType.Double, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "G20", "G20 dose", MeasValueType.Double, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "L10", "L10 dose", MeasValueType.Double, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "L20", "L20 dose", MeasValueType.Double, "Gy");
 
             // The absorption coefficient is read from AdminValues, not from MeasValues like the
             // other values.
-            CreateMeasValueFromAdminValue(p_oMeasurementNode, l_oAdminValues, "My", "Linear absorption coefficient", MeasValueType.ValueUnit, "1/cm");
+            CreateMeasValueFromAdminValue(p_oMeasurementNode, l_oAdminValues, "My", "Linear absorption coefficient", MeasValueType.Double, "1/cm");
 
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "Pressure", "Pressure", MeasValueType.ValueUnit, "hPa");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "R10", "R10 dose", MeasValueType.ValueUnit, "Gy");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "R20", "R20 dose", MeasValueType.ValueUnit, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "Pressure", "Pressure", MeasValueType.Double, "hPa");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "R10", "R10 dose", MeasValueType.Double, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "R20", "R20 dose", MeasValueType.Double, "Gy");
 
             string l_strSoftware = $@"QUICKCHECK {SoftwareInformationFromRequest.Item3}";
-            CreateMeasValue(p_oMeasurementNode, l_strSoftware, "Software ID 1", MeasValueType.Language, string.Empty);
+            CreateMeasValue(p_oMeasurementNode, l_strSoftware, "Software ID 1", MeasValueType.String, string.Empty);
 
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "T10", "T10 dose", MeasValueType.ValueUnit, "Gy");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "T20", "T20 dose", MeasValueType.ValueUnit, "Gy");
-            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "Temp", "Temperature", MeasValueType.ValueUnit, "°C");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "T10", "T10 dose", MeasValueType.Double, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "T20", "T20 dose", MeasValueType.Double, "Gy");
+            CreateMeasValue(p_oMeasurementNode, l_oMeasValues, "Temp", "Temperature", MeasValueType.Double, "°C");
 
             // A worklist without a Name element passes null as the value.
-            CreateMeasValue(p_oMeasurementNode, l_oCurrentWorklistName?.Value, "Worklist", MeasValueType.Language, string.Empty);
+            CreateMeasValue(p_oMeasurementNode, l_oCurrentWorklistName?.Value, "Worklist", MeasValueType.String, string.Empty);
 
             msro_oLogger.Debug("Creating measurement values successfully completed.");
             ConverterUtilities.UiInvoke();

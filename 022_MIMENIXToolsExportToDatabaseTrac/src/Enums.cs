@@ -282,7 +282,18 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         /// One of the parameter's possible values
         /// </summary>
         [EnumMember, Display(Name = "Selection")]
-        Enum
+        Enum,
+        // Kinds of a unit's quantity (measurement-parameter dialog, 025)
+        [EnumMember, Display(Name = "Charge")]
+        Charge = 7,
+        [EnumMember, Display(Name = "Distance")]
+        Distance = 8,
+        [EnumMember, Display(Name = "Energy")]
+        Energy = 9,
+        [EnumMember, Display(Name = "Angle")]
+        Angle = 10,
+        [EnumMember, Display(Name = "Number without unit")]
+        NumberUnitless = 11
     }
 
     /// <summary>
@@ -401,5 +412,29 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         MLCWeeklyQCTest = 20,
         [Display(Name = "RFW QA")]
         RFWQAA = 21,
+        [Display(Name = "RFA300Instrument")]
+        RFA300Instrument = 22,
+        [Display(Name = "RTEMEBT1GUI")]
+        RTEMEBT1GUI = 23,
+        [Display(Name = "RT63300")]
+        RT63300 = 24,
+        [Display(Name = "RTmyqa")]
+        RTmyqa = 25,
+        [Display(Name = "RTPlacheck")]
+        RTPlacheck = 26,
+        [Display(Name = "MRAccept")]
+        MRAccept = 27,
+        [Display(Name = "MRHomogeneity")]
+        MRHomogeneity = 28,
+        [Display(Name = "MPQLab")]
+        MPQLab = 29,
+        [Display(Name = "MPQControl")]
+        MPQControl = 30,
+        [Display(Name = "MammoAccept")]
+        MammoAccept = 31,
+        [Display(Name = "DentalAccept")]
+        DentalAccept = 32,
+        [Display(Name = "OmniProLink")]
+        OmniProLink = 33,
     }
 }

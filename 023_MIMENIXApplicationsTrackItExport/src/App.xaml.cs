@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Threading;
 using MIMENIX.Applications.TrackIt.Exporter.Properties;
-using MIMENIX.CommonMonitorTrackIt.Exporter;
 
 namespace MIMENIX.Applications.TrackIt.Exporter
 {
@@ -22,6 +21,7 @@ namespace MIMENIX.Applications.TrackIt.Exporter
 
         public App()
         {
+            log4net.Config.XmlConfigurator.Configure();
             // Only exceptions raised on the dispatcher thread arrive here.
             this.Dispatcher.UnhandledException += new DispatcherUnhandledExceptionEventHandler(OnDispatcherUnhandledException);
         }

@@ -28,9 +28,9 @@ namespace MIMENIX.Applications.TrackIt.Exporter
             if (String.IsNullOrWhiteSpace(m_oParameters.InputFile) || String.IsNullOrWhiteSpace(m_oParameters.ServerAddress) || !m_oParameters.ServerPort.HasValue)
             {
                 l_eExitCode |=
-                    (String.IsNullOrWhiteSpace(m_oParameters.InputFile) ? ExitCodes.FailureMissingInput : ExitCodes.Success) |
-                    (String.IsNullOrWhiteSpace(m_oParameters.ServerAddress) ? ExitCodes.FailureMissingOutput : ExitCodes.Success) |
-                    (!m_oParameters.ServerPort.HasValue ? ExitCodes.FailureMissingOutput : ExitCodes.Success);
+                    (String.IsNullOrWhiteSpace(m_oParameters.InputFile) ? ExitCodes.FailureInputMissing : ExitCodes.Success) |
+                    (String.IsNullOrWhiteSpace(m_oParameters.ServerAddress) ? ExitCodes.FailureOutputMissing : ExitCodes.Success) |
+                    (!m_oParameters.ServerPort.HasValue ? ExitCodes.FailureOutputMissing : ExitCodes.Success);
                 return l_eExitCode;
             }
 

@@ -558,10 +558,10 @@ namespace MIMENIX.Applications.TrackIt.Exporter
             oList1.AddRange(InputFileHistory.ToArray());
             Properties.Settings.Default.InputFileHistory = oList1;
 
-            // The server history holds only one entry, the current address with the TrackIt scheme
+            // The server history holds only one entry, the current address with the HTTP scheme
             // and the port appended.
             Properties.Settings.Default.ServerUriHistory?.Clear();
-            string strAddressWithPort = UriTools.CombineSchemeAndUri(RemoteProtocol.TrackIt, $"{strIpAddress}:{iIpPort}");
+            string strAddressWithPort = UriTools.CombineSchemeAndUri(RemoteProtocol.Http, $"{strIpAddress}:{iIpPort}");
             if (Properties.Settings.Default.ServerUriHistory == null)
             {
                 Properties.Settings.Default.ServerUriHistory = new StringCollection();

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using MahApps.Metro.Controls;
 using GalaSoft.MvvmLight.Messaging;
-using MIMENIX.DataBaseExport;
 using MIMENIX.Components.Wpf.Messenger;
 using System.Globalization;
 using System.Threading;

@@ -131,6 +131,8 @@ namespace TrackItServer
             using (HttpListenerResponse oResponse = p_oContext.Response)
             {
                 oResponse.StatusCode = iStatus;
+                // One request per connection: on Mono a reused connection now and then gave the client an unreadable answer.
+                oResponse.KeepAlive = false;
                 oResponse.ContentType = "application/json; charset=utf-8";
                 oResponse.ContentLength64 = arrBytes.Length;
                 oResponse.OutputStream.Write(arrBytes, 0, arrBytes.Length);

@@ -28,6 +28,16 @@ namespace MIMENIX.Device.DetectorArray
         /// <summary>
         /// Dose per interval.
         /// </summary>
-        DosePerInterval = 4
+        DosePerInterval = 4,
+
+        /// <summary>
+        /// Raw detector signal as voltage.
+        /// </summary>
+        Voltage = 8,
+
+        /// <summary>
+        /// Raw detector signal as charge.
+        /// </summary>
+        Charge = 16
     }
 }

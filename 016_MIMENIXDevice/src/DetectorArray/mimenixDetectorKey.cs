@@ -103,6 +103,18 @@ namespace MIMENIX.Device.DetectorArray
         /// OCTAVIUS Detector 1500 MR
         /// </summary>
         [DisplayName("OCTAVIUS Detector 1500 MR")]
-        Octavius_1500MR = 26
+        Octavius_1500MR = 26,
+
+        /// <summary>
+        /// Single diode detector
+        /// </summary>
+        [DisplayName("SFD")]
+        SFD = 27,
+
+        /// <summary>
+        /// Detector of the linac itself
+        /// </summary>
+        [DisplayName("Linac")]
+        Linac = 28
     }
 }

@@ -31,6 +31,16 @@ namespace MIMENIX.Device.DetectorArray
         /// <summary>
         /// Movie mode
         /// </summary>
-        Movie = 4
+        Movie = 4,
+
+        /// <summary>
+        /// Arc measurement of a plan
+        /// </summary>
+        ArcPlan = 5,
+
+        /// <summary>
+        /// Arc measurement as beam check
+        /// </summary>
+        ArcBeamCheck = 6
     }
 }

@@ -32,6 +32,11 @@ namespace MIMENIX.Device.DetectorArray
 
         VeryFast = 5,
 
-        Stat = 6
+        Stat = 6,
+
+        /// <summary>
+        /// Flattening filter free beam (older files with a dose rate unit)
+        /// </summary>
+        FFF = 7
     }
 }

@@ -35,6 +35,14 @@ namespace MIMENIX.Device.DetectorArray
 
         Volt = 4,
 
-        Ampere = 5
+        Ampere = 5,
+
+        Coulomb = 6,
+
+        Second = 8,
+
+        MonitorUnit = 9,
+
+        Trigger = 10
     }
 }

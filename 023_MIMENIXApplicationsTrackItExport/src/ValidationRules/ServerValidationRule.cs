@@ -11,7 +11,7 @@ namespace MIMENIX.Applications.TrackIt.Exporter.ValidationRules
     public class ServerValidationRule : ValidationRule
     {
         /// <summary>
-        /// Valid when the address, prefixed with the TrackIt scheme, parses as an absolute URI.
+        /// Valid when the address, prefixed with the HTTP scheme, parses as an absolute URI.
         /// Null and non-string values fail with the same message.
         /// </summary>
         public override ValidationResult Validate(object p_oValue, CultureInfo l_oCultureInfo)
@@ -23,7 +23,7 @@ namespace MIMENIX.Applications.TrackIt.Exporter.ValidationRules
                 return new ValidationResult(false, strMessage);
             }
 
-            if (!Uri.TryCreate(UriTools.CombineSchemeAndUri(RemoteProtocol.TrackIt, strIpAddress), UriKind.Absolute, out Uri oIpAddress))
+            if (!Uri.TryCreate(UriTools.CombineSchemeAndUri(RemoteProtocol.Http, strIpAddress), UriKind.Absolute, out Uri oIpAddress))
             {
                 return new ValidationResult(false, strMessage);
             }
