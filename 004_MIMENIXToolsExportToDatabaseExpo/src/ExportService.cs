@@ -2,6 +2,7 @@ using MIMENIX.Applications.TrackIt.Exporter;
 using MIMENIX.Tools.ExportToDatabase.Converter.Interface;
 using MIMENIX.Tools.ExportToDatabase.ExportService.Properties;
 using MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.Views;
+using MainWindow = MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.Views.MainWindow;
 using System;
 using System.Globalization;
 using System.IO;
@@ -13,8 +14,6 @@ using System.Windows;
 using System.Xml.Linq;
 using MIMENIX.Tools.ExportToDatabase.TrackitDataModel;
 using GalaSoft.MvvmLight.Messaging;
-using MIMENIX.Applications.TrackIt.Exporter.ExporterModel;
-using MIMENIX.Applications.TrackIt.Exporter.View;
 
 namespace MIMENIX.Tools.ExportToDatabase.ExportService
 {
@@ -55,6 +54,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
         [STAThread]
         public static Int32 Main(String[] p_arrCommandLineArguments)
         {
+            log4net.Config.XmlConfigurator.Configure();
             #region Check for running instance
 
             try
@@ -178,6 +178,13 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
         public async Task<Int32> ExportTrackItDataModel()
         {
             Int32 l_iResult = 0;
+            // The headless run arrives here with the model not yet written (the GUI path writes it
+            // after its dialog), so it is written the same way first.
+            if (m_oTrackitDataModel.TrackitFileName == null)
+            {
+                m_oTrackitDataModel.TrackitFileName = Path.Combine(ExportPath, $@"{m_oTrackitDataModel.TrackItApplicationIdentifier.ToString().ToLower()}-trackit-{Math.Abs(Guid.NewGuid().GetHashCode())}.xml");
+                await SerializerToTrackit.SerializeToTrackitFormatAsync(m_oTrackitDataModel);
+            }
             var l_oServiceModel = new ExportServiceModel();
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(l_oServiceModel.ExportConfiguration.Language);
             try
@@ -204,7 +211,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                     Version l_oMinimumVersion = new Version(1, 1, 0, 0);
                     if (l_oVersion.CompareTo(l_oMinimumVersion) < 0)
                     {
-                        msro_oLogger.Warn(String.Format(ExportServiceResource.LOGWARN_TrackItVersionIncorrect, l_oMinimumVersion));
+                        msro_oLogger.Warn(String.Format(ExportServiceResource.LOGWARN_TrackItVersionIncorrect, l_oMinimumVersion, l_oVersion));
                         DeleteTemporaryFiles(l_oServiceModel, ExportPath);
                         msro_oLogger.Debug(@"Temporary files deleted.");
                         ConverterUtilities.UiInvoke();
@@ -277,7 +284,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                             ConverterUtilities.UiInvoke();
                             l_bSuccess = false;
                             //Bad user name or password
-                            if ((ex.ExitCodes & ExitCodes.AuthenticationFailed) != ExitCodes.AuthenticationFailed)
+                            if ((ex.ExitCodes & ExitCodes.FailureAccessDenied) != ExitCodes.FailureAccessDenied)
                             {
                                 l_oServiceModel.Dispose();
                                 throw;
@@ -290,7 +297,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                             {
                                 ConverterUtilities.UiInvoke();
                                 l_oServiceModel.Dispose();
-                                throw new ExporterException(ExportServiceResource.LOGERROR_UserAuthentication, ExitCodes.AuthenticationFailed);
+                                throw new ExporterException(ExportServiceResource.LOGERROR_UserAuthentication, ExitCodes.FailureAccessDenied);
                             }
                         }
                     } while (!l_bSuccess);

@@ -11,6 +11,7 @@ using System.Windows.Markup;
 using GalaSoft.MvvmLight.CommandWpf;
 using log4net.Core;
 using MahApps.Metro.Controls;
+using MIMENIX.Components.Wpf;
 using MIMENIX.Components.Wpf.Messenger;
 using WPFLocalizeExtension.Engine;
 
@@ -137,7 +138,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                 }
 
                 oStringWriter.Flush();
-                Clipboard.SetData(DataFormats.UnicodeText, oStringWriter.ToString());
+                Clipboard.SetData(System.Windows.DataFormats.UnicodeText, oStringWriter.ToString());
             }
         }
 

@@ -4,6 +4,9 @@ using System.Text;
 using System.Windows;
 using System.Windows.Threading;
 
+// log4net reads its settings from the program's App.config.
+[assembly: log4net.Config.XmlConfigurator]
+
 namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration
 {
     /// <summary>

@@ -7,7 +7,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration.ValidationRu
     using Properties;
 
     /// <summary>
-    /// Accepts a host when prefixing it with the UDP scheme gives a valid absolute URI; an empty
+    /// Accepts a host when prefixing it with the HTTP scheme gives a valid absolute URI; an empty
     /// string fails because the result has no host.
     /// </summary>
     public class ServerValidationRule : ValidationRule
@@ -29,7 +29,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration.ValidationRu
             }
 
             if (!Uri.TryCreate(
-                              UriTools.CombineSchemeAndUri(RemoteProtocol.Udp, lsValue),
+                              UriTools.CombineSchemeAndUri(RemoteProtocol.Http, lsValue),
                               UriKind.Absolute,
                               out var _))
             {

@@ -394,7 +394,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration.ViewModels
             {
                 // The snapshot taken before the blocking dialog is compared afterwards to detect
                 // edits made inside it.
-                Configuration loConfigCopy = m_oModel.ExportConfiguration.Copy();
+                Converter.Interface.Configuration loConfigCopy = m_oModel.ExportConfiguration.Copy();
 
                 Messenger.Default.Send(eNotificationMessage.ShowOptions, "ConfigurationView");
 

@@ -3,7 +3,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration.ViewModels
     using System.Diagnostics.CodeAnalysis;
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Ioc;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Models;
 
     public class ViewModelLocator

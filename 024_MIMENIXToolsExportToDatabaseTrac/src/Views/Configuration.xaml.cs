@@ -11,7 +11,7 @@ using System.Windows.Markup;
 
 using GalaSoft.MvvmLight.Messaging;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using MahApps.Metro.Controls;
 

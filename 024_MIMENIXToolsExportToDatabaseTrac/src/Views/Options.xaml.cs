@@ -44,15 +44,16 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration.Views
 
             Title = Properties.Resources.WINDOW_TITLE_OPTIONS;
 
-            // Bindings in the XAML resolve against this window's own properties.
-            DataContext = this;
-
             // Command initialization
             OkCommand = new RelayCommand(OnOkCommand);
             // The parameters view edits the working copy, so its changes are also discarded on
             // Cancel.
             EditParametersCommand = new RelayCommand( OnEditParameters );
             HelpCommand = new RelayCommand( OnHelpCommand );
+
+            // Bindings in the XAML resolve against this window's own properties; set after the
+            // commands exist, as the properties raise no change notification.
+            DataContext = this;
             }
 
         /// <summary>
@@ -112,6 +113,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration.Views
             {
             // Backup customer provided setup
             EditConfiguration.Copy( m_oBackupConfiguration );
+            DialogResult = true;
             }
 
         /// <summary>

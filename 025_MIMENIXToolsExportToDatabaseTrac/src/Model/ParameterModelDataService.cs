@@ -168,7 +168,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.Model
         {
             foreach (TrackItParameter param in this.TrackitParameters)
             {
-                if (param.ValueType == ParameterValueType.Integer)
+                if (param.ValueType == ParameterValueType.Long)
                 {
                     // Integer parameters keep no possible values. Clearing the collection only
                     // cuts the link to the parent; the value rows still exist.

@@ -39,17 +39,17 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.TemplateSelecto
             {
                 case null:
                     return base.SelectTemplate(p_oItem, p_oContainer);
-                case ParameterValueType.AreaType:
+                case ParameterValueType.Area:
                     return AreaEditTemplate;
-                case ParameterValueType.BooleanType:
+                case ParameterValueType.Boolean:
                     return GeneralEditTemplate;
-                case ParameterValueType.FloatType:
+                case ParameterValueType.Double:
                     return FloatingEditTemplate;
-                case ParameterValueType.LongType:
+                case ParameterValueType.Long:
                     return GeneralEditTemplate;
-                case ParameterValueType.ModalityType:
+                case ParameterValueType.Modality:
                     return GeneralEditTemplate;
-                case ParameterValueType.StringType:
+                case ParameterValueType.String:
                     return GeneralEditTemplate;
                 // A value type added to ParameterValueType but not listed here also gets no
                 // template.

@@ -39,17 +39,17 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.TemplateSelecto
             {
                 case null:
                     return base.SelectTemplate(p_oItem, p_oContainer);
-                case ParameterValueType.AreaType:
+                case ParameterValueType.Area:
                     return AreaTemplate;
-                case ParameterValueType.BooleanType:
+                case ParameterValueType.Boolean:
                     return BooleanTemplate;
-                case ParameterValueType.FloatType:
+                case ParameterValueType.Double:
                     return FloatingPointTemplate;
-                case ParameterValueType.LongType:
+                case ParameterValueType.Long:
                     return LongTemplate;
-                case ParameterValueType.ModalityType:
+                case ParameterValueType.Modality:
                     return ModalityTemplate;
-                case ParameterValueType.StringType:
+                case ParameterValueType.String:
                     return StringTemplate;
                 // A value type not listed here gets no template, so a new enum member needs both a
                 // case and a matching template property.

@@ -285,8 +285,8 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                             // An empty stored Boolean is shown as "False".
                             l_oTrackItParameter.UserEnteredItem = l_strBooleanValue == string.Empty ? "False" : l_strBooleanValue;
                             break;
-                        case ParameterValueType.DateTime:
-                        case ParameterValueType.Text:
+                        case ParameterValueType.Long:
+                        case ParameterValueType.String:
                             l_oTrackItParameter.UserEnteredItem = ExportConfiguration.GetPublishValue(ParameterModelDataService.ApplicationIdentifier.ToString(), l_oTrackItParameter.OriginalTrackItParameter.Name);
                             break;
                         case ParameterValueType.Modality:
@@ -298,7 +298,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                             }
                             l_oTrackItParameter.UserEnteredItem = ConverterUtilities.ModalityStoreStringToDisplayString(l_oPublishValueModality);
                             break;
-                        case ParameterValueType.Real:
+                        case ParameterValueType.Double:
                             string l_oPublishValueDouble = ExportConfiguration.GetPublishValue(ParameterModelDataService.ApplicationIdentifier.ToString(), l_oTrackItParameter.OriginalTrackItParameter.Name);
                             if (string.IsNullOrWhiteSpace(l_oPublishValueDouble))
                             {
@@ -309,7 +309,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                             // conversion.
                             l_oTrackItParameter.UserEnteredItem = ConverterUtilities.DoubleStoreStringToDisplayString(l_oPublishValueDouble, System.Globalization.CultureInfo.CurrentUICulture, l_oTrackItParameter.OriginalTrackItParameter.Precision);
                             break;
-                        case ParameterValueType.FieldSize:
+                        case ParameterValueType.Area:
                             string l_oPublishValueFieldSize = ExportConfiguration.GetPublishValue(ParameterModelDataService.ApplicationIdentifier.ToString(), l_oTrackItParameter.OriginalTrackItParameter.Name);
                             if (!string.IsNullOrWhiteSpace(l_oPublishValueFieldSize))
                             {
@@ -399,10 +399,10 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                             l_oTrackItParameter.SelectedPossibleValue.LanguageIndependentValue);
                         break;
                     case ParameterValueType.Boolean:
-                    case ParameterValueType.Text:
+                    case ParameterValueType.String:
                         ExportConfiguration.SetPublishValue(ParameterModelDataService.ApplicationIdentifier.ToString(), l_oTrackItParameter.OriginalTrackItParameter.Name, l_oTrackItParameter.UserEnteredItem);
                         break;
-                    case ParameterValueType.DateTime:
+                    case ParameterValueType.Long:
                         // Invalid DateTime input is not written. Any value stored earlier for this
                         // parameter is left in the configuration.
                         if (!ConverterUtilities.CheckLongInput(l_oTrackItParameter.UserEnteredItem, System.Globalization.CultureInfo.CurrentUICulture))
@@ -412,7 +412,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                         ExportConfiguration.SetPublishValue(ParameterModelDataService.ApplicationIdentifier.ToString(), l_oTrackItParameter.OriginalTrackItParameter.Name, l_oTrackItParameter.UserEnteredItem);
                         break;
 
-                    case ParameterValueType.Real:
+                    case ParameterValueType.Double:
                         // The display string is converted back to the store form that
                         // LoadPublishState reads. A blank result, from empty or unconvertible
                         // input, stores nothing.
@@ -425,7 +425,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                             l_oPublishValueDouble);
                         break;
 
-                    case ParameterValueType.FieldSize:
+                    case ParameterValueType.Area:
                         string l_oPublishValueFieldSize = ConverterUtilities.FieldSizeDisplayStringToStoreString(l_oTrackItParameter.UserEnteredItem, System.Globalization.CultureInfo.CurrentUICulture);
                         if (string.IsNullOrWhiteSpace(l_oPublishValueFieldSize))
                         {
@@ -465,25 +465,25 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                                 HasParametersValidationErrors = true;
                             }
                             break;
-                        case ParameterValueType.Real:
+                        case ParameterValueType.Double:
                             if (l_oTrackItParameter.IsEditMode && !ConverterUtilities.CheckDoubleInput(l_oTrackItParameter.UserEnteredItem, System.Globalization.CultureInfo.CurrentUICulture))
                             {
                                 HasParametersValidationErrors = true;
                             }
                             break;
-                        case ParameterValueType.DateTime:
+                        case ParameterValueType.Long:
                             if (l_oTrackItParameter.IsEditMode && !ConverterUtilities.CheckLongInput(l_oTrackItParameter.UserEnteredItem, System.Globalization.CultureInfo.CurrentUICulture))
                             {
                                 HasParametersValidationErrors = true;
                             }
                             break;
-                        case ParameterValueType.FieldSize:
+                        case ParameterValueType.Area:
                             if (l_oTrackItParameter.IsEditMode && !ConverterUtilities.CheckFieldSizeInput(l_oTrackItParameter.UserEnteredItem, System.Globalization.CultureInfo.CurrentUICulture))
                             {
                                 HasParametersValidationErrors = true;
                             }
                             break;
-                        case ParameterValueType.Text:
+                        case ParameterValueType.String:
                         case ParameterValueType.Modality:
                             if (l_oTrackItParameter.IsEditMode && string.IsNullOrWhiteSpace(l_oTrackItParameter.UserEnteredItem))
                             {
@@ -870,13 +870,13 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                 {
                 switch (p_oConfiguredParameter.OriginalTrackItParameter.ValueType)
                 {
-                    case ParameterValueType.Real:
+                    case ParameterValueType.Double:
                         oParameter.Value = ConverterUtilities.DoubleDisplayStringToStoreString(p_oConfiguredParameter.UserEnteredItem, System.Globalization.CultureInfo.CurrentUICulture);
                         break;
                     case ParameterValueType.Modality:
                         oParameter.Value = ConverterUtilities.ModalityDisplayStringToStoreString(p_oConfiguredParameter.UserEnteredItem);
                         break;
-                    case ParameterValueType.FieldSize:
+                    case ParameterValueType.Area:
                         oParameter.Value = ConverterUtilities.FieldSizeDisplayStringToStoreString(p_oConfiguredParameter.UserEnteredItem, System.Globalization.CultureInfo.CurrentUICulture);
                         break;
                     default:
@@ -959,13 +959,13 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                 string l_strParameterValue;
                 switch (p_oConfiguredParameter.OriginalTrackItParameter.ValueType)
                 {
-                    case ParameterValueType.Real:
+                    case ParameterValueType.Double:
                         l_strParameterValue = ConverterUtilities.DoubleDisplayStringToStoreString(p_oConfiguredParameter.UserEnteredItem, System.Globalization.CultureInfo.CurrentUICulture);
                         break;
                     case ParameterValueType.Modality:
                         l_strParameterValue = ConverterUtilities.ModalityDisplayStringToStoreString(p_oConfiguredParameter.UserEnteredItem);
                         break;
-                    case ParameterValueType.FieldSize:
+                    case ParameterValueType.Area:
                         l_strParameterValue = ConverterUtilities.FieldSizeDisplayStringToStoreString(p_oConfiguredParameter.UserEnteredItem, System.Globalization.CultureInfo.CurrentUICulture);
                         break;
                     default:

@@ -353,7 +353,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
         {
             string l_strResult = null;
 
-            if (OriginalTrackItParameter.ValueType == ParameterValueType.Float)
+            if (OriginalTrackItParameter.ValueType == ParameterValueType.Double)
             {
                 // Both comma and dot are accepted as the decimal mark by mapping each to the
                 // current UI culture's separator before parsing.
@@ -373,7 +373,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                 }
             }
 
-            if (OriginalTrackItParameter.ValueType == ParameterValueType.Int && int.TryParse(p_strUserInput, NumberStyles.Integer, CultureInfo.CurrentUICulture.NumberFormat, out int l_iValue))
+            if (OriginalTrackItParameter.ValueType == ParameterValueType.Long && int.TryParse(p_strUserInput, NumberStyles.Integer, CultureInfo.CurrentUICulture.NumberFormat, out int l_iValue))
             {
                 l_strResult = l_iValue.ToString();
             }
@@ -383,7 +383,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                 l_strResult = p_strUserInput;
             }
 
-            if (OriginalTrackItParameter.ValueType == ParameterValueType.AreaParameter)
+            if (OriginalTrackItParameter.ValueType == ParameterValueType.Area)
             {
                 l_strResult = ConverterUtilities.FieldSizeDisplayStringToStoreString(p_strUserInput, CultureInfo.CurrentUICulture);
             }

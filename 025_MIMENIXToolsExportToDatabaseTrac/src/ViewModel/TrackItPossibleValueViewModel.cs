@@ -48,7 +48,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
             {
                 switch ((ParameterValueType)ValueType)
                 {
-                    case ParameterValueType.ModalityType:
+                    case ParameterValueType.Modality:
                         // A text that matches no enum name yields the enum's zero value, so an
                         // unknown modality displays as that value.
                         Modality l_oModality = Enum.GetValues(typeof(Modality)).Cast<Modality>().FirstOrDefault(x => x.ToString() == p_oTrackItPossibleValue.Value);
@@ -57,7 +57,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                         this.LanguageSpecificValue = l_oModality.GetDisplayName();
                         
                         return;
-                    case ParameterValueType.BooleanType:
+                    case ParameterValueType.Boolean:
                         // The display keeps the stored text. Only "True"/"Yes" and "False"/"No"
                         // map to a neutral value; any other text leaves the neutral value null.
                         LanguageSpecificValue = OriginalValue.Value;
@@ -72,14 +72,14 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                         }
                         return;
 
-                    case ParameterValueType.StringType:
-                    case ParameterValueType.LongType:
+                    case ParameterValueType.String:
+                    case ParameterValueType.Long:
 
                                 LanguageSpecificValue = OriginalValue.Value;
 
                         break;
                     
-                    case ParameterValueType.FloatType:
+                    case ParameterValueType.Double:
 
                         double l_dValue;
 
@@ -99,7 +99,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                         
                         break;
                     
-                    case ParameterValueType.AreaType:
+                    case ParameterValueType.Area:
                         // Stored as width 'x' height, e.g. "12.5x8". Text that does not split into
                         // exactly two parts, or a side that does not parse, gives a null display
                         // value.

@@ -3,7 +3,7 @@ using System.IO;
 using System.Reflection;
 using GalaSoft.MvvmLight.Ioc;
 using log4net;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.Model;
 
 namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel

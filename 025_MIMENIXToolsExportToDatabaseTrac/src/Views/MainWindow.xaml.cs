@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using MIMENIX.Tools.ExportToDatabase.Converter.Interface;
 using MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.Model;
 using MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel;
@@ -90,6 +90,15 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.Views
          {
             ServiceLocator.Current.GetInstance<ParameterViewModel>().ValidationError(p_oSender, p_oEventArgs);
          }
+      }
+
+      /// <summary>
+      /// A button raises Click before it runs its command, and the window ends ShowDialog only
+      /// after both, so the export command has updated the data model when the caller sees true.
+      /// </summary>
+      private void ExportButton_Click(object p_oSender, RoutedEventArgs p_oEventArguments)
+      {
+         DialogResult = true;
       }
 
       private void DataGridCell_GotFocus(object p_oSender, RoutedEventArgs p_oEventArguments)

@@ -144,7 +144,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.Models
 				var l_oNewParameter = new TrackItParameter(GetNameForCopy(p_strParameterName))
 				{
 					TrackItUnit = null,
-					ValueType = ParameterValueType.Numeric,
+					ValueType = ParameterValueType.Double,
 					Precision = null,
 					IsTemplate = false
 				};
@@ -153,9 +153,9 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.Models
 				// every application except NotSet.
 				foreach (var l_eApplication in (TrackItApplication[]) Enum.GetValues(typeof(TrackItApplication)))
 				{
-					if (l_eApplication != TrackItApplication.NotSet)
+					if (l_eApplication != TrackItApplication.None)
 					{
-						l_oNewParameter.TrackItApplicationSettings.Add(new TrackItApplicationSetting(l_eApplication, l_oNewParameter, showOwnMeasurement: false, showStoredMeasurement: false, showTestIndicator: false));
+						l_oNewParameter.TrackItApplicationSettings.Add(new TrackItApplicationSetting(l_eApplication, l_oNewParameter, p_bIsShow: false, p_bIsDefault: false, p_bIsEditableDefault: false));
 					}
 				}
 
@@ -323,6 +323,8 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.Models
 						    Context.Entry(x).State = System.Data.Entity.EntityState.Unchanged;
 					    }
 				    });
+				    // Units deleted since the last save are no longer in Local; they come back as well.
+				    Context?.ChangeTracker.Entries<TrackItUnit>().Where(x => x.State == System.Data.Entity.EntityState.Deleted).ToList().ForEach(x => x.State = System.Data.Entity.EntityState.Unchanged);
 
 					msro_oLogger.Debug(@"Reloading units => Track-it units loaded.");
 				}

@@ -50,10 +50,10 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.ViewModels
             ResetBeamDoseCommand = new RelayCommand(() => OnResetAction(TrackItApplication.BeamDose), CanReset);
             ResetBeamScanCommand = new RelayCommand(() => OnResetAction(TrackItApplication.BeamScan), CanReset);
             ResetEpidSoftCommand = new RelayCommand(() => OnResetAction(TrackItApplication.EpidSoft), CanReset);
-            ResetIsoCheckEpidCommand = new RelayCommand(() => OnResetAction(TrackItApplication.IsoCheckEpid), CanReset);
+            ResetIsoCheckEpidCommand = new RelayCommand(() => OnResetAction(TrackItApplication.IsoCheckepid), CanReset);
             ResetMultiCheckCommand = new RelayCommand(() => OnResetAction(TrackItApplication.MultiCheck), CanReset);
             ResetNomexCommand = new RelayCommand(() => OnResetAction(TrackItApplication.Nomex), CanReset);
-            ResetPqaSoftCommand = new RelayCommand(() => OnResetAction(TrackItApplication.BeamPqa), CanReset);
+            ResetPqaSoftCommand = new RelayCommand(() => OnResetAction(TrackItApplication.PQASoft), CanReset);
             ResetQuickCheckCommand = new RelayCommand(() => OnResetAction(TrackItApplication.QuickCheck), CanReset);
             ResetVeriSoftCommand = new RelayCommand(() => OnResetAction(TrackItApplication.VeriSoft), CanReset);
             CreateNewCommand = new RelayCommand(OnCreateNewAction, () => (HasError == false));
@@ -263,7 +263,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.ViewModels
                 MessageBoxRequest oRequest = new MessageBoxRequest
                                              {
                                                  Caption = string.Empty,
-                                                 Text = string.Format(Resources.MSGBOX_TEXT_Reset, Attributes.GetAttributeOfEnumValue<System.ComponentModel.DataAnnotations.DisplayAttribute>(p_eApplication).GetName()),
+                                                 Text = string.Format(Resources.MSGBOX_TEXT_Reset, TrackitDataModel.Attributes.GetAttributeOfEnumValue<System.ComponentModel.DataAnnotations.DisplayAttribute>(p_eApplication).GetName()),
                                                  Icon = MessageBoxImage.Warning,
                                                  Button = MessageBoxButton.YesNo
                                              };

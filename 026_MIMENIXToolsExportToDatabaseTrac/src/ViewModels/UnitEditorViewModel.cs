@@ -7,7 +7,6 @@ using MIMENIX.Components.Wpf.Controls;
 using MIMENIX.Database.TrackItParameter.Tables;
 using MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.Models;
 using MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.Properties;
-using MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.Util;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

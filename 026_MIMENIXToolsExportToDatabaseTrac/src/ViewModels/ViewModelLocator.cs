@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
 using log4net;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.Models;
 using System.Reflection;
 

@@ -5,7 +5,7 @@ using MIMENIX.Components.Wpf.Messenger;
 using MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.ViewModels;
 using GalaSoft.MvvmLight.Messaging;
 using JetBrains.Annotations;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using MIMENIX.Tools.ExportToDatabase.Converter.Interface;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
