@@ -1,17 +1,16 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Linq;
 using MIMENIX.Tools.ExportToDatabase.Converter.Interface;
+using MIMENIX.Tools.ExportToDatabase.ExportService;
 using Model = MIMENIX.Tools.ExportToDatabase.TrackitDataModel;
 
 namespace MIMENIX.Tests.Converters
 {
     /// <summary>
-    /// Finds and runs a converter the way ExportService (004) does: every *.dll in ExportService's output
-    /// folder, each public non-abstract type implementing ELLETRAExportToDatabase, picked by the request's
-    /// Source/ID. Once 004 is referenced here, Find becomes ConverterManager.FindConverters + AvailableConverters.Find.
+    /// Finds and runs a converter the way ExportService (004) does: ConverterManager.FindConverters on
+    /// ExportService's output folder, then AvailableConverters.Find by the request's Source/ID.
     /// </summary>
     internal static class ConverterDiscovery
     {
@@ -29,19 +28,9 @@ namespace MIMENIX.Tests.Converters
 
         public static ELLETRAExportToDatabase Find(string id)
         {
-            foreach (string file in Directory.GetFiles(ExportServiceFolder, "*.dll"))
-            {
-                Type[] types;
-                try { types = Assembly.LoadFrom(file).GetTypes(); }
-                catch { continue; }
-                foreach (Type type in types.Where(t => t.IsPublic && !t.IsAbstract && typeof(ELLETRAExportToDatabase).IsAssignableFrom(t)))
-                {
-                    var converter = (ELLETRAExportToDatabase)Activator.CreateInstance(type);
-                    if (converter.ApplicationIdentifier == id)
-                        return converter;
-                }
-            }
-            return null;
+            var manager = new ConverterManager();
+            manager.FindConverters(ExportServiceFolder);
+            return manager.AvailableConvertersList.Find(id)?.Instance;
         }
 
         public static string DataFile(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Converters", "Data", name);
