@@ -245,16 +245,16 @@ namespace MIMENIX.Device.DetectorArray
 
             switch (p_oDetectorProfileType)
             {
-                // An X profile is reported as inline with diagonal Y. The Y profile also uses
-                // diagonal Y and differs only in being crossline.
+                // An X (LR) profile is reported as crossline with diagonal Y. The Y (TG) profile also
+                // uses diagonal Y and differs only in being inline.
                 case mimenixDetectorProfileDirections.LR:
                     p_oInplaneAxisDir = mimenixInplaneAxisDir.mimenixOriginal;
-                    p_oProfileType = mimenixProfileType.mimenixInline;
+                    p_oProfileType = mimenixProfileType.mimenixCrossline;
                     p_oScanDiagonal = mimenixScanDiagonal.mimenixScanDiagonal_Y;
                     break;
                 case mimenixDetectorProfileDirections.TG:
                     p_oInplaneAxisDir = mimenixInplaneAxisDir.mimenixOriginal;
-                    p_oProfileType = mimenixProfileType.mimenixCrossline;
+                    p_oProfileType = mimenixProfileType.mimenixInline;
                     p_oScanDiagonal = mimenixScanDiagonal.mimenixScanDiagonal_Y;
                     break;
                 case mimenixDetectorProfileDirections.TL_GR:

@@ -305,7 +305,7 @@ namespace MIMENIXDefinesTlb51
         mimenixUndefinedCrossplaneAxisDir = 0,
         mimenixOriginal = 1,
         eMIMENIX_Crossplane_Axis_Up = 2,
-        eMIMENIX_Crossplane_Axis_Down = 3,
+        eMIMENIX_Crossplane_Axis_Down = mimenixOriginal,
     }
 
     public enum mimenixInplaneAxisDir
@@ -313,8 +313,8 @@ namespace MIMENIXDefinesTlb51
         mimenixUndefinedInplanAxisDir = 0,
         mimenixOriginal = 1,
         mimenixOppositeOrientation = 2,
-        eMIMENIX_Inplane_Axis_Right = 3,
-        eMIMENIX_Inplane_Axis_Up = 4,
+        eMIMENIX_Inplane_Axis_Right = mimenixOriginal,
+        eMIMENIX_Inplane_Axis_Up = mimenixOppositeOrientation,
     }
 
     public enum mimenixDepthAxisDir
