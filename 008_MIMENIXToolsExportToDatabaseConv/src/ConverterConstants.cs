@@ -92,7 +92,13 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
         [Description("Gantry and couch")]
         GantryTable,
         [Description("Gantry, collimator and couch")]
-        GantryCollimatorCouch
+        GantryCollimatorCouch,
+        [Description("Multiple")]
+        Multiple,
+        [Description("Optimized")]
+        Optimized,
+        [Description("Single")]
+        Single
     }
 
     /// <summary>
@@ -114,7 +120,11 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
         [Description("Minimum of distribution")]
         MinimumOfDistribution,
         [Description("Minimum sphere")]
-        MinimumSphere
+        MinimumSphere,
+        [Description("Table")]
+        Table,
+        [Description("Beam")]
+        Beam
     }
 
     /// <summary>

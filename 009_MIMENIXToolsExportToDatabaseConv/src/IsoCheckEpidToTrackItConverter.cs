@@ -10,6 +10,7 @@ using System.Xml.XPath;
 using log4net;
 
 using MIMENIX.Framework;
+using MIMENIX.Framework.Conversion;
 using MIMENIX.Tools.ExportToDatabase.Converter.Interface;
 using MIMENIX.Tools.ExportToDatabase.Converter.IsoCheckEpidToTrackIt.Properties;
 using MIMENIX.Tools.ExportToDatabase.TrackitDataModel;
@@ -52,7 +53,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.IsoCheckEpidToTrackIt
             // and the base helpers read them from there rather than from parameters.
             Request = p_oRequestContent;
             TrackitDataModel = p_oTrackitModel;
-            TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.DoseVision;
+            TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.IsoCheckepid;
 
             msro_oLogger.Debug("Started creating intermediate output ...");
 
@@ -127,23 +128,23 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.IsoCheckEpidToTrackIt
             switch (p_oSeries.IsocenterAnalysisMethod)
             {
                 case "0":
-                    CreateMeasValue(p_oMeasurement, EnumsIsocenterAnalysisMethod.Table.GetDescription(), "Isocenter analysis method", MeasValueType.Text);
+                    CreateMeasValue(p_oMeasurement, EnumsIsocenterAnalysisMethod.Table.GetDescription(), "Isocenter analysis method", MeasValueType.String);
                     break;
 
                 case "1":
-                    CreateMeasValue(p_oMeasurement, EnumsIsocenterAnalysisMethod.Beam.GetDescription(), "Isocenter analysis method", MeasValueType.Text);
+                    CreateMeasValue(p_oMeasurement, EnumsIsocenterAnalysisMethod.Beam.GetDescription(), "Isocenter analysis method", MeasValueType.String);
                     break;
             }
 
-            CreateMeasValue(p_oMeasurement, p_oIsoCheckEpidMeasurement?.Name, "Measurement name", MeasValueType.Text);
-            CreateMeasValue(p_oMeasurement, p_oIsoCheckEpidMeasurement?.Operator, "Measurement operator", MeasValueType.Text);
-            CreateMeasValue(p_oMeasurement, p_oTreatmentUnit?.Manufacturer, "Radiation unit manufacturer", MeasValueType.Text);
-            CreateMeasValue(p_oMeasurement, p_oTreatmentUnit?.Model, "Radiation unit type", MeasValueType.Text);
+            CreateMeasValue(p_oMeasurement, p_oIsoCheckEpidMeasurement?.Name, "Measurement name", MeasValueType.String);
+            CreateMeasValue(p_oMeasurement, p_oIsoCheckEpidMeasurement?.Operator, "Measurement operator", MeasValueType.String);
+            CreateMeasValue(p_oMeasurement, p_oTreatmentUnit?.Manufacturer, "Radiation unit manufacturer", MeasValueType.String);
+            CreateMeasValue(p_oMeasurement, p_oTreatmentUnit?.Model, "Radiation unit type", MeasValueType.String);
             // The software value joins items 2 and 3 with a space, so a null tuple still yields a
             // single space. The interpolated name has a constant placeholder, so the name is
             // always "Software ID 1".
             CreateMeasValue(p_oMeasurement, p_oMeasurementSoftware?.Item2 + " " + p_oMeasurementSoftware?.Item3,
-                $"Software ID {1}", MeasValueType.Text);
+                $"Software ID {1}", MeasValueType.String);
 
             // Parts with status "3" are excluded from the count. The count is null only when there
             // is no measurement, in which case no image count is written.
@@ -151,7 +152,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.IsoCheckEpidToTrackIt
 
             if (l_iTotalNumberOfAnalyzedImages != null)
             {
-                CreateMeasValue(p_oMeasurement, l_iTotalNumberOfAnalyzedImages.ToString(), "Total number of analyzed images", MeasValueType.Integer);
+                CreateMeasValue(p_oMeasurement, l_iTotalNumberOfAnalyzedImages.ToString(), "Total number of analyzed images", MeasValueType.Long);
             }
         }
 
@@ -177,28 +178,28 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.IsoCheckEpidToTrackIt
             // The data types are created once and shared by every series. The limit checks below
             // compare against these instances, so each model gets one limit per data type.
             DataType l_oDtdistanceIsocenterPositionToOrigin = CreateDataType("Distance isocenter position to origin", "distanceisocenterpositiontoorigin",
-                string.Empty, AnalyzeValueType.Decimal, "mm", 2);
-            DataType l_oDtIsocenterBallDiameter = CreateDataType("Isocenter ball diameter", "diameterofisocenterball", string.Empty, AnalyzeValueType.Decimal,
+                string.Empty, AnalyzeValueType.Double, "mm", 2);
+            DataType l_oDtIsocenterBallDiameter = CreateDataType("Isocenter ball diameter", "diameterofisocenterball", string.Empty, AnalyzeValueType.Double,
                 "mm", 2);
-            DataType l_oDtIsocenterPositionX = CreateDataType("Isocenter position X", "isocenterpositionx", string.Empty, AnalyzeValueType.Decimal,
+            DataType l_oDtIsocenterPositionX = CreateDataType("Isocenter position X", "isocenterpositionx", string.Empty, AnalyzeValueType.Double,
                 "mm", 2);
-            DataType l_oDtIsocenterPositionY = CreateDataType("Isocenter position Y", "isocenterpositiony", string.Empty, AnalyzeValueType.Decimal,
+            DataType l_oDtIsocenterPositionY = CreateDataType("Isocenter position Y", "isocenterpositiony", string.Empty, AnalyzeValueType.Double,
                 "mm", 2);
-            DataType l_oDtIsocenterPositionZ = CreateDataType("Isocenter position Z", "isocenterpositionz", string.Empty, AnalyzeValueType.Decimal,
+            DataType l_oDtIsocenterPositionZ = CreateDataType("Isocenter position Z", "isocenterpositionz", string.Empty, AnalyzeValueType.Double,
                 "mm", 2);
-            DataType l_oDtStandardDeviation = CreateDataType("σ of isocenter position", "sigmaofisocenterposition", string.Empty, AnalyzeValueType.Decimal,
+            DataType l_oDtStandardDeviation = CreateDataType("σ of isocenter position", "sigmaofisocenterposition", string.Empty, AnalyzeValueType.Double,
                 "mm", 2);
-            DataType l_oDtStandardErrorOfTheMean = CreateDataType("SEM of distance isocenter position to origin", "semofdistanceisocenterpositiontoorigin", string.Empty, AnalyzeValueType.Decimal,
+            DataType l_oDtStandardErrorOfTheMean = CreateDataType("SEM of distance isocenter position to origin", "semofdistanceisocenterpositiontoorigin", string.Empty, AnalyzeValueType.Double,
                 "mm", 2);
             // The condition number has no unit, so null is passed where the others pass "mm".
             DataType l_oDtConditionNumberOfOptimizationAlgorithm = CreateDataType("Condition number of optimization algorithm", "conditionnumber",
-                string.Empty, AnalyzeValueType.Decimal, null, 2);
+                string.Empty, AnalyzeValueType.Double, null, 2);
             DataType l_oDtMeanDistanceOfCaxRaysToIsocenter = CreateDataType("Mean distance of CAX rays to isocenter", "meandistancetocenter",
-                string.Empty, AnalyzeValueType.Decimal, "mm", 2);
+                string.Empty, AnalyzeValueType.Double, "mm", 2);
 
             foreach (Series l_oSeries in p_oRadiationUnit.SeriesList)
             {
-                Parameter l_oSeriesParameterEnergy = CreateParameter("Energy", ParameterValueType.Integer, "MV/MeV", l_oSeries.Energy, 1);
+                Parameter l_oSeriesParameterEnergy = CreateParameter("Energy", ParameterValueType.Long, "MV/MeV", l_oSeries.Energy, 1);
 
                 Parameter l_oSeriesParameterFieldShape = null;
                 // Field shape codes other than "0" and "1" leave the parameter null, so it is
@@ -206,11 +207,11 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.IsoCheckEpidToTrackIt
                 switch (l_oSeries.FieldShape)
                 {
                     case "0":
-                        l_oSeriesParameterFieldShape = CreateParameter("Field shape", ParameterValueType.UserDefined, null, EnumsFieldShape.Rectangular.GetDescription(), -1);
+                        l_oSeriesParameterFieldShape = CreateParameter("Field shape", ParameterValueType.String, null, EnumsFieldShape.Rectangle.GetDescription(), -1);
                         break;
 
                     case "1":
-                        l_oSeriesParameterFieldShape = CreateParameter("Field shape", ParameterValueType.UserDefined, null, EnumsFieldShape.Circular.GetDescription(), -1);
+                        l_oSeriesParameterFieldShape = CreateParameter("Field shape", ParameterValueType.String, null, EnumsFieldShape.Circular.GetDescription(), -1);
                         break;
                 }
 
@@ -219,7 +220,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.IsoCheckEpidToTrackIt
                 // FieldSize is divided by 10 and written as a square, so 100 becomes "10x10" in cm
                 // x cm. When it is null, no field size parameter is added.
                 if (l_oSeries.FieldSize != null)
-                    l_oSeriesParameterFieldSize = CreateParameter("Field size", ParameterValueType.DoseLength, "cm x cm",
+                    l_oSeriesParameterFieldSize = CreateParameter("Field size", ParameterValueType.Area, "cm x cm",
                         /* [0] */ ((double) l_oSeries.FieldSize / 10).ToStoreString() +
                         /* [1] */ "x" +
                         /* [2] */ ((double) l_oSeries.FieldSize / 10).ToStoreString());
@@ -245,18 +246,18 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.IsoCheckEpidToTrackIt
                 if (!string.IsNullOrWhiteSpace(l_strIsocenterAnalysisMode))
                 {
                     l_oSeriesParameterIsocenterAnalysisMode = CreateParameter("Isocenter analysis mode",
-                        ParameterValueType.UserDefined, null,
+                        ParameterValueType.String, null,
                         l_strIsocenterAnalysisMode);
                 }
 
-                Parameter l_oSeriesParameterMarkerDiameter = CreateParameter("Marker diameter", ParameterValueType.Integer, "mm", l_oSeries.MarkerDiameter, 2);
+                Parameter l_oSeriesParameterMarkerDiameter = CreateParameter("Marker diameter", ParameterValueType.Long, "mm", l_oSeries.MarkerDiameter, 2);
 
                 #region Parameters of measurement
 
-                Parameter l_oSeriesParameterMeasurementSeries = CreateParameter("Measurement series", ParameterValueType.UserDefined, null, l_oSeries.Name);
+                Parameter l_oSeriesParameterMeasurementSeries = CreateParameter("Measurement series", ParameterValueType.String, null, l_oSeries.Name);
                 // Modality is always recorded as KV for every series, whatever the file contains.
-                Parameter l_oSerieParameterModailty = CreateParameter("Modality", ParameterValueType.ModalityIdentifier, null, Modality.KV.GetDescription());
-                Parameter l_oSeriesParameterSourceImagerDistance = CreateParameter("Source imager distance", ParameterValueType.Integer, "mm", l_oSeries.SourceImagerDistance, 0);
+                Parameter l_oSerieParameterModailty = CreateParameter("Modality", ParameterValueType.Modality, null, Modality.KV.GetDescription());
+                Parameter l_oSeriesParameterSourceImagerDistance = CreateParameter("Source imager distance", ParameterValueType.Long, "mm", l_oSeries.SourceImagerDistance, 0);
 
                 #endregion Parameters of measurement
 

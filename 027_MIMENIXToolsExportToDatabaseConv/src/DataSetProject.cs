@@ -1,5 +1,4 @@
 using MIMENIX.ApplicationData;
-using MIMENIX.DetectorArrayInterfaces;
 using MIMENIXDefinesTlb51;
 using System;
 using System.Collections.Generic;

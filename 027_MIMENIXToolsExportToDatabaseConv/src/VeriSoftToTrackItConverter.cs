@@ -62,7 +62,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
             this.TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.VeriSoft;
 
             // check specification version
-            if (this.VersionOfRequest.Major == 1 && this.VersionOfRequest.Minor >= 1)
+            if (this.VersionOfRequest >= new Version(1, 1))
             {
                 // This converter supports request content.
                 this.ConvertUsingProject();
@@ -131,7 +131,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
             AddTreatmentUnitsToTarget(this.TrackitDataModel, oTreatmentUnits);
 
             // add measuring software
-            AddMeasurementSoftwareToTarget(this.TrackitDataModel, oSoftwareInformationFromRequest.Item2, oSoftwareInformationFromRequest.Item3, treatmentUnitIdentifier: 1, isFromRequest: false);
+            AddMeasurementSoftwareToTarget(this.TrackitDataModel, oSoftwareInformationFromRequest.Item2, oSoftwareInformationFromRequest.Item3, p_iId: 1, p_bUseSerialNumber: false);
 
             // generate measurements
             this.CreateMeasurement(oVeriSoftReader, oFiles);
@@ -183,7 +183,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
             AddTreatmentUnitsToTarget(this.TrackitDataModel, oTreatmentUnits);
 
             // add measuring software
-            AddMeasurementSoftwareToTarget(this.TrackitDataModel, this.SoftwareInformationFromRequest.Item2, this.SoftwareInformationFromRequest.Item3, treatmentUnitIdentifier: 1, isFromRequest: false);
+            AddMeasurementSoftwareToTarget(this.TrackitDataModel, this.SoftwareInformationFromRequest.Item2, this.SoftwareInformationFromRequest.Item3, p_iId: 1, p_bUseSerialNumber: false);
 
             // generate measurements
             this.CreateMeasurement(oVeriSoftReader, oFiles);
@@ -368,7 +368,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 CreateParameter(
                     p_oNewMeasurement,
                     parameterName: "Distance to agreement criteria",
-                    parameterValueType: ParameterValueType.Decimal,
+                    parameterValueType: ParameterValueType.Double,
                     unitOfParameterValue: "mm",
                     valueOfParameter: BaseTypes.ToStoreString(p_oVeriSoftReader.CompareParameters.DistanceToAgreement.Value),
                     numberOfDigits: 1);
@@ -383,7 +383,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 CreateParameter(
                     p_oNewMeasurement,
                     parameterName: "Dose difference criteria",
-                    parameterValueType: ParameterValueType.Decimal,
+                    parameterValueType: ParameterValueType.Double,
                     unitOfParameterValue: "%",
                     valueOfParameter: BaseTypes.ToStoreString(p_oVeriSoftReader.CompareParameters.DoseDifference.Value),
                     numberOfDigits: 1);
@@ -405,13 +405,13 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 switch (p_oVeriSoftReader.CompareParameters.DoseMaximumMode.Value)
                 {
                     case 1:
-                        strValue = EnumsDoseDifferenceReferral.Global.GetDescription();
+                        strValue = EnumsDoseDifferenceReferral.MaxDose.GetDescription();
                         break;
                     case 2:
-                        strValue = EnumsDoseDifferenceReferral.Local.GetDescription();
+                        strValue = EnumsDoseDifferenceReferral.LocalDose.GetDescription();
                         break;
                     case 3:
-                        strValue = EnumsDoseDifferenceReferral.OwnValue.GetDescription();
+                        strValue = EnumsDoseDifferenceReferral.UserDefinedDoseValue.GetDescription();
                         break;
                 }
 
@@ -443,7 +443,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             CreateParameter(
                                 p_oNewMeasurement,
                                 parameterName: "Dose difference referral value",
-                                parameterValueType: ParameterValueType.Decimal,
+                                parameterValueType: ParameterValueType.Double,
                                 unitOfParameterValue: "Gy",
                                 valueOfParameter: BaseTypes.ToStoreString(p_oVeriSoftReader.CompareParameters.DoseMaximumValue.Value),
                                 numberOfDigits: 2);
@@ -469,7 +469,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         CreateParameter(
                             p_oNewMeasurement,
                             parameterName: "Dose evaluation threshold",
-                            parameterValueType: ParameterValueType.Decimal,
+                            parameterValueType: ParameterValueType.Double,
                             unitOfParameterValue: "%",
                             valueOfParameter: BaseTypes.ToStoreString(p_oVeriSoftReader.CompareParameters.SuppressDoseBelowThreshold.Value),
                             numberOfDigits: 1);
@@ -492,10 +492,10 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 switch (p_oVeriSoftReader.CompareParameters.GammaCalculationAlgorithm)
                 {
                     case 0:
-                        strValue = EnumsGammaIndexCalculation.Exhaustive.GetDescription();
+                        strValue = EnumsGammaIndexCalculation.Low.GetDescription();
                         break;
                     case 1:
-                        strValue = EnumsGammaIndexCalculation.Fast.GetDescription();
+                        strValue = EnumsGammaIndexCalculation.Ju.GetDescription();
                         break;
                 }
 
@@ -522,10 +522,10 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 switch (p_oVeriSoftReader.CompareParameters.GammaIndexCalculation)
                 {
                     case 0:
-                        strValue = EnumsGammaCalculationAlgorithm.Local.GetDescription();
+                        strValue = EnumsDoseDifferenceReferral.LocalDose.GetDescription();
                         break;
                     case 1:
-                        strValue = EnumsGammaCalculationAlgorithm.Global.GetDescription();
+                        strValue = EnumsDoseDifferenceReferral.MaxDose.GetDescription();
                         break;
                 }
 
@@ -557,7 +557,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         CreateParameter(
                             p_oNewMeasurement,
                             parameterName: "Increased dose difference criteria",
-                            parameterValueType: ParameterValueType.Decimal,
+                            parameterValueType: ParameterValueType.Double,
                             unitOfParameterValue: "%",
                             valueOfParameter: BaseTypes.ToStoreString(p_oVeriSoftReader.CompareParameters.IncreasedDoseDifference.Value),
                             numberOfDigits: 1);
@@ -569,7 +569,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         CreateParameter(
                             p_oNewMeasurement,
                             parameterName: "Increased dose criteria threshold",
-                            parameterValueType: ParameterValueType.Decimal,
+                            parameterValueType: ParameterValueType.Double,
                             unitOfParameterValue: "Gy",
                             valueOfParameter: BaseTypes.ToStoreString(p_oVeriSoftReader.CompareParameters.IncreasedThreshold.Value),
                             numberOfDigits: 1);
@@ -589,26 +589,26 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
             switch (p_oVeriSoftReader.CompareParameters.CompareMode)
             {
                 case "GammaParameters2D":
-                    strValue = EnumsMatrixCompareMode.Gamma2DMode.GetDescription();
+                    strValue = EnumsMatrixCompareMode.Gamma2D.GetDescription();
                     break;
                 case "GammaParameters3D":
                     // In 3D mode, only IsVolumeCompare == 1 counts as full 3D. A null or any other
                     // value is reported as the 2.5D mode.
                     if (p_oVeriSoftReader.CompareParameters.IsVolumeCompare == 1)
                     {
-                        strValue = EnumsMatrixCompareMode.Gamma3DMode.GetDescription();
+                        strValue = EnumsMatrixCompareMode.Gamma3Dvolume.GetDescription();
                     }
                     else
                     {
-                        strValue = EnumsMatrixCompareMode.Gamma25DMode.GetDescription();
+                        strValue = EnumsMatrixCompareMode.Gamma3D.GetDescription();
                     }
 
                     break;
                 case "LocalPercDiffParameters":
-                    strValue = EnumsMatrixCompareMode.LocalPercentageDifferenceMode.GetDescription();
+                    strValue = EnumsMatrixCompareMode.LocalPercDifference.GetDescription();
                     break;
                 case "DiffNormValueParameters":
-                    strValue = EnumsMatrixCompareMode.DifferenceOfNormalValueMode.GetDescription();
+                    strValue = EnumsMatrixCompareMode.DoNPercdiffRefNormValue.GetDescription();
                     break;
             }
 
@@ -634,7 +634,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 return null;
             }
 
-            return $"LR={BaseTypes.ToString(fltPositionX.Value)}/ TG={BaseTypes.ToString(fltPositionY.Value)}";
+            return $"LR={BaseTypes.ToStoreString(fltPositionX.Value)}/ TG={BaseTypes.ToStoreString(fltPositionY.Value)}";
         }
 
         private static string CreateCompareResultsMinimumPosition(VeriSoftReaderBase p_oVeriSoftReader)
@@ -646,7 +646,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 return null;
             }
 
-            return $"LR={BaseTypes.ToString(fltPositionX.Value)}/ TG={BaseTypes.ToString(fltPositionY.Value)}";
+            return $"LR={BaseTypes.ToStoreString(fltPositionX.Value)}/ TG={BaseTypes.ToStoreString(fltPositionY.Value)}";
         }
 
         /// <summary>
@@ -670,7 +670,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     p_oNewMeasurement,
                     ConverterUtilities.GetScanDeviceForDisplay(((DataSetProject)p_oVeriSoftReader.DataSet).ScanDevice_A.Value),
                     attributeNameOrDescriptor: "Accessory data set A",
-                    valueTypeOfMeasurementValue: MeasValueType.File,
+                    valueTypeOfMeasurementValue: MeasValueType.String,
                     unitOfMeasurementValue: null);
             }
 
@@ -681,7 +681,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     p_oNewMeasurement,
                     ConverterUtilities.GetScanDeviceForDisplay(((DataSetProject)p_oVeriSoftReader.DataSet).ScanDevice_B.Value),
                     attributeNameOrDescriptor: "Accessory data set B",
-                    valueTypeOfMeasurementValue: MeasValueType.File,
+                    valueTypeOfMeasurementValue: MeasValueType.String,
                     unitOfMeasurementValue: null);
             }
 
@@ -701,7 +701,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     p_oNewMeasurement,
                     BaseTypes.ToStoreString((float)((DataSetProject)p_oVeriSoftReader.DataSet).ComposeOffsetA.Value),
                     attributeNameOrDescriptor: "Compose offset data set A",
-                    valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                    valueTypeOfMeasurementValue: MeasValueType.Double,
                     unitOfMeasurementValue: "mm");
             }
 
@@ -712,7 +712,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     p_oNewMeasurement,
                     BaseTypes.ToStoreString((float)((DataSetProject)p_oVeriSoftReader.DataSet).ComposeOffsetB.Value),
                     attributeNameOrDescriptor: "Compose offset data set B",
-                    valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                    valueTypeOfMeasurementValue: MeasValueType.Double,
                     unitOfMeasurementValue: "mm");
             }
 
@@ -732,7 +732,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: BaseTypes.ToStoreString(fltValue),
                             attributeNameOrDescriptor: $"Couch angle data set A {iCounter}",
-                            valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                            valueTypeOfMeasurementValue: MeasValueType.Double,
                             unitOfMeasurementValue: "°");
 
                         iCounter++;
@@ -748,7 +748,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: BaseTypes.ToStoreString(fltValue),
                             attributeNameOrDescriptor: $"Couch angle data set B {iCounter}",
-                            valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                            valueTypeOfMeasurementValue: MeasValueType.Double,
                             unitOfMeasurementValue: "°");
 
                         iCounter++;
@@ -766,7 +766,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         valueOfMeasurementValue: strFile,
                         attributeNameOrDescriptor: $"Data set A file {iCounter}",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: null);
 
                     iCounter++;
@@ -783,7 +783,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         valueOfMeasurementValue: strFile,
                         attributeNameOrDescriptor: $"Data set B file {iCounter}",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: null);
 
                     iCounter++;
@@ -854,7 +854,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         p_oVeriSoftReader.Results.Statistics.EvaluatedDosePointsAbs.ToString(),
                         attributeNameOrDescriptor: "Evaluated dose points",
-                        valueTypeOfMeasurementValue: MeasValueType.Integer,
+                        valueTypeOfMeasurementValue: MeasValueType.Long,
                         unitOfMeasurementValue: null);
                 }
 
@@ -865,7 +865,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         BaseTypes.ToStoreString(p_oVeriSoftReader.Results.Statistics.EvaluatedDosePointsRel.Value),
                         attributeNameOrDescriptor: "Evaluated dose points (relative)",
-                        valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                        valueTypeOfMeasurementValue: MeasValueType.Double,
                         unitOfMeasurementValue: "%");
                 }
 
@@ -882,7 +882,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         p_oVeriSoftReader.AdministrativeData.Institution,
                         attributeNameOrDescriptor: "Institution",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: null);
                 }
 
@@ -926,24 +926,24 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         Tuple<float?, float?, float?> oData = ((DataSetProject)p_oVeriSoftReader.DataSet).OffAxisPhantomShiftA;
                         // Example: a shift of 1, 2 and 3 gives "LR=1/ TG=2/ BT=3", with the
                         // numbers formatted by BaseTypes.ToString.
-                        string strValue = $"LR={BaseTypes.ToString(oData.Item1.Value)}/ TG={BaseTypes.ToString(oData.Item2.Value)}/ BT={BaseTypes.ToString(oData.Item3.Value)}";
+                        string strValue = $"LR={BaseTypes.ToStoreString(oData.Item1.Value)}/ TG={BaseTypes.ToStoreString(oData.Item2.Value)}/ BT={BaseTypes.ToStoreString(oData.Item3.Value)}";
                         CreateMeasValue(
                             p_oNewMeasurement,
                             valueOfMeasurementValue: strValue,
                             attributeNameOrDescriptor: "Off-axis shift data set A",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                     }
 
                     if (((DataSetProject)p_oVeriSoftReader.DataSet).OffAxisPhantomShiftB != null)
                     {
                         Tuple<float?, float?, float?> oData = ((DataSetProject)p_oVeriSoftReader.DataSet).OffAxisPhantomShiftB;
-                        string strValue = $"LR={BaseTypes.ToString(oData.Item1.Value)}/ TG={BaseTypes.ToString(oData.Item2.Value)}/ BT={BaseTypes.ToString(oData.Item3.Value)}";
+                        string strValue = $"LR={BaseTypes.ToStoreString(oData.Item1.Value)}/ TG={BaseTypes.ToStoreString(oData.Item2.Value)}/ BT={BaseTypes.ToStoreString(oData.Item3.Value)}";
                         CreateMeasValue(
                             p_oNewMeasurement,
                             valueOfMeasurementValue: strValue,
                             attributeNameOrDescriptor: "Off-axis shift data set B",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                     }
                 }
@@ -957,9 +957,9 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         // its display name.
                         CreateMeasValue(
                             p_oNewMeasurement,
-                            valueOfMeasurementValue: DefinesToDetectorArray.GetDetectorKey(((DataSetProject)p_oVeriSoftReader.DataSet).Detector_A.Value).GetDisplayName(),
+                            valueOfMeasurementValue: Conversion.GetDisplayName(DefinesToDetectorArray.GetDetectorKey(((DataSetProject)p_oVeriSoftReader.DataSet).Detector_A.Value)),
                             attributeNameOrDescriptor: "Measuring device data set A",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                     }
                 }
@@ -971,9 +971,9 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     {
                         CreateMeasValue(
                             p_oNewMeasurement,
-                            valueOfMeasurementValue: DefinesToDetectorArray.GetDetectorKey(((DataSetProject)p_oVeriSoftReader.DataSet).Detector_B.Value).GetDisplayName(),
+                            valueOfMeasurementValue: Conversion.GetDisplayName(DefinesToDetectorArray.GetDetectorKey(((DataSetProject)p_oVeriSoftReader.DataSet).Detector_B.Value)),
                             attributeNameOrDescriptor: "Measuring device data set B",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                     }
                 }
@@ -985,7 +985,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         p_oVeriSoftReader.AdministrativeData.PatientId,
                         attributeNameOrDescriptor: "Patient ID",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: null);
                 }
 
@@ -996,7 +996,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         p_oVeriSoftReader.AdministrativeData.PatientName,
                         attributeNameOrDescriptor: "Patient name",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: null);
                 }
 
@@ -1012,7 +1012,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             strFile,
                             attributeNameOrDescriptor: $"PDD file {iCounter} data set A",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                         iCounter++;
                     }
@@ -1024,7 +1024,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             strFile,
                             attributeNameOrDescriptor: $"PDD file {iCounter} data set B",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                         iCounter++;
                     }
@@ -1042,7 +1042,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: ((DataSetProject)p_oVeriSoftReader.DataSet).PhantomLengthA.ToString(),
                             attributeNameOrDescriptor: "Phantom length data set A",
-                            valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                            valueTypeOfMeasurementValue: MeasValueType.Double,
                             unitOfMeasurementValue: "mm");
                     }
 
@@ -1053,7 +1053,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: ((DataSetProject)p_oVeriSoftReader.DataSet).PhantomLengthB.ToString(),
                             attributeNameOrDescriptor: "Phantom length data set B",
-                            valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                            valueTypeOfMeasurementValue: MeasValueType.Double,
                             unitOfMeasurementValue: "mm");
                     }
                 }
@@ -1069,7 +1069,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: ((DataSetProject)p_oVeriSoftReader.DataSet).PhantomLengthSRS_A.ToString(),
                             attributeNameOrDescriptor: "Phantom length data set A",
-                            valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                            valueTypeOfMeasurementValue: MeasValueType.Double,
                             unitOfMeasurementValue: "mm");
                     }
 
@@ -1080,7 +1080,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: ((DataSetProject)p_oVeriSoftReader.DataSet).PhantomLengthSRS_B.ToString(),
                             attributeNameOrDescriptor: "Phantom length data set B",
-                            valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                            valueTypeOfMeasurementValue: MeasValueType.Double,
                             unitOfMeasurementValue: "mm");
                     }
                 }
@@ -1092,7 +1092,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         p_oVeriSoftReader.AdministrativeData.Operator,
                         attributeNameOrDescriptor: "Physicist",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: null);
                 }
 
@@ -1105,7 +1105,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: BaseTypes.ToStoreString(((DataSetProject)p_oVeriSoftReader.DataSet).RelativeElectronDensityA.Value),
                             attributeNameOrDescriptor: "Relative electron density (reconst.) data set A",
-                            valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                            valueTypeOfMeasurementValue: MeasValueType.Double,
                             unitOfMeasurementValue: null);
                     }
 
@@ -1116,7 +1116,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: BaseTypes.ToStoreString(((DataSetProject)p_oVeriSoftReader.DataSet).RelativeElectronDensityB.Value),
                             attributeNameOrDescriptor: "Relative electron density (reconst.) data set B",
-                            valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                            valueTypeOfMeasurementValue: MeasValueType.Double,
                             unitOfMeasurementValue: null);
                     }
                 }
@@ -1130,7 +1130,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: ((DataSetProject)p_oVeriSoftReader.DataSet).ScanDevice_A.GetDisplayName(),
                             attributeNameOrDescriptor: $"{"Device ID {0}"} data set A",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                     }
 
@@ -1140,7 +1140,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: ((DataSetProject)p_oVeriSoftReader.DataSet).ScanDevice_B.GetDisplayName(),
                             attributeNameOrDescriptor: $"{"Device ID {0}"} data set B",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                     }
                 }
@@ -1156,7 +1156,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: BaseTypes.ToStoreString(((DataSetProject)p_oVeriSoftReader.DataSet).SDD_A.Value * 10),
                             attributeNameOrDescriptor: "SDD data set A",
-                            valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                            valueTypeOfMeasurementValue: MeasValueType.Double,
                             unitOfMeasurementValue: "mm");
                     }
 
@@ -1167,7 +1167,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: BaseTypes.ToStoreString(((DataSetProject)p_oVeriSoftReader.DataSet).SDD_B.Value * 10),
                             attributeNameOrDescriptor: "SDD data set B",
-                            valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                            valueTypeOfMeasurementValue: MeasValueType.Double,
                             unitOfMeasurementValue: "mm");
                     }
                 }
@@ -1183,7 +1183,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: p_oVeriSoftReader.Manipulations.SliceDirectionA,
                             attributeNameOrDescriptor: "Slice orientation data set A",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                     }
                     else if (!string.IsNullOrWhiteSpace(((DataSetProject)p_oVeriSoftReader.DataSet).SliceOrientationA))
@@ -1192,7 +1192,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: ((DataSetProject)p_oVeriSoftReader.DataSet).SliceOrientationA.ToLower(),
                             attributeNameOrDescriptor: "Slice orientation data set A",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                     }
 
@@ -1203,7 +1203,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: p_oVeriSoftReader.Manipulations.SliceDirectionB,
                             attributeNameOrDescriptor: "Slice orientation data set B",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                     }
                     else if (!string.IsNullOrWhiteSpace(((DataSetProject)p_oVeriSoftReader.DataSet).SliceOrientationB))
@@ -1212,7 +1212,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                             p_oNewMeasurement,
                             valueOfMeasurementValue: ((DataSetProject)p_oVeriSoftReader.DataSet).SliceOrientationB.ToLower(),
                             attributeNameOrDescriptor: "Slice orientation data set B",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: null);
                     }
                 }
@@ -1226,7 +1226,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         valueOfMeasurementValue: BaseTypes.ToStoreString((float)p_oVeriSoftReader.DataSet.FileDepthA.Value),
                         attributeNameOrDescriptor: "Slice position data set A",
-                        valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                        valueTypeOfMeasurementValue: MeasValueType.Double,
                         unitOfMeasurementValue: "mm");
                 }
 
@@ -1237,19 +1237,19 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         valueOfMeasurementValue: BaseTypes.ToStoreString((float)p_oVeriSoftReader.DataSet.FileDepthB.Value),
                         attributeNameOrDescriptor: "Slice position data set B",
-                        valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                        valueTypeOfMeasurementValue: MeasValueType.Double,
                         unitOfMeasurementValue: "mm");
                 }
 
                 // software
-                string strValue = $"{p_oVeriSoftReader.SoftwareInformation.Item2} {p_oVeriSoftReader.SoftwareInformation.Item3}";
+                string strSoftware = $"{p_oVeriSoftReader.SoftwareInformation.Item2} {p_oVeriSoftReader.SoftwareInformation.Item3}";
                 // The software entry is always written, even when name or version is empty. It is
                 // keyed "Software ID 1", matching the single software added with identifier 1.
                 CreateMeasValue(
                     p_oNewMeasurement,
-                    valueOfMeasurementValue: strValue,
+                    valueOfMeasurementValue: strSoftware,
                     attributeNameOrDescriptor: string.Format("Software ID {0}", "1"),
-                    valueTypeOfMeasurementValue: MeasValueType.File,
+                    valueTypeOfMeasurementValue: MeasValueType.String,
                     unitOfMeasurementValue: string.Empty);
 
                 // Total dose points
@@ -1259,7 +1259,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         p_oVeriSoftReader.Results.Statistics.NumberOfDosePoints.ToString(),
                         attributeNameOrDescriptor: "Total dose points",
-                        valueTypeOfMeasurementValue: MeasValueType.Integer,
+                        valueTypeOfMeasurementValue: MeasValueType.Long,
                         unitOfMeasurementValue: null);
                 }
 
@@ -1272,7 +1272,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     oXmlAdditonalData.Load(((VeriSoftReaderProject)p_oVeriSoftReader).ProjectFile);
                     // The whole project XML is stored as one Structured value under the fixed name
                     // "VeriSoft project.vsp".
-                    CreateMeasValue(p_oNewMeasurement, oXmlAdditonalData.InnerXml, "VeriSoft project.vsp", MeasValueType.Structured, null);
+                    CreateMeasValue(p_oNewMeasurement, oXmlAdditonalData.InnerXml, "VeriSoft project.vsp", MeasValueType.String, null);
                 }
 
                 // isodose levels
@@ -1291,24 +1291,24 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     // Y=<y>/ Z=<z>" in mm.
                     if ((oDataSet.VoxelSideLengthA != null) && (oDataSet.VoxelSideLengthA.Item1 != null) && (oDataSet.VoxelSideLengthA.Item2 != null) && (oDataSet.VoxelSideLengthA.Item3 != null))
                     {
-                        string strValue = $"X={BaseTypes.ToString(oDataSet.VoxelSideLengthA.Item1.Value)}/ Y={BaseTypes.ToString(oDataSet.VoxelSideLengthA.Item2.Value)}/ Z={BaseTypes.ToString(oDataSet.VoxelSideLengthA.Item3.Value)}";
+                        string strValue = $"X={BaseTypes.ToStoreString(oDataSet.VoxelSideLengthA.Item1.Value)}/ Y={BaseTypes.ToStoreString(oDataSet.VoxelSideLengthA.Item2.Value)}/ Z={BaseTypes.ToStoreString(oDataSet.VoxelSideLengthA.Item3.Value)}";
                         CreateMeasValue(
                             p_oNewMeasurement,
                             valueOfMeasurementValue: strValue,
                             attributeNameOrDescriptor: "Voxel side length (reconst.) data set A",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: "mm");
                     }
 
                     // voxel side length for data set B
                     if ((oDataSet.VoxelSideLengthB != null) && (oDataSet.VoxelSideLengthB.Item1 != null) && (oDataSet.VoxelSideLengthB.Item2 != null) && (oDataSet.VoxelSideLengthB.Item3 != null))
                     {
-                        string strValue = $"X={BaseTypes.ToString(oDataSet.VoxelSideLengthB.Item1.Value)}/ Y={BaseTypes.ToString(oDataSet.VoxelSideLengthB.Item2.Value)}/ Z={BaseTypes.ToString(oDataSet.VoxelSideLengthB.Item3.Value)}";
+                        string strValue = $"X={BaseTypes.ToStoreString(oDataSet.VoxelSideLengthB.Item1.Value)}/ Y={BaseTypes.ToStoreString(oDataSet.VoxelSideLengthB.Item2.Value)}/ Z={BaseTypes.ToStoreString(oDataSet.VoxelSideLengthB.Item3.Value)}";
                         CreateMeasValue(
                             p_oNewMeasurement,
                             valueOfMeasurementValue: strValue,
                             attributeNameOrDescriptor: "Voxel side length (reconst.) data set B",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: "mm");
                     }
                 }
@@ -1330,7 +1330,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     p_oNewMeasurement,
                     BaseTypes.ToStoreString(p_oVeriSoftReader.Results.Settings.PassingCriteria.Value),
                     attributeNameOrDescriptor: "Passing criteria: DoN ≤",
-                    valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                    valueTypeOfMeasurementValue: MeasValueType.Double,
                     unitOfMeasurementValue: null);
             }
 
@@ -1345,7 +1345,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         strValue,
                         attributeNameOrDescriptor: "Location of max. difference of norm. value",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: "mm");
                 }
             }
@@ -1359,7 +1359,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         strValue,
                         attributeNameOrDescriptor: "Location of min. difference of norm. value",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: "mm");
                 }
             }
@@ -1383,7 +1383,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         strValue,
                         attributeNameOrDescriptor: "Location of max. gamma value",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: "mm");
                 }
             }
@@ -1397,7 +1397,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         strValue,
                         attributeNameOrDescriptor: "Location of min. gamma value",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: "mm");
                 }
             }
@@ -1418,12 +1418,12 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 {
                     if (p_oVeriSoftReader.Results.CompareResults.Maximum.PositionZ.HasValue)
                     {
-                        string strValue = $"LR={BaseTypes.ToString(p_oVeriSoftReader.Results.CompareResults.Maximum.PositionX.Value)}/ TG={BaseTypes.ToString(p_oVeriSoftReader.Results.CompareResults.Maximum.PositionY.Value)}/ Slice={BaseTypes.ToString(p_oVeriSoftReader.Results.CompareResults.Maximum.PositionZ.Value)}";
+                        string strValue = $"LR={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.CompareResults.Maximum.PositionX.Value)}/ TG={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.CompareResults.Maximum.PositionY.Value)}/ Slice={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.CompareResults.Maximum.PositionZ.Value)}";
                         CreateMeasValue(
                             p_oNewMeasurement,
                             strValue,
                             attributeNameOrDescriptor: "Location of max. gamma value",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: "mm");
                     }
                 }
@@ -1435,12 +1435,12 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 {
                     if (p_oVeriSoftReader.Results.CompareResults.Minimum.PositionZ.HasValue)
                     {
-                        string strValue = $"LR={BaseTypes.ToString(p_oVeriSoftReader.Results.CompareResults.Minimum.PositionX.Value)}/ TG={BaseTypes.ToString(p_oVeriSoftReader.Results.CompareResults.Minimum.PositionY.Value)}/ Slice={BaseTypes.ToString(p_oVeriSoftReader.Results.CompareResults.Minimum.PositionZ.Value)}";
+                        string strValue = $"LR={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.CompareResults.Minimum.PositionX.Value)}/ TG={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.CompareResults.Minimum.PositionY.Value)}/ Slice={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.CompareResults.Minimum.PositionZ.Value)}";
                         CreateMeasValue(
                             p_oNewMeasurement,
                             strValue,
                             attributeNameOrDescriptor: "Location of min. gamma value",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: "mm");
                     }
                 }
@@ -1456,7 +1456,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     p_oNewMeasurement,
                     BaseTypes.ToStoreString(p_oVeriSoftReader.Results.Settings.PassingCriteria.Value),
                     attributeNameOrDescriptor: "Passing criteria: Local%Diff ≤",
-                    valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                    valueTypeOfMeasurementValue: MeasValueType.Double,
                     unitOfMeasurementValue: null);
             }
 
@@ -1469,7 +1469,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         strValue,
                         attributeNameOrDescriptor: "Location of max. local difference",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: "mm");
                 }
             }
@@ -1483,7 +1483,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                         p_oNewMeasurement,
                         strValue,
                         attributeNameOrDescriptor: "Location of min. local difference",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: "mm");
                 }
             }
@@ -1499,12 +1499,12 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
             {
                 if (p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionY.HasValue)
                 {
-                    string strValue = $"LR={BaseTypes.ToString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionX.Value)}/ TG={BaseTypes.ToString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionY.Value)}";
+                    string strValue = $"LR={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionX.Value)}/ TG={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionY.Value)}";
                     CreateMeasValue(
                         p_oNewMeasurement,
                         strValue,
                         attributeNameOrDescriptor: "Location of max. absolute dose difference",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: "mm");
                 }
             }
@@ -1513,12 +1513,12 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
             {
                 if (p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionY.HasValue)
                 {
-                    string strValue = $"LR={BaseTypes.ToString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionX.Value)}/ TG={BaseTypes.ToString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionY.Value)}";
+                    string strValue = $"LR={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionX.Value)}/ TG={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionY.Value)}";
                     CreateMeasValue(
                         p_oNewMeasurement,
                         strValue,
                         attributeNameOrDescriptor: "Location of min. absolute dose difference",
-                        valueTypeOfMeasurementValue: MeasValueType.File,
+                        valueTypeOfMeasurementValue: MeasValueType.String,
                         unitOfMeasurementValue: "mm");
                 }
             }
@@ -1535,12 +1535,12 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 {
                     if (p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionZ.HasValue)
                     {
-                        string strValue = $"LR={BaseTypes.ToString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionX.Value)}/ TG={BaseTypes.ToString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionY.Value)}/ Slice={BaseTypes.ToString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionZ.Value)}";
+                        string strValue = $"LR={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionX.Value)}/ TG={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionY.Value)}/ Slice={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Maximum.PositionZ.Value)}";
                         CreateMeasValue(
                             p_oNewMeasurement,
                             strValue,
                             attributeNameOrDescriptor: "Location of max. absolute dose difference",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: "mm");
                     }
                 }
@@ -1552,12 +1552,12 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 {
                     if (p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionZ.HasValue)
                     {
-                        string strValue = $"LR={BaseTypes.ToString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionX.Value)}/ TG={BaseTypes.ToString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionY.Value)}/ Slice={BaseTypes.ToString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionZ.Value)}";
+                        string strValue = $"LR={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionX.Value)}/ TG={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionY.Value)}/ Slice={BaseTypes.ToStoreString(p_oVeriSoftReader.Results.AbsoluteDifferenceResults.Minimum.PositionZ.Value)}";
                         CreateMeasValue(
                             p_oNewMeasurement,
                             strValue,
                             attributeNameOrDescriptor: "Location of min. absolute dose difference",
-                            valueTypeOfMeasurementValue: MeasValueType.File,
+                            valueTypeOfMeasurementValue: MeasValueType.String,
                             unitOfMeasurementValue: "mm");
                     }
                 }
@@ -1572,7 +1572,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     p_oNewMeasurement,
                     BaseTypes.ToStoreString(p_oVeriSoftReader.Results.Settings.PassingCriteria.Value),
                     attributeNameOrDescriptor: "Passing criteria: Gamma ≤",
-                    valueTypeOfMeasurementValue: MeasValueType.Decimal,
+                    valueTypeOfMeasurementValue: MeasValueType.Double,
                     unitOfMeasurementValue: null);
             }
         }
@@ -1592,7 +1592,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Passing rate",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "%",
                     null);
                 CreateAnalyzeValue(
@@ -1618,7 +1618,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Mean difference of norm. value",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "%",
                     null);
                 CreateAnalyzeValue(
@@ -1634,7 +1634,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Min. difference of norm. value",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "%",
                     null);
                 CreateAnalyzeValue(
@@ -1650,7 +1650,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Max. difference of norm. value",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "%",
                     null);
                 CreateAnalyzeValue(
@@ -1666,7 +1666,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Median difference of norm. value",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "%",
                     null);
                 CreateAnalyzeValue(
@@ -1706,7 +1706,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                        strName,
                        strDataTypeRef,
                        null,
-                       AnalyzeValueType.Decimal,
+                       AnalyzeValueType.Double,
                        "%",
                        null);
                     CreateAnalyzeValue(
@@ -1729,7 +1729,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Mean gamma value",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     null,
                     null);
                 CreateAnalyzeValue(
@@ -1746,7 +1746,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Min. gamma value",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     null,
                     null);
                 CreateAnalyzeValue(
@@ -1763,7 +1763,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Max. gamma value",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     null,
                     null);
                 CreateAnalyzeValue(
@@ -1780,7 +1780,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Median gamma value",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     null,
                     null);
                 CreateAnalyzeValue(
@@ -1803,7 +1803,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Mean absolute dose difference",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "Gy",
                     null);
 
@@ -1820,7 +1820,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Min. absolute dose difference",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "Gy",
                     null);
                 CreateAnalyzeValue(
@@ -1836,7 +1836,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Max. absolute dose difference",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "Gy",
                     null);
                 CreateAnalyzeValue(
@@ -1852,7 +1852,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Median absolute dose difference",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "Gy",
                     null);
                 CreateAnalyzeValue(
@@ -1878,7 +1878,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Mean local difference",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "%",
                     null);
                 CreateAnalyzeValue(
@@ -1894,7 +1894,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Min. local difference",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "%",
                     null);
                 CreateAnalyzeValue(
@@ -1910,7 +1910,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Max. local difference",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "%",
                     null);
                 CreateAnalyzeValue(
@@ -1926,7 +1926,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                     "Median local difference",
                     strDataTypeRef,
                     null,
-                    AnalyzeValueType.Decimal,
+                    AnalyzeValueType.Double,
                     "%",
                     null);
                 CreateAnalyzeValue(
@@ -1971,11 +1971,11 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
         {
             // create limit
             Limit l_oNewLimit = new Limit(
-                                    dataType: p_oDataType,
-                                    treatmentUnit: this.TrackitDataModel.TreatmentUnits[0],
-                                    measuringEquipment: null,
-                                    measuringSoftware: this.TrackitDataModel.MeasuringSoftware[0],
-                                    parameters: null)
+                                    p_oDataType: p_oDataType,
+                                    p_oTreatmentUnit: this.TrackitDataModel.TreatmentUnits[0],
+                                    p_oMeasuringEquipment: null,
+                                    p_oMeasuringSoftware: this.TrackitDataModel.MeasuringSoftware[0],
+                                    p_oParameters: null)
                 {
                     UpperLimit = 100,
                     LowerLimit = p_oVeriSoftReader.Results.Settings.ThresholdGreen,
@@ -1995,6 +1995,18 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
             msro_oLogger.Debug($"Added limit for data type: '{l_oNewLimit.Name}'.");
             ConverterUtilities.UiInvoke();
         }
+
+        /// <summary>
+        /// The base helpers under the argument names this converter passes them by.
+        /// </summary>
+        private static void CreateParameter<T>(T p_oTarget, string parameterName, ParameterValueType parameterValueType, string unitOfParameterValue, string valueOfParameter, int numberOfDigits) =>
+            ConverterBase.CreateParameter(p_oTarget, parameterName, parameterValueType, unitOfParameterValue, valueOfParameter, numberOfDigits);
+
+        private static void CreateMeasValue(Measurement p_oNewMeasurement, string valueOfMeasurementValue, string attributeNameOrDescriptor, MeasValueType valueTypeOfMeasurementValue, string unitOfMeasurementValue) =>
+            ConverterBase.CreateMeasValue(p_oNewMeasurement, valueOfMeasurementValue, attributeNameOrDescriptor, valueTypeOfMeasurementValue, unitOfMeasurementValue);
+
+        private static void CreateAnalyzeValue(Measurement l_oNewMeasurement, DataType l_oDataType, double? value) =>
+            ConverterBase.CreateAnalyzeValue(l_oNewMeasurement, l_oDataType, value);
 
         #endregion
     }

@@ -1,4 +1,3 @@
-using MIMENIX.TRACKiT.Common;
 using System;
 using System.Linq;
 

@@ -1,6 +1,7 @@
 namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 {
 	using MIMENIX.Framework.Conversion;
+	using MIMENIX.PQAResultParser.XmlSerialization;
 
 	using System;
 	using System.Collections.Generic;
@@ -41,7 +42,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 			// The value is software name and version joined by one space, e.g. "A" and "B" give "A
 			// B". It reads SoftwareInformationFromRequest, which is only set during
 			// ConvertFromXElement, so calling this first gives no software data.
-			CreateMeasValue(p_oNewMeasurement, string.Format("{0} {1}", this.SoftwareInformationFromRequest.Item2, this.SoftwareInformationFromRequest.Item3), string.Format("Software ID {0}", "1"), MeasValueType.StringType, string.Empty);
+			CreateMeasValue(p_oNewMeasurement, string.Format("{0} {1}", this.SoftwareInformationFromRequest.Item2, this.SoftwareInformationFromRequest.Item3), string.Format("Software ID {0}", "1"), MeasValueType.String, string.Empty);
 			ConverterUtilities.UiInvoke();
 		}
 
@@ -68,7 +69,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 			this.Request = p_oRequestContent;
 			this.TrackitDataModel = p_oTrackitModel;
 
-			this.TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.PQASOFT;
+			this.TrackitDataModel.TrackItApplicationIdentifier = TrackItApplication.PQASoft;
 
 			msro_oLogger.Debug("Started creating intermediate output ...");
 
@@ -149,7 +150,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 			{
 				// The region is stored as a fraction and exported as a percentage, e.g. 0.8
 				// becomes 80 %.
-				CreateParameter(p_oTarget, "Analysis field", ParameterValueType.FloatType, "%", (100 * ((PQATaskFlatness)p_oTask).RateFieldRegion)?.ToStoreString(), 0);
+				CreateParameter(p_oTarget, "Analysis field", ParameterValueType.Double, "%", (100 * ((PQATaskFlatness)p_oTask).RateFieldRegion)?.ToStoreString(), 0);
 			}
 
 			// create rate dose region parameter
@@ -157,26 +158,26 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 			if (p_oTask is PQATaskFlatness && ((PQATaskFlatness)p_oTask).RateDoseRegion != null)
 			{
 				// Same fraction to percent scaling as the analysis field, e.g. 0.5 becomes 50 %.
-				CreateParameter(p_oTarget, "Dose level selection", ParameterValueType.FloatType, "%", (100 * ((PQATaskFlatness)p_oTask).RateDoseRegion)?.ToStoreString(), 0);
+				CreateParameter(p_oTarget, "Dose level selection", ParameterValueType.Double, "%", (100 * ((PQATaskFlatness)p_oTask).RateDoseRegion)?.ToStoreString(), 0);
 			}
 
 			// Blank or whitespace-only modality is treated as missing and no parameter is written.
 			if (!String.IsNullOrWhiteSpace(p_oTaskList.Modality))
 			{
-				CreateParameter(p_oTarget, "Modality", ParameterValueType.EnumType, null, p_oTaskList.Modality, -1);
+				CreateParameter(p_oTarget, "Modality", ParameterValueType.Enum, null, p_oTaskList.Modality, -1);
 			}
 
 			// create energy parameter
-			CreateParameter(p_oTarget, "Particle energy", ParameterValueType.FloatType, "MeV/u", p_oTask.Energy.ToStoreString(), 1);
+			CreateParameter(p_oTarget, "Particle energy", ParameterValueType.Double, "MeV/u", p_oTask.Energy.ToStoreString(), 1);
 
 			if (!String.IsNullOrWhiteSpace(p_oTaskList.TaskListName))
 			{
-				CreateParameter(p_oTarget, "Task list name", ParameterValueType.StringType, null, p_oTaskList.TaskListName, -1);
+				CreateParameter(p_oTarget, "Task list name", ParameterValueType.String, null, p_oTaskList.TaskListName, -1);
 			}
 
 			if (!String.IsNullOrWhiteSpace(p_oTask.Name))
 			{
-				CreateParameter(p_oTarget, "Task name", ParameterValueType.StringType, null, p_oTask.Name, -1);
+				CreateParameter(p_oTarget, "Task name", ParameterValueType.String, null, p_oTask.Name, -1);
 			}
 		}
 
@@ -246,7 +247,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 			{
 				// Energy check values are in millimetres with two decimals, unlike flatness, which
 				// uses default precision.
-				DataType oMeasDataTypeEnergyCheck = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, p_oTask.Value, "Energy check", AnalyzeValueType.DoubleType, "mm", 2);
+				DataType oMeasDataTypeEnergyCheck = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, p_oTask.Value, "Energy check", AnalyzeValueType.Double, "mm", 2);
 
 				this.CreateLimitTypeEnergyCheck(p_oTask, oMeasDataTypeEnergyCheck, p_oTaskList);
 			}
@@ -254,7 +255,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 			// flatness
 			if (p_oTask is PQATaskFlatness)
 			{
-				DataType oMeasDataTypeFlatness2D = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, p_oTask.Value, "Flatness 2D", AnalyzeValueType.DoubleType, "%");
+				DataType oMeasDataTypeFlatness2D = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, p_oTask.Value, "Flatness 2D", AnalyzeValueType.Double, "%");
 
 				this.CreateLimitTypeFlatness(p_oTask, oMeasDataTypeFlatness2D, p_oTaskList);
 			}
@@ -267,8 +268,8 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 				double? value1 = ((PQATaskSpotPosition)p_oTask).XDistance;
 				double? value2 = ((PQATaskSpotPosition)p_oTask).YDistance;
 
-				DataType oMeasDataTypeSpotPositionX = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value1, "Spot position X", AnalyzeValueType.DoubleType, "mm", 2);
-				DataType oMeasDataTypeSpotPositionY = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value2, "Spot position Y", AnalyzeValueType.DoubleType, "mm", 2);
+				DataType oMeasDataTypeSpotPositionX = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value1, "Spot position X", AnalyzeValueType.Double, "mm", 2);
+				DataType oMeasDataTypeSpotPositionY = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value2, "Spot position Y", AnalyzeValueType.Double, "mm", 2);
 
 				this.CreateLimitTypeSpotPosition(p_oTask, oMeasDataTypeSpotPositionX, oMeasDataTypeSpotPositionY, p_oTaskList);
 			}
@@ -286,12 +287,12 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 				{
 					case FormulaSpotSizeAndShapeType.FormulaSpotSizeAndShapeGauss2D:
 						{
-							DataType oMeasDataTypeSpotSizeX = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value1, "Spot size X", AnalyzeValueType.DoubleType, "mm", 2);
-							DataType oMeasDataTypeSpotSizeY = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value2, "Spot size Y", AnalyzeValueType.DoubleType, "mm", 2);
+							DataType oMeasDataTypeSpotSizeX = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value1, "Spot size X", AnalyzeValueType.Double, "mm", 2);
+							DataType oMeasDataTypeSpotSizeY = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value2, "Spot size Y", AnalyzeValueType.Double, "mm", 2);
 
 							// The shape is a ratio of the two sizes, so it carries no unit and
 							// default precision.
-							DataType oMeasDataTypeSpotShape = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, p_oTask.Value, "Spot shape X/Y", AnalyzeValueType.DoubleType, null);
+							DataType oMeasDataTypeSpotShape = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, p_oTask.Value, "Spot shape X/Y", AnalyzeValueType.Double, null);
 
 							this.CreateLimitTypeSpotSizeAndShape(p_oTask, oMeasDataTypeSpotSizeX, oMeasDataTypeSpotSizeY, oMeasDataTypeSpotShape, p_oTaskList);
 						}
@@ -300,10 +301,10 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 
 					case FormulaSpotSizeAndShapeType.FormulaSpotSizeAndShapeGauss1D:
 						{
-							DataType oMeasDataTypeSpotSizeA = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value1, "Spot size A", AnalyzeValueType.DoubleType, "mm", 2);
-							DataType oMeasDataTypeSpotSizeB = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value2, "Spot size B", AnalyzeValueType.DoubleType, "mm", 2);
+							DataType oMeasDataTypeSpotSizeA = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value1, "Spot size A", AnalyzeValueType.Double, "mm", 2);
+							DataType oMeasDataTypeSpotSizeB = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, value2, "Spot size B", AnalyzeValueType.Double, "mm", 2);
 
-							DataType oMeasDataTypeSpotShape = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, p_oTask.Value, "Spot shape A/B", AnalyzeValueType.DoubleType, null);
+							DataType oMeasDataTypeSpotShape = this.CreateDataTypeAndDataPoint(p_oNewMeasurement, p_oTask.Value, "Spot shape A/B", AnalyzeValueType.Double, null);
 
 							this.CreateLimitTypeSpotSizeAndShape(p_oTask, oMeasDataTypeSpotSizeA, oMeasDataTypeSpotSizeB, oMeasDataTypeSpotShape, p_oTaskList);
 						}
@@ -517,22 +518,22 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 
 			// The analyzed file name is always written, even when the task gives no preview image
 			// name.
-			CreateMeasValue(p_oNewMeasurement, p_oTask.PreviewImageFileName, "Analyzed file name", MeasValueType.StringType, string.Empty);
+			CreateMeasValue(p_oNewMeasurement, p_oTask.PreviewImageFileName, "Analyzed file name", MeasValueType.String, string.Empty);
 
 			if (p_oTask.RotationAngle.HasValue)
 			{
-				CreateMeasValue(p_oNewMeasurement, p_oTask.RotationAngle.ToString(), "Image rotation", MeasValueType.DoubleType, "°");
+				CreateMeasValue(p_oNewMeasurement, p_oTask.RotationAngle.ToString(), "Image rotation", MeasValueType.Double, "°");
 			}
 
 			if (p_oTask.UsedMedianFilter.HasValue)
 			{
-				CreateMeasValue(p_oNewMeasurement, p_oTask.UsedMedianFilter.ToString(), "Median filter", MeasValueType.StringType, string.Empty);
+				CreateMeasValue(p_oNewMeasurement, p_oTask.UsedMedianFilter.ToString(), "Median filter", MeasValueType.String, string.Empty);
 			}
 
 			if (p_oTask.NoiseFactor.HasValue)
 			{
 				// The noise factor is narrowed to float before formatting for storage.
-				CreateMeasValue(p_oNewMeasurement, ((float)p_oTask.NoiseFactor.Value).ToStoreString(), "Noise truncation", MeasValueType.DoubleType, "%");
+				CreateMeasValue(p_oNewMeasurement, ((float)p_oTask.NoiseFactor.Value).ToStoreString(), "Noise truncation", MeasValueType.Double, "%");
 			}
 
 			this.CreateMeasValueSoftwareID(p_oNewMeasurement);
