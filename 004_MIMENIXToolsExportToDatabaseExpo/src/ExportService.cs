@@ -182,6 +182,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
             // after its dialog), so it is written the same way first.
             if (m_oTrackitDataModel.TrackitFileName == null)
             {
+                m_oTrackitDataModel.ExportLimits = Converter.Interface.Configuration.Load().GetIsLimitsInExport(m_oTrackitDataModel.TrackItApplicationIdentifier);
                 m_oTrackitDataModel.TrackitFileName = Path.Combine(ExportPath, $@"{m_oTrackitDataModel.TrackItApplicationIdentifier.ToString().ToLower()}-trackit-{Math.Abs(Guid.NewGuid().GetHashCode())}.xml");
                 await SerializerToTrackit.SerializeToTrackitFormatAsync(m_oTrackitDataModel);
             }

@@ -51,7 +51,6 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
             this.Language = System.Windows.Markup.XmlLanguage.GetLanguage(oCultureInfo.IetfLanguageTag);
 
             this.InitializeComponent();
-            this.DataContext = this;
 
             LogListCollection = new ObservableCollection<LoggingEvent>();
             // WPF takes msro_oLock whenever it reads the collection, which lets the collection be
@@ -67,6 +66,9 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
             // The field is set directly so no change is raised before the bindings exist. The
             // progress ring stays active until UpdateDataGrid clears it after loading.
             this.m_bIsBusy = true;
+
+            // Set last: the collection and the commands raise no change notification.
+            this.DataContext = this;
         }
 
         public ICommand ExportCommand { get; }

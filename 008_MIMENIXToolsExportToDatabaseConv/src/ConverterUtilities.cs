@@ -352,8 +352,6 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                 return Modality.Photons.GetDisplayName();
             if (p_strModality == Modality.Protons.ToString())
                 return Modality.Protons.GetDisplayName();
-            if (p_strModality == Modality.RadFluDent.ToString())
-                return Modality.RadFluDent.GetDisplayName();
             if (p_strModality == Modality.Electrons.ToString())
                 return Modality.Electrons.GetDisplayName();
 
@@ -387,8 +385,6 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                 return Modality.Photons.ToString();
             if (p_strModality == Modality.Protons.GetDisplayName())
                 return Modality.Protons.ToString();
-            if (p_strModality == Modality.RadFluDent.GetDisplayName())
-                return Modality.RadFluDent.ToString();
             if (p_strModality == Modality.Electrons.GetDisplayName())
                 return Modality.Electrons.ToString();
 

@@ -483,8 +483,8 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.NomexToTrackIt
             default:
               // An unmapped detector name is kept only if it equals one of these Modality
               // descriptions. Otherwise no Modality parameter is added.
-              if (MeasModality.Value == Modality.RadFluDent.GetDescription() || MeasModality.Value == Modality.RadFluDent.GetDescription() ||
-                  MeasModality.Value == Modality.DentPan.GetDescription() || MeasModality.Value == Modality.RadFluDent.GetDescription() ||
+              if (MeasModality.Value == Modality.RadFluDent.GetDescription() ||
+                  MeasModality.Value == Modality.DentPan.GetDescription() ||
                   MeasModality.Value == Modality.NM.GetDescription() || MeasModality.Value == Modality.Mam.GetDescription() ||
                   MeasModality.Value == Modality.CT.GetDescription()
                 )

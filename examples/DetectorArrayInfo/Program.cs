@@ -6,13 +6,13 @@ using MIMENIX.Device.DetectorArray.Layouts;
 namespace MIMENIX.Examples.DetectorArrayInfo
 {
     /// <summary>
-    /// Prints the information (DetectorArrayInfoFactory) and the layout (LayoutFactory) of every detector key.
+    /// Prints the information (DetectorArrayInfoFactory) and the layout (LayoutFactory) of every detector array key.
     /// </summary>
     internal static class Program
     {
         private static int Main()
         {
-            foreach (mimenixDetectorKey eKey in Enum.GetValues(typeof(mimenixDetectorKey)).Cast<mimenixDetectorKey>().Where(k => k != mimenixDetectorKey.None))
+            foreach (mimenixDetectorKey eKey in Enum.GetValues(typeof(mimenixDetectorKey)).Cast<mimenixDetectorKey>().Where(k => Conversion.GetDesignType(k) != mimenixDetectorDesignType.None))
             {
                 Console.WriteLine("{0} ({1}): design {2}, category {3}", eKey, Conversion.GetDisplayName(eKey), Conversion.GetDesignType(eKey), Conversion.GetCategory(eKey));
                 IDetectorArrayInfo oInfo = DetectorArrayInfoFactory.GetDetectorArrayInfo(eKey);

@@ -29,7 +29,6 @@ namespace TrackItServer
 
         public TrackItServer(int p_iPort, string p_strUser, string p_strPassword, int p_iTokenMinutes = 60, string p_strVersion = "1.1.0.0")
         {
-            Port = p_iPort;
             m_strUser = p_strUser;
             m_strPassword = p_strPassword;
             TokenMinutes = p_iTokenMinutes;
@@ -37,8 +36,6 @@ namespace TrackItServer
             m_oListener.Prefixes.Add($"http://127.0.0.1:{p_iPort}/");
             m_oListener.Prefixes.Add($"http://localhost:{p_iPort}/");
         }
-
-        public int Port { get; }
 
         public int TokenMinutes { get; }
 

@@ -1,5 +1,6 @@
 using System.Drawing;
 using MIMENIX.Device.DetectorArray.Chamber;
+using MIMENIX.Device.DetectorArray.DetectorSpecific;
 using MIMENIX.Device.DetectorArray.Layouts;
 
 namespace MIMENIX.Device.DetectorArray
@@ -12,22 +13,6 @@ namespace MIMENIX.Device.DetectorArray
     [System.Runtime.InteropServices.ComVisible(false)]
     public class StarcheckMaxiDetectorArrayInfo : StarcheckDetectorArrayInfo
     {
-        // { offset of the parallel profile, chamber, position on it } - LR profiles (y = offset)
-        private static readonly short[,] msro_sParallelLR =
-        {
-            { 50, 660, -25 }, { 50, 661, 25 }, { -50, 665, -25 }, { -50, 664, 25 }, { 100, 668, -50 }, { 100, 669, 50 }, { -100, 673, -50 }, { -100, 672, 50 },
-            { 150, 676, -100 }, { 150, 677, -50 }, { 150, 678, 50 }, { 150, 679, 100 }, { -150, 687, -100 }, { -150, 686, -50 }, { -150, 685, 50 }, { -150, 684, 100 },
-            { 200, 692, -150 }, { 200, 693, -50 }, { 200, 694, 50 }, { 200, 695, 150 }, { -200, 703, -150 }, { -200, 702, -50 }, { -200, 701, 50 }, { -200, 700, 150 }
-        };
-
-        // { offset of the parallel profile, chamber, position on it } - TG profiles (x = offset)
-        private static readonly short[,] msro_sParallelTG =
-        {
-            { 50, 663, -25 }, { 50, 662, 25 }, { -50, 666, -25 }, { -50, 667, 25 }, { 100, 671, -50 }, { 100, 670, 50 }, { -100, 674, -50 }, { -100, 675, 50 },
-            { 150, 683, -100 }, { 150, 682, -50 }, { 150, 681, 50 }, { 150, 680, 100 }, { -150, 688, -100 }, { -150, 689, -50 }, { -150, 690, 50 }, { -150, 691, 100 },
-            { 200, 699, -150 }, { 200, 698, -50 }, { 200, 697, 50 }, { 200, 696, 150 }, { -200, 704, -150 }, { -200, 705, -50 }, { -200, 706, 50 }, { -200, 707, 150 }
-        };
-
         public StarcheckMaxiDetectorArrayInfo(mimenixDetectorKey p_eDetectorKey)
             : base(p_eDetectorKey)
         {
@@ -51,10 +36,16 @@ namespace MIMENIX.Device.DetectorArray
                     Place(p_oChambers, oLayout.CenterProfileStartChamber[eDirection] + iStep * i, ProfilePoint(eDirection, dPosition));
                 }
             }
-            for (int i = 0; i < msro_sParallelLR.GetLength(0); i++)
+            // the parallel profiles as StarCheckMaxiProfilesExtractor reads them, { offset, chamber, position } per entry:
+            // its LR profiles (y = offset) from ms_arrTG, its TG profiles (x = offset) from ms_arrLR
+            short[,,] arrLR = StarCheckMaxiProfilesExtractor.ms_arrTG, arrTG = StarCheckMaxiProfilesExtractor.ms_arrLR;
+            for (int i = 0; i < arrLR.GetLength(0); i++)
             {
-                Place(p_oChambers, msro_sParallelLR[i, 1], new PointF(msro_sParallelLR[i, 2], msro_sParallelLR[i, 0]));
-                Place(p_oChambers, msro_sParallelTG[i, 1], new PointF(msro_sParallelTG[i, 0], msro_sParallelTG[i, 2]));
+                for (int j = 0; j < arrLR.GetLength(1) && arrLR[i, j, 1] != 0; j++)
+                {
+                    Place(p_oChambers, arrLR[i, j, 1], new PointF(arrLR[i, j, 2], arrLR[i, j, 0]));
+                    Place(p_oChambers, arrTG[i, j, 1], new PointF(arrTG[i, j, 0], arrTG[i, j, 2]));
+                }
             }
         }
 

@@ -403,7 +403,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                         ExportConfiguration.SetPublishValue(ParameterModelDataService.ApplicationIdentifier.ToString(), l_oTrackItParameter.OriginalTrackItParameter.Name, l_oTrackItParameter.UserEnteredItem);
                         break;
                     case ParameterValueType.Long:
-                        // Invalid DateTime input is not written. Any value stored earlier for this
+                        // Invalid Long input is not written. Any value stored earlier for this
                         // parameter is left in the configuration.
                         if (!ConverterUtilities.CheckLongInput(l_oTrackItParameter.UserEnteredItem, System.Globalization.CultureInfo.CurrentUICulture))
                         {
@@ -864,7 +864,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
         /// <param name="p_oConfiguredParameter">the user entered parameter data</param>
         private static void UpdateParameterFromUserEnteredItem(IEnumerable<Parameter> p_oParameters, TrackItParameterViewModel p_oConfiguredParameter)
         {
-                // Real, Modality and FieldSize values are converted to their store form. All other
+                // Double, Modality and Area values are converted to their store form. All other
                 // types are stored exactly as entered.
                 foreach (Parameter oParameter in p_oParameters)
                 {

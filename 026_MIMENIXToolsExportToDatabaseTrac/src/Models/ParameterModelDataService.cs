@@ -150,7 +150,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.Models
 				};
 
 				// Creates one hidden setting per application so the new parameter has a row for
-				// every application except NotSet.
+				// every application except None.
 				foreach (var l_eApplication in (TrackItApplication[]) Enum.GetValues(typeof(TrackItApplication)))
 				{
 					if (l_eApplication != TrackItApplication.None)

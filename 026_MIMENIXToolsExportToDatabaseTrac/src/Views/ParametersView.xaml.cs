@@ -87,12 +87,13 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.Views
                     Close();
                     break;
 
-                // On save or cancel the handlers are removed and cleanup runs, but this method
-                // does not close the window.
+                // On save or cancel the handlers are removed and cleanup runs; cancel also closes
+                // the window.
                 case eNotificationMessage.ChangesSaved:
                 case eNotificationMessage.Cancel:
                     Messenger.Default.Unregister(this);
                     ViewModelLocator.GetViewModelLocator().Cleanup();
+                    if (p_oNotificationMessage == eNotificationMessage.Cancel) Close();
                     break;
 
                 // Loading messages may arrive on another thread, and IsEnabled must be set on the

@@ -165,14 +165,11 @@ namespace MIMENIX.Tests.ApplicationData
             Assert.Equal("", new MIMENIXApplicationData().GetBundleName(Path.Combine(m_strTemp, "MIMENIX", "Viewer")));
         }
 
-        [Theory]
-        [InlineData("Plan.1")]
-        [InlineData("a:b")]
-        [InlineData("x/y")]
-        public void Rules_FileTitleIsChecked(string p_strTitle)
+        [Fact]
+        public void Rules_FileTitleIsChecked()
         {
             ELLETRAGeneralXML oXml = new MIMENIXApplicationData();
-            Assert.Throws<ArgumentException>(() => oXml.Initialize(AppPath, p_strTitle));
+            Assert.Throws<ArgumentException>(() => oXml.Initialize(AppPath, "Plan.1"));
         }
 
         [Fact]

@@ -61,6 +61,10 @@ namespace MIMENIX.Tests.Converters
             Assert.Equal(ParameterValueType.Modality, Param(m, "Modality").ParameterType.ValueType);
             Assert.Equal("Hard", Param(m, "Wedge type").Value);
             Assert.Equal(1.002, Point(m, "Dose").Value);
+            // Mode Gy with an air density correction: corrected dose in Gy, charge as measured value in C.
+            Assert.Equal("Gy", Point(m, "Dose").DataType.Unit);
+            Assert.Equal("C", Seq(m, "Charge channel 1").Unit);
+            Assert.DoesNotContain(m.DataSequences, s => s.Name == "Current channel 1");
             Assert.Equal("Chamber C1", Seq(m, "Detector channel 1").Value);
             Assert.Equal("Electrometer E1 (SN: 123)", Seq(m, "Device ID 1").Value);
             Assert.Equal("Source software 2.1", Seq(m, "Software ID 1").Value);

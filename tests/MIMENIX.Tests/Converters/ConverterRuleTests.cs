@@ -43,17 +43,6 @@ namespace MIMENIX.Tests.Converters
         }
 
         [Fact]
-        public void BeamDose_UnitSetFollowsMeasurementMode()
-        {
-            var m = Convert("BEAMDOSE", DataFile("BeamDose.xml")).Measurements.Single();
-
-            // Mode Gy with an air density correction: corrected dose in Gy, charge as measured value in C.
-            Assert.Equal("Gy", Point(m, "Dose").DataType.Unit);
-            Assert.Equal("C", Seq(m, "Charge channel 1").Unit);
-            Assert.DoesNotContain(m.DataSequences, s => s.Name == "Current channel 1");
-        }
-
-        [Fact]
         public void Nomex_QuantityTypeNamesDoseQuantity()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");

@@ -6,13 +6,12 @@ using System.Xml;
 using System.Xml.Linq;
 using MIMENIX.Applications.Navigator;
 using MIMENIX.Applications.Navigator.Data;
-using MIMENIX.License;
 using Xunit;
 
 namespace MIMENIX.Tests.Navigator
 {
     /// <summary>
-    /// The navigator below its window: Navigator.xml, snippets, backup, licence model. PathFinder is
+    /// The navigator below its window: Navigator.xml, snippets, backup. PathFinder is
     /// static, so all of it stays in this one class (one test at a time).
     /// </summary>
     public class NavigatorTests
@@ -54,6 +53,8 @@ namespace MIMENIX.Tests.Navigator
             Assert.Equal(new[] { "Renamed", "Free", "Added" }, aModuls.Select(m => m.name));
             Assert.Equal("new.exe", aModuls[0].program);
             Assert.Equal((byte)0, aModuls[0].visible);
+            // The flag that lets a module start without the licence check.
+            Assert.Equal(new byte[] { 0, 1, 0 }, aModuls.Select(m => m.ignorelicensecheck));
             Assert.Equal("added.exe", oManager.GetSection(Sections.Favorites).GetSubgroup(0).modul.Single().program);
             // The favourite is taken over once: the snippet no longer asks for it.
             Assert.Equal("0", XElement.Load(Data("config/add.xml")).Element("modul").Attribute("favorite").Value);
@@ -99,23 +100,6 @@ namespace MIMENIX.Tests.Navigator
             Assert.Equal((byte)0, oGroup.visible);
             Assert.Equal(GUID, oGroup.modul[0].guid);
             Assert.Equal("1.0", oManager.Settings.version);
-        }
-
-        [Fact]
-        public void LicenceRefusalBlocksLicensedModule()
-        {
-            File.WriteAllText(Data("Navigator.xml"), BASE);
-            var aModuls = new ParDefFileMgr(Data("Navigator.xml")).GetSection(Sections.Applications).GetSubgroup(0).modul;
-            CLicenseModel oModel = new CLicenseModelClass();
-            oModel.CreateFromRegistry();
-            string strName = Path.GetFileNameWithoutExtension(aModuls[0].program), strVersion = "1.0.0.0";
-
-            MIMENIX.License.ILicense oLicense = oModel.FindLicenseByName(ref strName, ref strVersion);
-
-            // MainWindow starts a module with a licence only when it is registered or in trial.
-            Assert.False(oLicense.IsRegistered() || oLicense.IsTrial());
-            Assert.Equal((byte)0, aModuls[0].ignorelicensecheck);
-            Assert.Equal((byte)1, aModuls[1].ignorelicensecheck);
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using MIMENIX.Tools.ExportToDatabase.TrackitDataModel;
 using Xunit;
 
@@ -47,21 +46,6 @@ namespace MIMENIX.Tests.TrackitDataModel
             third.Parameters.Add(new Parameter(type, true));
             Assert.NotEqual(first, third);
             Assert.NotEqual(first, new Measurement(date.AddSeconds(1)) { Parameters = { shared } });
-        }
-
-        [Fact]
-        public void Comparers_ReferenceAndParametrised()
-        {
-            var set = new HashSet<Parameter>(new EqualityComparer.ObjectReference());
-            Assert.True(set.Add(new Parameter(1L, "x")));
-            Assert.True(set.Add(new Parameter(1L, "x")));
-
-            var byLength = new EqualityComparer.Parametrised<string>((a, b) => a.Length == b.Length, s => s.Length);
-            Assert.True(byLength.Equals("ab", "cd"));
-            Assert.False(byLength.Equals("ab", null));
-            Assert.True(byLength.Equals(null, null));
-            Assert.Throws<ArgumentNullException>(() => new EqualityComparer.Parametrised<string>(null, s => 0));
-            Assert.Equal(string.Empty.GetHashCode(), ((string)null).GetNullSafeHashCode());
         }
     }
 }

@@ -29,8 +29,8 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
                 return oList;
             }
        
-            // Order of the full list: four main profiles (Right, Left, Bottom, Top), then Right
-            // offsets, then Left offsets. Offsets alternate sign at ±50, ±100, ±150 and ±200.
+            // Order of the full list: four main profiles (LR, TG, TL_GR, TR_GL), then LR
+            // offsets, then TG offsets. Offsets alternate sign at ±50, ±100, ±150 and ±200.
             // Consumers may rely on this order.
             oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.LR, 0.0f ) );
             oList.Add ( GetProfile ( p_oSource, p_eDoseType, mimenixDetectorProfileDirections.TG, 0.0f ) );
@@ -77,7 +77,7 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
             ChamberValues<float> oData = p_oSource.GetInternalValues ( p_eDoseType );
             IProfileDataMutable oResult = new ProfileData ( p_oSource.DetectorKey, p_oSource.MeasMode, p_oSource.MeasPreset,
                                                              p_eDoseType, p_eProfileType, p_fOffset );
-            // The Right direction reads ms_arrTG. Every other direction, including Left, reads
+            // The LR direction reads ms_arrTG. Every other direction, including TG, reads
             // ms_arrLR.
             short[,,] arrTemp = ms_arrLR;
 
@@ -283,7 +283,7 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
         /// Each row is one offset with up to four entries of offset, chamber number and position.
         /// Unused entries are all zero.
         /// </summary>
-        static readonly short[,,] ms_arrTG = new short[,,] {
+        internal static readonly short[,,] ms_arrTG = new short[,,] {
             { { 50,660, -25 }, { 50,661,25 }, { 0,0,0 }, { 0,0,0 } },
             { { -50,665, -25 }, { -50,664,25 }, { 0,0,0 }, { 0,0,0 } },
             { { 100,668, -50 }, { 100,669,50 }, { 0,0,0 }, { 0,0,0 } },
@@ -293,7 +293,7 @@ namespace MIMENIX.Device.DetectorArray.DetectorSpecific
             { { 200,692, -150 }, { 200,693, -50 }, { 200,694, 50 }, { 200,695, 150 } },
             { { -200,703, -150 }, { -200,702, -50 }, { -200,701, 50 }, { -200,700, 150 } }
         };
-        static readonly short[,,] ms_arrLR = new short[,,] {
+        internal static readonly short[,,] ms_arrLR = new short[,,] {
             { { 50,663, -25 }, { 50,662,25 }, { 0,0,0 }, { 0,0,0 } },
             { { -50,666, -25 }, { -50,667,25 }, { 0,0,0 }, { 0,0,0 } },
             { { 100,671, -50 }, { 100,670,50 }, { 0,0,0 }, { 0,0,0 } },
