@@ -37,14 +37,14 @@ namespace MIMENIX.Device.DetectorArray
                 }
             }
             // the parallel profiles as StarCheckMaxiProfilesExtractor reads them, { offset, chamber, position } per entry:
-            // its LR profiles (y = offset) from ms_arrTG, its TG profiles (x = offset) from ms_arrLR
+            // its LR profiles (TG offset) from ms_arrTG, its TG profiles (LR offset) from ms_arrLR; TG runs along -y as in ProfilePoint
             short[,,] arrLR = StarCheckMaxiProfilesExtractor.ms_arrTG, arrTG = StarCheckMaxiProfilesExtractor.ms_arrLR;
             for (int i = 0; i < arrLR.GetLength(0); i++)
             {
                 for (int j = 0; j < arrLR.GetLength(1) && arrLR[i, j, 1] != 0; j++)
                 {
-                    Place(p_oChambers, arrLR[i, j, 1], new PointF(arrLR[i, j, 2], arrLR[i, j, 0]));
-                    Place(p_oChambers, arrTG[i, j, 1], new PointF(arrTG[i, j, 0], arrTG[i, j, 2]));
+                    Place(p_oChambers, arrLR[i, j, 1], new PointF(arrLR[i, j, 2], -arrLR[i, j, 0]));
+                    Place(p_oChambers, arrTG[i, j, 1], new PointF(arrTG[i, j, 0], -arrTG[i, j, 2]));
                 }
             }
         }
