@@ -352,6 +352,8 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                 return Modality.Photons.GetDisplayName();
             if (p_strModality == Modality.Protons.ToString())
                 return Modality.Protons.GetDisplayName();
+            if (p_strModality == Modality.XRAY.ToString())
+                return Modality.XRAY.GetDisplayName();
             if (p_strModality == Modality.Electrons.ToString())
                 return Modality.Electrons.GetDisplayName();
 
@@ -385,6 +387,8 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
                 return Modality.Photons.ToString();
             if (p_strModality == Modality.Protons.GetDisplayName())
                 return Modality.Protons.ToString();
+            if (p_strModality == Modality.XRAY.GetDisplayName())
+                return Modality.XRAY.ToString();
             if (p_strModality == Modality.Electrons.GetDisplayName())
                 return Modality.Electrons.ToString();
 

@@ -234,6 +234,12 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         /// </summary>
         [EnumMember, Display(Name = "kV")]
         KV,
+
+        /// <summary>
+        /// X-ray
+        /// </summary>
+        [EnumMember, Display(Name = "X-ray")]
+        XRAY,
     }
 
     /// <summary>

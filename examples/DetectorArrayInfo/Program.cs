@@ -30,7 +30,16 @@ namespace MIMENIX.Examples.DetectorArrayInfo
                         string.Join(" ", Enum.GetValues(typeof(MatrixDataProcessedType)).Cast<MatrixDataProcessedType>().Where(oInfo.IsMatrixInfoAvailable)
                             .Select(t => string.Format("{0}={1}x{2}", t, oInfo.GetMatrixInfo(t).NumberOfChambersCrossplane, oInfo.GetMatrixInfo(t).NumberOfChambersInplane))));
                 }
-                IDetectorArrayLayout oLayout = LayoutFactory.GetLayout(eKey);
+                IDetectorArrayLayout oLayout;
+                try
+                {
+                    oLayout = LayoutFactory.GetLayout(eKey);
+                }
+                catch (ArgumentException oException)
+                {
+                    Console.WriteLine("  layout: none ({0})", oException.Message);
+                    continue;
+                }
                 Console.WriteLine("  layout: {0} chambers, LR {1}, GT {2}; per profile LR/TG/TL-GR/TR-GL: chambers {3}, start {4} mm, spacing {5} mm, profiles {6}",
                     oLayout.ChamberCountTotal, oLayout.ChamberCountLR, oLayout.ChamberCountGT, Format(oLayout.ChamberCount), Format(oLayout.PositionStart),
                     Format(oLayout.PositionOffset), Format(oLayout.ProfilesCount));

@@ -38,7 +38,7 @@ namespace MIMENIXDefinesTlb51
         mimenixSUN1024 = 14,
         mimenixSUN1155 = 15,
         mimenixDetector_Linac = 16,
-        MIMENIX_MIX_DETECTOR = 17,
+        MIMENIX_MIX_DETECTOR = mimenixLA48,
     }
 
     public enum mimenixDetectorSubcode

@@ -163,20 +163,22 @@ namespace MIMENIXScansLib59
         }
 
         /// <summary>
-        /// Gives the measured (not interpolated) values of all scans ordered by chamber number, one value per chamber.
+        /// Gives the values of all scans ordered by chamber number: slot i holds chamber i+1, up to the highest chamber number.
+        /// A deactivated (interpolated) chamber keeps its value; a chamber with no point gets NaN.
         /// </summary>
         public mimenixScansError GetMeasValuesAccordingChamberNo(out object p_oValues)
         {
-            SortedDictionary<int, float> oValues = new SortedDictionary<int, float>();
+            Dictionary<int, float> oValues = new Dictionary<int, float>();
             foreach (MIMENIXScan oScan in m_oScans)
             {
                 foreach (ELLETRAPoint oPoint in oScan.Points)
                 {
-                    if (oPoint.Chamber >= 0 && oPoint.Interpolated == 0 && !oValues.ContainsKey(oPoint.Chamber))
+                    if (oPoint.Chamber > 0 && !oValues.ContainsKey(oPoint.Chamber))
                         oValues.Add(oPoint.Chamber, oPoint.Dose);
                 }
             }
-            p_oValues = oValues.Count > 0 ? oValues.Values.ToArray() : null;
+            float fValue;
+            p_oValues = oValues.Count > 0 ? Enumerable.Range(1, oValues.Keys.Max()).Select(p_iChamber => oValues.TryGetValue(p_iChamber, out fValue) ? fValue : float.NaN).ToArray() : null;
             return oValues.Count > 0 ? mimenixScansError.mimenixScansError_None : mimenixScansError.mimenixScansError_NoData;
         }
 

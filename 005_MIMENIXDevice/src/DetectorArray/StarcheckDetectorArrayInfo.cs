@@ -39,7 +39,7 @@ namespace MIMENIX.Device.DetectorArray
                                          (float)((oLayout.ChamberCount.LeftToRight - 1) * oLayout.PositionOffset.LeftToRight));
         }
 
-        protected IDetectorArrayLayout Layout
+        protected virtual IDetectorArrayLayout Layout
         {
             get { return LayoutFactory.GetLayout(m_eDetectorKey); }
         }

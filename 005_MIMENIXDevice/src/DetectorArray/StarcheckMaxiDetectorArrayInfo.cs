@@ -18,6 +18,12 @@ namespace MIMENIX.Device.DetectorArray
         {
         }
 
+        /// <summary>Both keys use the STARCHECKmaxi layout.</summary>
+        protected override IDetectorArrayLayout Layout
+        {
+            get { return LayoutFactory.GetLayout(mimenixDetectorKey.StarCheckMaxi); }
+        }
+
         protected override void PlaceChambers(IChamberInfo[] p_oChambers)
         {
             IDetectorArrayLayout oLayout = Layout;

@@ -74,8 +74,8 @@ namespace MIMENIX.Device.Electrometer
                 case MIMENIX.Device.DetectorArray.mimenixDetectorKey.None:
                 case MIMENIX.Device.DetectorArray.mimenixDetectorKey.LA48:
                 case MIMENIX.Device.DetectorArray.mimenixDetectorKey.TwoDArrayDemo:
-                // devLA48 is excluded here but listed as corrected in IsDataKuserCorrected, so the
-                // two corrections are decided independently per key.
+                // Octavius_1500MR is excluded here but listed as corrected in IsDataKuserCorrected,
+                // so the two corrections are decided independently per key.
                 case MIMENIX.Device.DetectorArray.mimenixDetectorKey.Octavius_1500MR:                
                     return false;
                 default:

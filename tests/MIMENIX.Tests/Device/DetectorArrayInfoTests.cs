@@ -36,7 +36,7 @@ namespace MIMENIX.Tests.Device
             var oChamber = DetectorArrayInfoFactory.GetDetectorArrayInfo(mimenixDetectorKey.Octavius_1000).GetPhysicalChamber(489);
             Assert.Equal(0f, oChamber.OffsetCrossplane);
             Assert.Equal(0f, oChamber.OffsetInplane);
-            Assert.IsType<DetectorLayoutStarCheckMaxi>(LayoutFactory.GetLayout(mimenixDetectorKey.StarCheckMaxiMR));
+            Assert.IsType<DetectorLayoutStarCheckMaxi>(LayoutFactory.GetLayout(mimenixDetectorKey.Octavius_1500MR));
             Assert.Null(LayoutFactory.GetLayout(mimenixDetectorKey.None));
         }
 

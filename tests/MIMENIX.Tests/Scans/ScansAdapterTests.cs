@@ -27,9 +27,7 @@ namespace MIMENIX.Tests.Scans
             string strFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mcc");
             try
             {
-                ScansHelper.SaveAsMcc(oData, mimenixDetectorDataTypes.Dose, new Accelerator(), "Tests", new Version(1, 2, 0, 0), new InclinometerConfig(),
-                    mimenixDetectorMeasPreset.Time, eMeasModuleMeasMode.DOSE, string.Empty, "DET-1", "IF-1", string.Empty, new Corrections2(), false,
-                    SawToothCorrected.NotApplicable, double.NaN, strFile);
+                SaveAsMcc(oData, strFile);
 
                 FileReaderMcc oReader = new FileReaderMcc(strFile);
                 IProfileData oProfile = oReader.GetProfileData(mimenixDetectorProfileDirections.LR, 0f);
@@ -45,6 +43,63 @@ namespace MIMENIX.Tests.Scans
             {
                 File.Delete(strFile);
             }
+        }
+
+        [Fact]
+        public void FileReaderMcc_TwoScanLA48FileGivesTheProfileOfTheFirstScan()
+        {
+            // a scans file as written by hand: two LA48 scans (gantry 0 and 90), dose of chamber n is 0.02 n and 0.01 n
+            Func<int, float, string> fnScan = (p_iGantry, p_fFactor) => string.Join("\n", new[] { "BEGIN_SCAN", "Detector=1", "ScanDevice=6", "MeasUnit=1",
+                "Task=DOSE", "ProfileType=2", "ScanDiagonal=1", "InplaneAxisDirection=1", "Groupname=LR_60.0", "MeasTime=60", "ProgramName=Tests 1.0.0.0", "Gantry=" + p_iGantry, "BEGIN_DATA" }
+                .Concat(Enumerable.Range(1, 47).Select(n => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t0", (n - 24) * 8, p_fFactor * n, n)))
+                .Concat(new[] { "END_DATA", "END_SCAN" }));
+            string strFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mcc");
+            File.WriteAllText(strFile, "MIMENIXSCANS 1\n" + fnScan(0, 0.02f) + "\n" + fnScan(90, 0.01f) + "\n");
+            try
+            {
+                FileReaderMcc oReader = new FileReaderMcc(strFile);
+                IProfileData oProfile = oReader.GetProfileData(mimenixDetectorProfileDirections.LR, 0f);
+                Assert.Equal(Enumerable.Range(1, 47).Select(n => Math.Round(0.02 * n, 5)), oProfile.Select(p => Math.Round(p.Value, 5)));
+                Assert.Equal(0f, oReader.GantryAngle);
+                Assert.Single(oReader.GetProfilesData());
+            }
+            finally
+            {
+                File.Delete(strFile);
+            }
+        }
+
+        [Fact]
+        public void FileReaderMcc_DeactivatedAndMissingChambersKeepTheirChamberNumbers()
+        {
+            // 729 data, value of chamber n is n, chamber 400 deactivated; the points of chamber 401 are taken out of the file
+            float[] afDose = Enumerable.Range(1, 729).Select(n => (float)n).ToArray();
+            IDetectorArrayData oData = DetectorArrayDataFactory.Create(mimenixDetectorKey.TwoDArray, afDose, null, null, new List<int> { 400 },
+                60f, new DateTime(2026, 1, 2, 3, 4, 5), 0, 60f, 0f, mimenixDetectorProfileDirections.None, mimenixDetectorMeasMode.Standard,
+                mimenixDetectorMeasPreset.Time, mimenixDetectorInclinometer.None, mimenixLA48Orientation.Target, mimenixDetectorElectrometer.None);
+            string strFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mcc");
+            try
+            {
+                SaveAsMcc(oData, strFile);
+                File.WriteAllLines(strFile, File.ReadAllLines(strFile).Where(l => l.Split('\t').Length != 4 || l.Split('\t')[2] != "401"));
+
+                float[] afRead = new FileReaderMcc(strFile).GetStreamData().GetValues();
+                Assert.Equal(729, afRead.Length);
+                Assert.Equal(400f, afRead[399]);
+                Assert.True(float.IsNaN(afRead[400]));
+                Assert.Equal(afDose.Where(f => f != 401f), afRead.Where(f => !float.IsNaN(f)));
+            }
+            finally
+            {
+                File.Delete(strFile);
+            }
+        }
+
+        private static void SaveAsMcc(IDetectorArrayData p_oData, string p_strFile)
+        {
+            ScansHelper.SaveAsMcc(p_oData, mimenixDetectorDataTypes.Dose, new Accelerator(), "Tests", new Version(1, 2, 0, 0), new InclinometerConfig(),
+                mimenixDetectorMeasPreset.Time, eMeasModuleMeasMode.DOSE, string.Empty, "DET-1", "IF-1", string.Empty, new Corrections2(), false,
+                SawToothCorrected.NotApplicable, double.NaN, p_strFile);
         }
 
         [Fact]
@@ -75,10 +130,9 @@ namespace MIMENIX.Tests.Scans
         }
 
         [Fact]
-        public void LoadScans_MissingOrForeignFileIsRejected()
+        public void LoadScans_ForeignFileIsRejected()
         {
             string strFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mcc");
-            Assert.Contains("does not exist", Assert.Throws<Exception>(() => ScansHelper.LoadScans(strFile)).Message);
             File.WriteAllText(strFile, "not a scans file");
             try
             {

@@ -42,7 +42,6 @@ namespace MIMENIX.Device.DetectorArray.Layouts {
 
                 case mimenixDetectorKey.Octavius_1500:
                 case mimenixDetectorKey.Octavius_1500XDR:
-                case mimenixDetectorKey.Octavius_1500MR:
                     oLayout = new DetectorLayoutOctavius1500();
                     break;
 
@@ -55,8 +54,9 @@ namespace MIMENIX.Device.DetectorArray.Layouts {
                     break;
 
                 case mimenixDetectorKey.StarCheckMaxi:
-                // The MR variant shares the StarCheckMaxi layout.
-                case mimenixDetectorKey.StarCheckMaxiMR:
+                // Octavius1500MR deliberately uses the StarCheckMaxi layout, not the Octavius1500
+                // one.
+                case mimenixDetectorKey.Octavius_1500MR:
                     oLayout = new DetectorLayoutStarCheckMaxi();
                     break;
 
