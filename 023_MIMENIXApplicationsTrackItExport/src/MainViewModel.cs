@@ -280,6 +280,8 @@ namespace MIMENIX.Applications.TrackIt.Exporter
 
         public ICommand OpenFileCommand => new RelayCommand(OpenFile);
 
+        public ICommand HelpCommand => new RelayCommand(ShowHelp);
+
         public ICommand ResetCredentialsCommand => new RelayCommand(ResetCredentials, ()=>{ return AreCredentialsAvailabe; });
 
         public InputParameters Parameters

@@ -50,6 +50,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.TemplateSelecto
                 case ParameterValueType.Modality:
                     return GeneralEditTemplate;
                 case ParameterValueType.String:
+                case ParameterValueType.Enum:
                     return GeneralEditTemplate;
                 // A value type added to ParameterValueType but not listed here also gets no
                 // template.

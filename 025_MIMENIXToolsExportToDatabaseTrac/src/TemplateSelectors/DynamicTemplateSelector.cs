@@ -50,6 +50,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.TemplateSelecto
                 case ParameterValueType.Modality:
                     return ModalityTemplate;
                 case ParameterValueType.String:
+                case ParameterValueType.Enum:
                     return StringTemplate;
                 // A value type not listed here gets no template, so a new enum member needs both a
                 // case and a matching template property.

@@ -287,6 +287,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                             break;
                         case ParameterValueType.Long:
                         case ParameterValueType.String:
+                        case ParameterValueType.Enum:
                             l_oTrackItParameter.UserEnteredItem = ExportConfiguration.GetPublishValue(ParameterModelDataService.ApplicationIdentifier.ToString(), l_oTrackItParameter.OriginalTrackItParameter.Name);
                             break;
                         case ParameterValueType.Modality:
@@ -400,6 +401,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                         break;
                     case ParameterValueType.Boolean:
                     case ParameterValueType.String:
+                    case ParameterValueType.Enum:
                         ExportConfiguration.SetPublishValue(ParameterModelDataService.ApplicationIdentifier.ToString(), l_oTrackItParameter.OriginalTrackItParameter.Name, l_oTrackItParameter.UserEnteredItem);
                         break;
                     case ParameterValueType.Long:
@@ -484,6 +486,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                             }
                             break;
                         case ParameterValueType.String:
+                        case ParameterValueType.Enum:
                         case ParameterValueType.Modality:
                             if (l_oTrackItParameter.IsEditMode && string.IsNullOrWhiteSpace(l_oTrackItParameter.UserEnteredItem))
                             {

@@ -378,7 +378,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                 l_strResult = l_iValue.ToString();
             }
 
-            if (OriginalTrackItParameter.ValueType == ParameterValueType.String)
+            if (OriginalTrackItParameter.ValueType == ParameterValueType.String || OriginalTrackItParameter.ValueType == ParameterValueType.Enum)
             {
                 l_strResult = p_strUserInput;
             }

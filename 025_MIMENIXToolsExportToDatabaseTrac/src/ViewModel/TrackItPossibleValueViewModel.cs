@@ -73,6 +73,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
                         return;
 
                     case ParameterValueType.String:
+                    case ParameterValueType.Enum:
                     case ParameterValueType.Long:
 
                                 LanguageSpecificValue = OriginalValue.Value;

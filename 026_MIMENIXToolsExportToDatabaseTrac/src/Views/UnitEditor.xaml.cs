@@ -41,6 +41,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.Views
             Messenger.Default.Register<ValidationResult>(this, UnitsDataGrid_OnError);
             Messenger.Default.Register<HelpRequest>(this, x => { x.Show(null); });
             Messenger.Default.Register<ExceptionMessageBox>(this, x => { x.ShowDialog(this); });
+            Messenger.Default.Register<WindowRequest>(this, x => { x.ShowDialog(this); });
             // Registered under the "UnitEditor" token, so close notifications meant for other
             // windows are ignored.
             Messenger.Default.Register<eNotificationMessage>(this, "UnitEditor", HandleDialogClose);

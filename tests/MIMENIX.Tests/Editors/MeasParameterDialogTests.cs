@@ -29,6 +29,23 @@ namespace MIMENIX.Tests.Editors
         }
 
         [Fact]
+        public void EnumParameter_PossibleValuesShownAndChosen()
+        {
+            using (var oService = new ParameterModelDataService(ParameterLibraryTests.NewDatabaseFile()))
+            {
+                oService.LoadDatabase();
+                var oEnergy = new TrackItParameterViewModel(oService.TrackitParameters.Single(x => x.Name == "Energy")) { IsPublish = true, IsEditMode = true };
+                Assert.Contains("6 MV", oEnergy.PossibleValuesViewModels.Select(x => x.LanguageSpecificValue));
+                int iCount = oEnergy.PossibleValuesViewModels.Count;
+                oEnergy.SelectedPossibleValue = oEnergy.PossibleValuesViewModels.Single(x => x.LanguageIndependentValue == "10 MV");
+                Assert.Equal("10 MV", oEnergy.UserEnteredItem);
+                Assert.Equal(iCount, oEnergy.PossibleValuesViewModels.Count);
+                oEnergy.UserEnteredItem = "20 MV";
+                Assert.Equal("20 MV", oEnergy.PossibleValuesViewModels.Last().LanguageIndependentValue);
+            }
+        }
+
+        [Fact]
         public void CompleteParameters_NewValueStoredInDatabase_EquipmentStoredAndApplied()
         {
             string strFile = ParameterLibraryTests.NewDatabaseFile();

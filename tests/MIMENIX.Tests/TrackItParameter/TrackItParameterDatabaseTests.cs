@@ -52,7 +52,11 @@ namespace MIMENIX.Tests.TrackItParameter
                 Assert.Equal(new[] { "1.0", "2.0" }, Versions(context));
                 Assert.Contains("Crossplane", templates.Single(p => p.Name == "Scan type").TrackItPossibleValues.Select(v => v.Value));
                 Assert.Equal("%", templates.Single(p => p.Name == "Analysis field").TrackItUnit.UnitSymbol);
-                Assert.True(templates.Single(p => p.Name == "SSD").TrackItApplicationSettings.Single().IsShow);
+                Assert.True(templates.Single(p => p.Name == "SSD").TrackItApplicationSettings.Single(s => s.ApplicationId == (long)TrackItApplication.BeamAdjust).IsShow);
+                // each template of the create script has a settings row for every application, as a new parameter gets in the editor
+                var applications = Enum.GetValues(typeof(TrackItApplication)).Cast<long>().Where(a => a != 0).OrderBy(a => a);
+                Assert.All(templates.Where(p => p.Name != "Analysis field" && p.Name != "Dose level selection" && p.Name != "PDI to PDD conversion"),
+                    p => Assert.Equal(applications, p.TrackItApplicationSettings.Select(s => s.ApplicationId).OrderBy(a => a)));
             }
         }
 
@@ -79,7 +83,7 @@ namespace MIMENIX.Tests.TrackItParameter
             using (var context = new UpdateTrackItParametersContext(backup))
             {
                 Assert.Equal(new[] { "1.0" }, Versions(context));
-                Assert.False(context.TrackItApplicationSettings.Any());
+                Assert.False(context.TrackItApplicationSettings.Any(s => s.ApplicationId == (long)TrackItApplication.BeamAdjust));
             }
 
             // Run again: the database is at 2.0 already, so the update is skipped.
