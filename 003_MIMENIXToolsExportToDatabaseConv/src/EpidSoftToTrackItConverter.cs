@@ -342,6 +342,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.EpidSoftToTrackIt
             // --------------------------------------------
 
             // Create additional parameters.
+            p_oAddtionalParameters ??= new Dictionary<string, string>();
 
             // Collimator angle.
             CreateParameterCollimatorAngle(p_oAddtionalParameters, p_oNewMeasurement);
