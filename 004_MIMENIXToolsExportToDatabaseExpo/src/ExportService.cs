@@ -538,6 +538,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
 
                 if (loadFromXMLTask.Result != 0)
                 {
+                    Environment.ExitCode = loadFromXMLTask.Result;
                     return;
                 }
 
@@ -564,7 +565,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                 SerializerToTrackit.SerializeToTrackitFormatAsync(m_oTrackitDataModel).Wait();
                 ConverterUtilities.UiInvoke();
 
-                ExportTrackItDataModel().Wait();
+                Environment.ExitCode = ExportTrackItDataModel().Result;
                 ConverterUtilities.UiInvoke();
 
                 Thread.Sleep(500);
@@ -573,6 +574,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
             catch (Exception ex)
             {
                 m_oWaitBoxThread?.Abort();
+                Environment.ExitCode = 16;
                 msro_oLogger.Error(String.Format(@"{0} - {1}", ExportServiceResource.LOGERROR_ConverterUnspecifiedException, ex));
             }
             finally
