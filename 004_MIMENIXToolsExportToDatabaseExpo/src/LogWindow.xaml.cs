@@ -90,10 +90,13 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
 
         public void LogWatcher_Updated(object p_oSender, EventArgs p_oEventArgs)
         {
-            foreach (var item in this.m_oLogWatcher.LogContent)
+            lock (msro_oLock)
             {
-                this.LogListCollection.Add(item);
-                this.OnPropertyChanged(nameof(this.LogWatcher_Updated));
+                foreach (var item in this.m_oLogWatcher.LogContent)
+                {
+                    this.LogListCollection.Add(item);
+                    this.OnPropertyChanged(nameof(this.LogWatcher_Updated));
+                }
             }
         }
 
@@ -127,15 +130,18 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
             // Copy the log entries to the clipboard.
             using (var oStringWriter = new StringWriter())
             {
-                foreach (var oLoggingEvent in this.LogListCollection)
+                lock (msro_oLock)
                 {
-                    // Each line has the form "Level;yyyy-MM-dd HH:mm:ss;Message". An empty list
-                    // puts an empty string on the clipboard.
-                    var strOutputLine =
-                        $@"{oLoggingEvent.Level};{oLoggingEvent.TimeStamp:yyyy-MM-dd HH:mm:ss};{oLoggingEvent.MessageObject}";
-                    if (!string.IsNullOrWhiteSpace(strOutputLine))
+                    foreach (var oLoggingEvent in this.LogListCollection)
                     {
-                        oStringWriter.WriteLine(strOutputLine);
+                        // Each line has the form "Level;yyyy-MM-dd HH:mm:ss;Message". An empty list
+                        // puts an empty string on the clipboard.
+                        var strOutputLine =
+                            $@"{oLoggingEvent.Level};{oLoggingEvent.TimeStamp:yyyy-MM-dd HH:mm:ss};{oLoggingEvent.MessageObject}";
+                        if (!string.IsNullOrWhiteSpace(strOutputLine))
+                        {
+                            oStringWriter.WriteLine(strOutputLine);
+                        }
                     }
                 }
 
