@@ -352,13 +352,13 @@ namespace MIMENIX.Device.DetectorArray
             p_iRowIndex = iRowIndex;
             return true;
           }
-          // Adds the step each time, so float rounding builds up along a row and can push far
-          // points beyond the tolerance.
-          fXCenterProbing = fXCenterProbing + fXPosition;
+          // Computes the next point from the corner and the index, so float rounding does not
+          // build up along a row.
+          fXCenterProbing = p_oMatrixInfo.TopLeftHandCornerX + (iColumnIndex + 1) * fXPosition;
         }
         // Rows run downward from the top-left corner, so y goes down by one inplane step for each
         // row and x resets to the corner.
-        fYCenterProbing = fYCenterProbing - fYPosition;
+        fYCenterProbing = p_oMatrixInfo.TopLeftHandCornerY - (iRowIndex + 1) * fYPosition;
         fXCenterProbing = p_oMatrixInfo.TopLeftHandCornerX;
       }
       return false;
