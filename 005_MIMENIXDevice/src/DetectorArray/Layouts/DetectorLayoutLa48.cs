@@ -52,7 +52,7 @@ namespace MIMENIX.Device.DetectorArray.Layouts
 
         public ProfileProperty<int> CenterProfileStartChamber
         {
-            get { return new ProfileProperty<int>(1, 431, 97, 225); }
+            get { return new ProfileProperty<int>(1, 1, 1, 1); }
         }
 
         public ProfileProperty<IntegerPair> ProfileOffset
