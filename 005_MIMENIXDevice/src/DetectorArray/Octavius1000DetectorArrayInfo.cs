@@ -104,22 +104,25 @@ namespace MIMENIX.Device.DetectorArray
 
         private IList<IChamberInfo> GetPhysicalChambers(IList<short> p_lstChamberIsInterpolInfo)
         {
+            int iColumns = (int)Math.Round(Math.Sqrt(p_lstChamberIsInterpolInfo.Count));
+            float fStepX = RESOLUTIONCROSSPLANE * (COUNTOFCOLUMNS - 1) / (iColumns - 1);
+            float fStepY = RESOLUTIONINPLANE * (COUNTOFROWS - 1) / (iColumns - 1);
             float fPosX = -MAXFIELDSIZE / 2f;
             float fPosY = MAXFIELDSIZE / 2f;
             int iChamberIndex = 0;
-            for (int iRow = 0; iRow < COUNTOFROWS; iRow++)
+            for (int iRow = 0; iRow < iColumns; iRow++)
             {
-                for (int iCol = 0; iCol < COUNTOFCOLUMNS; iCol++)
+                for (int iCol = 0; iCol < iColumns; iCol++)
                 {
-                    short sChamberNumber = p_lstChamberIsInterpolInfo[iCol + iRow * COUNTOFCOLUMNS];
+                    short sChamberNumber = p_lstChamberIsInterpolInfo[iCol + iRow * iColumns];
                     if (sChamberNumber > 0)
                     {
                         m_oChamberInfoList[iChamberIndex] = new ChamberInfo(CHAMBERDIMENSION_CROSSPLANE, CHAMBERDIMENSION_INPLANE, fPosX, fPosY, sChamberNumber, false);
                         iChamberIndex++;
                     }
-                    fPosX += RESOLUTIONCROSSPLANE;
+                    fPosX += fStepX;
                 }
-                fPosY -= RESOLUTIONINPLANE;
+                fPosY -= fStepY;
                 fPosX = -MAXFIELDSIZE / 2f;
             }
             return m_oChamberInfoList;
@@ -250,8 +253,9 @@ namespace MIMENIX.Device.DetectorArray
         public bool IsChamberInterpolated(MatrixDataProcessedType p_eDataProcessedType, int p_iRowIndex, int p_iColumnIndex)
         {
             m_oChamberInfoList = new IChamberInfo[GetPhysicalChambersCount(p_eDataProcessedType)];
-            IList<short> lstChamberNumbers = GetMatrixInfo(p_eDataProcessedType).ChamberNumberArray;
-            return lstChamberNumbers[p_iColumnIndex + p_iRowIndex * COUNTOFCOLUMNS] < 0;
+            IMatrixInfo oMatrixInfo = GetMatrixInfo(p_eDataProcessedType);
+            IList<short> lstChamberNumbers = oMatrixInfo.ChamberNumberArray;
+            return lstChamberNumbers[p_iColumnIndex + p_iRowIndex * oMatrixInfo.NumberOfChambersCrossplane] < 0;
         }
 
         public IList<IDetectorOutline> GetOutlineData(float p_fScalingFactor, MatrixDataProcessedType p_eDataProcessedType, RectangleF p_oRegion)
