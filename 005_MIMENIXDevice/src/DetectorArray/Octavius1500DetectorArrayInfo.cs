@@ -407,20 +407,23 @@ namespace MIMENIX.Device.DetectorArray
             // list is compact and in row-major order.
             int t_iChamberSequncialCount = 0;
 
-            // The map passed in is indexed as row × 53 + column, so it needs at least 2809
-            // entries.
+            // A full map is indexed as row × 53 + column. The 729-entry thinned-out map covers
+            // only even rows and columns and is indexed as (row / 2) × 27 + column / 2.
+            Int32 t_iStep = p_lstChamberIsInterpolInfo.Count < COUNTOFROWS * COUNTOFCOLUMNS ? 2 : 1;
+            Int32 t_iMapColumns = (COUNTOFCOLUMNS - 1) / t_iStep + 1;
             for (Int32 rowIndex = 0; rowIndex < COUNTOFROWS; rowIndex++)
             {
                 for (Int32 colIndex = 0; colIndex < COUNTOFCOLUMNS; colIndex++)
                 {
+                    Int32 t_iMapIndex = (colIndex / t_iStep) + ((rowIndex / t_iStep) * t_iMapColumns);
                     // Valid chamber no. > or Filled the Gap
-                    if (p_lstChamberIsInterpolInfo[colIndex + (rowIndex*COUNTOFCOLUMNS)] > 0)
+                    if (rowIndex % t_iStep == 0 && colIndex % t_iStep == 0 && p_lstChamberIsInterpolInfo[t_iMapIndex] > 0)
                     {
                         // The map value itself becomes the chamber number. Filler cells of the
                         // Filled and NormAndErrCorrected maps therefore carry FIL or TG as their
                         // number.
                         ChamberInfo t_oChamberInfo = new ChamberInfo(CHAMBERDIMENSION_INPLANE, CHAMBERDIMENSION_CROSSPLANE,
-                                                                    t_fChamberX, t_fChamberY, p_lstChamberIsInterpolInfo[colIndex + (rowIndex*COUNTOFCOLUMNS)], false);
+                                                                    t_fChamberX, t_fChamberY, p_lstChamberIsInterpolInfo[t_iMapIndex], false);
                         // The caller sizes m_oChamberInfoList. It needs room for every positive
                         // entry of the map, otherwise this store throws IndexOutOfRangeException.
                         m_oChamberInfoList[t_iChamberSequncialCount] = t_oChamberInfo;
@@ -563,9 +566,10 @@ namespace MIMENIX.Device.DetectorArray
         }
 
         /// <summary>
-        /// Row and column are zero-based grid indices, combined as column + row × 53. A negative
-        /// map value means interpolated. In Normal and ErrorCorrected every gap cell is
-        /// interpolated, in NormAndErrCorrected only the 26 gaps of row 0, and in Filled none.
+        /// Row and column are zero-based indices into the type's map, combined as column + row ×
+        /// its columns (53, or 27 for ThinnedOut). A negative map value means interpolated. In
+        /// Normal and ErrorCorrected every gap cell is interpolated, in NormAndErrCorrected only the
+        /// 26 gaps of row 0, and in Filled none.
         /// </summary>
         public bool IsChamberInterpolated(MatrixDataProcessedType p_eDataProcessedType, Int32 p_iRowIndex, Int32 p_iColumnIndex)
         {
@@ -573,7 +577,7 @@ namespace MIMENIX.Device.DetectorArray
 
             // Make GetChamberInfoArray according to type of data processing
             IList<Int16> t_lstChamberIsInterpolInfo = GetMatrixInfo(p_eDataProcessedType).ChamberNumberArray;
-			return t_lstChamberIsInterpolInfo[(p_iColumnIndex) + (p_iRowIndex * COUNTOFCOLUMNS)] < 0;
+			return t_lstChamberIsInterpolInfo[(p_iColumnIndex) + (p_iRowIndex * GetMatrixInfo(p_eDataProcessedType).NumberOfChambersCrossplane)] < 0;
         }
 
     	#endregion
