@@ -164,12 +164,16 @@ namespace MIMENIX.Applications.Navigator
 
         private void AddToFavorites(ConfigurationModule p_oModule)
         {
-            // First throws when the configuration has no "Favorites" section, and this method has
-            // no fallback for that case.
-            XElement e = GetElementsByName(Document, "section", "Favorites").First();
+            // When the configuration has no "Favorites" section or no leaf group in it, the entry
+            // is not added.
+            XElement e = GetElementsByName(Document, "section", "Favorites").FirstOrDefault();
+            if (e == null)
+                return;
             // New favourites go into the first group that holds no nested group, which is the
             // first leaf in document order.
-            XElement g = e.Descendants("group").Where(x => !x.Descendants("group").Any()).First();
+            XElement g = e.Descendants("group").Where(x => !x.Descendants("group").Any()).FirstOrDefault();
+            if (g == null)
+                return;
 
             XElement l_oProgram = p_oModule.Module.Element("program");
             XElement l_oParam = p_oModule.Module.Element("param");
@@ -180,10 +184,12 @@ namespace MIMENIX.Applications.Navigator
                 return;
 
             XElement guidElement = p_oModule.Module.Element("guid");
+            Guid l_oGuid = Guid.Empty;
+            bool l_bHasGuid = guidElement != null && Guid.TryParse(guidElement.Value, out l_oGuid);
 
             IEnumerable<XElement> matches = null;
-            if (guidElement != null && !String.IsNullOrWhiteSpace(guidElement.Value))
-                matches = GetElementsByGuid(e, "modul", new Guid(guidElement.Value));
+            if (l_bHasGuid)
+                matches = GetElementsByGuid(e, "modul", l_oGuid);
 
             // A guid lookup that finds nothing falls back to the program/param match, so a
             // favourite saved before it had a guid is still replaced and not added twice.
@@ -201,8 +207,8 @@ namespace MIMENIX.Applications.Navigator
             if (p_oModule.Module.Element("description") == null || p_oModule.Module.Element("icon") == null)
             {
                 XElement source;
-                if (guidElement != null && !String.IsNullOrWhiteSpace(guidElement.Value))
-                    source = GetElementsByGuid(Document, "modul", new Guid(guidElement.Value)).FirstOrDefault();
+                if (l_bHasGuid)
+                    source = GetElementsByGuid(Document, "modul", l_oGuid).FirstOrDefault();
                 else
                     source = (from m in Document.Descendants("modul")
                               let prg = m.Element("program")
