@@ -2572,7 +2572,7 @@ namespace MIMENIX.Applications.Navigator {
           lblGroupName.Content = e.labelName.Content;
           continue;
         }
-        lastElementFound = (e.rectA1c.Uid == m_strLastSelected);
+        lastElementFound = lastElementFound || (e.rectA1c.Uid == m_strLastSelected);
         e.Deselect();
         e.rectA1c.Fill = Brushes.DarkGray;
       }
