@@ -49,9 +49,9 @@ namespace MIMENIX.ApplicationData
 		}
 
         /// <summary>
-        /// Copies the path, title, section and folder roots. The XML document is deep-cloned, so
-        /// edits on one instance do not show in the other. The argument must be a
-        /// MIMENIXApplicationData, or the cast throws.
+        /// Copies the path, title, arbitrary-path flag, file name, section and folder roots. The XML
+        /// document is deep-cloned, so edits on one instance do not show in the other. The argument
+        /// must be a MIMENIXApplicationData, or the cast throws.
         /// </summary>
         public MIMENIXApplicationData(ELLETRAApplicationData p_oApplicationData)
         {
@@ -62,6 +62,8 @@ namespace MIMENIX.ApplicationData
 
             m_strApplicationPath    = ((MIMENIXApplicationData)p_oApplicationData).m_strApplicationPath;
             m_strGeneralXMLFileTitle = ((MIMENIXApplicationData)p_oApplicationData).m_strGeneralXMLFileTitle;
+            m_bHasArbitraryPath = ((MIMENIXApplicationData)p_oApplicationData).m_bHasArbitraryPath;
+            m_strXMLDocumentName = ((MIMENIXApplicationData)p_oApplicationData).m_strXMLDocumentName;
             m_eConfigurationSection = ((MIMENIXApplicationData)p_oApplicationData).m_eConfigurationSection;
             m_strRoot = ((MIMENIXApplicationData)p_oApplicationData).m_strRoot;
             m_strData = ((MIMENIXApplicationData)p_oApplicationData).m_strData;
