@@ -309,10 +309,13 @@ namespace MIMENIX.ApplicationData
             XmlDocument objXmlNetworkAccess = new XmlDocument();
             // With a null resolver, no external DTDs or entities are fetched while loading.
             objXmlNetworkAccess.XmlResolver = null;
-            // The definition file is loaded for every mode, before any of the checks below.
+            // The definition file is only loaded for read-only mode, which needs it for the structure check.
             // XmlDocument.Load throws if the file is missing or malformed, and nothing in this
             // handler catches that.
-            objXmlNetworkAccess.Load(m_cSettingsAccess.NetworkAccessDefintionFile);
+            if (m_cSettingsAccess.NextSettingsAccessMode == eMIMENIXSettingsAccessMode.GlobalReadOnly)
+            {
+                objXmlNetworkAccess.Load(m_cSettingsAccess.NetworkAccessDefintionFile);
+            }
 
             // Only local mode may have an empty settings path.
             if ((m_cSettingsAccess.NextSettingsAccessMode != eMIMENIXSettingsAccessMode.Local) &&
