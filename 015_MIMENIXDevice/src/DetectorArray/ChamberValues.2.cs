@@ -52,7 +52,13 @@ namespace MIMENIX.Device.DetectorArray
             }
 
             m_oValues = _oValues;
-            m_iHashCode = p_oValue.GetHashCode();
+
+            int _iHashCode = 263;
+            _iHashCode = (_iHashCode * 373) + p_iCount;
+            _iHashCode = (_iHashCode * 373) + p_oValue.GetHashCode();
+            _iHashCode = (_iHashCode * 373) + p_oValue.GetHashCode();
+            _iHashCode = (_iHashCode * 373) + p_oValue.GetHashCode();
+            m_iHashCode = _iHashCode;
         }
 
         public ChamberValues(IEnumerable<T> p_oValues)
@@ -255,11 +261,14 @@ namespace MIMENIX.Device.DetectorArray
 
                 // A new instance is built when the key is absent or when its weak target has been
                 // collected. The new instance then replaces the stale entry.
-                if (!msro_oFixedValues.TryGetValue(_oKey, out _oReference) ||
-                    ((_oResult = (ChamberValues<T>)_oReference.Target) == null))
+                lock (msro_oFixedValues)
                 {
-                    _oResult = new ChamberValues<T>(p_iCount, p_oValue);
-                    msro_oFixedValues[_oKey] = new WeakReference(_oResult);
+                    if (!msro_oFixedValues.TryGetValue(_oKey, out _oReference) ||
+                        ((_oResult = (ChamberValues<T>)_oReference.Target) == null))
+                    {
+                        _oResult = new ChamberValues<T>(p_iCount, p_oValue);
+                        msro_oFixedValues[_oKey] = new WeakReference(_oResult);
+                    }
                 }
 
                 return _oResult;
