@@ -168,6 +168,7 @@ namespace MIMENIX.Device.DetectorArray.Profile
       // This is the fractional distance from the first point in chamber spacings. Its whole part
       // picks the lower neighbour.
       double dDistanceFromStartInChambers = dPosition / m_oDataSource.Layout.PositionOffset[Direction];
+      dDistanceFromStartInChambers = Math.Max(0, Math.Min(Count - 1, dDistanceFromStartInChambers));
 
       // Within 0.01 spacing of a chamber the stored value is returned without interpolation.
       // Because of this, Floor and Ceiling below always differ by one.
