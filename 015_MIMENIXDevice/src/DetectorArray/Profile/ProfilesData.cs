@@ -158,8 +158,9 @@ namespace MIMENIX.Device.DetectorArray.Profile
 		{
 			get
 			{
-        // Negative indices and mode None are rejected before any lookup.
-        if (p_iIndex < 0 || mimenixDetectorProfilesType.None == m_eProfilesType)
+        // Negative indices, and mode None without a precomputed list or a requested subset, are
+        // rejected before any lookup.
+        if (p_iIndex < 0 || (mimenixDetectorProfilesType.None == m_eProfilesType && null == m_oProfiles && mimenixDetectorProfileDirections.None == m_oDataSource.DataSubSet))
           throw new ArgumentOutOfRangeException();
 
         // The precomputed list checks the upper index bound itself.
