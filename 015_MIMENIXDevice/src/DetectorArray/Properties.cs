@@ -149,7 +149,10 @@ namespace MIMENIX.Device.DetectorArray
 
 				// A missing key throws KeyNotFoundException; use TryGetValue for optional
 				// properties.
-				return m_oDictionary[p_strKey];
+				lock (m_oLock)
+				{
+					return m_oDictionary[p_strKey];
+				}
 			}
 			set
 			{
