@@ -115,9 +115,9 @@ namespace MIMENIX.Framework
             v = CollimatorOffsetInplane;
             if (!v.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).CollimatorOffsetInplane)) return false;
 
-            // This throws if this instance's Comment is still null, as it is after the
-            // parameterless constructor.
-            if (!Comment.Equals(((IAdditionalInformationImmutable)p_oAcceleratorImmutable).Comment)) return false;
+            // A null Comment, as left by the parameterless constructor, is compared without
+            // throwing.
+            if (!string.Equals(Comment, ((IAdditionalInformationImmutable)p_oAcceleratorImmutable).Comment)) return false;
 
             v = Energy;
             if (!v.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).Energy)) return false;
