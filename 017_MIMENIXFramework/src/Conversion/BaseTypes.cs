@@ -743,8 +743,8 @@ namespace MIMENIX.Framework.Conversion
             int l_iLocationOfDecimalValue = l_strReturnValue.IndexOf(l_strDecimalSeparatorValue);
             // Decimals left for the precision. Example: 12.345 with precision 4 gives "12.3450",
             // the separator at 2, so 2 decimals and 12.35E+03. A mantissa with more integer digits
-            // than p_iPrecision gives a negative count and ToString throws.
-            int l_iNrOfDecimals = p_iPrecision - l_iLocationOfDecimalValue;
+            // than p_iPrecision gets no decimals.
+            int l_iNrOfDecimals = Math.Max(0, p_iPrecision - l_iLocationOfDecimalValue);
 
             p_dValue = p_dValue * l_iValueSignum;
 
