@@ -20,8 +20,11 @@ namespace MIMENIX.Framework.Conversion
 		{
 			// Relies on p_oEnum.ToString() naming a single declared field. A combined [Flags]
 			// value or an undefined numeric value gives no field, so oFieldInfo is null and the
-			// next line throws.
+			// string representation is returned.
 			FieldInfo oFieldInfo = p_oEnum.GetType().GetField(p_oEnum.ToString());
+
+			if (oFieldInfo == null)
+				return p_oEnum.ToString();
 
 			DescriptionAttribute[] oDescriptionAttributes = (DescriptionAttribute[])oFieldInfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
