@@ -528,12 +528,21 @@ namespace MIMENIX.Framework.Corrections
             return IsEqual((IAirDensityCorrectionsImmutable)p_oCorrections);
         }
 
-        public bool Equals(object p_oSource)
+        public override bool Equals(object p_oSource)
         {
             var oSource = p_oSource as IAirDensityCorrectionsImmutable;
             if (oSource == null) return false;
 
             return IsEqual(oSource) == 0;
+        }
+
+        /// <summary>
+        /// Values are compared within a tolerance and flags in any order, so only the flag count
+        /// is hashed.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return m_oFlags.Count;
         }
 
         /// <summary>
