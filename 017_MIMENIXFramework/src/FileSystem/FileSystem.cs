@@ -142,9 +142,8 @@ namespace MIMENIX.Framework.FileSystem
 						// folder is not traversed further.
 						if (Path.GetFileName(dirPath).Contains(p_strSubString))
 						{
-							// Non-recursive delete, so it throws IOException when the matching
-							// folder is not empty.
-							System.IO.Directory.Delete(dirPath);
+							// Recursive delete, so the matching folder is removed with its contents.
+							System.IO.Directory.Delete(dirPath, true);
 						}
 						else
 							CleanDirectory(dirPath, p_strSubString, true);
