@@ -172,11 +172,11 @@ namespace MIMENIX.Framework
             // Id 0 means no topic, so the help opens at its default page.
             if (p_nAPPID > 0)
             {
-                l_strOption = string.Format("-mapid {0} {1}", p_nAPPID, HelpPathAndFile);
+                l_strOption = string.Format("-mapid {0} \"{1}\"", p_nAPPID, HelpPathAndFile);
             }
             else
             {
-                l_strOption = HelpPathAndFile;
+                l_strOption = "\"" + HelpPathAndFile + "\"";
             }
 
             l_oStartedProcess = Process.Start(l_cHelpExe, l_strOption);
@@ -191,7 +191,7 @@ namespace MIMENIX.Framework
                 // Since we are affraid if our suffice method does not work everytime
                 // we give it line a short try to allow to open at least the help
                 // without any context menu.
-                l_oStartedProcess = Process.Start(l_cHelpExe, HelpPathAndFile);
+                l_oStartedProcess = Process.Start(l_cHelpExe, "\"" + HelpPathAndFile + "\"");
             }
 
             return !l_oStartedProcess.HasExited;
@@ -230,8 +230,8 @@ namespace MIMENIX.Framework
         public int ConvertNameToIndex(string p_strName)
         {
             Int32 l_nID;
-            // Keys are stored in lower case, so the name is lowered to match. The lookup is a
-            // substring match: the first stored key containing the name wins.
+            // Keys are stored in lower case, so the name is lowered to match. An exact key wins;
+            // otherwise the first stored key containing the name wins.
             if (TryGetIndexOfKey(p_strName.ToLower(), out l_nID))
             {
                 return l_nID;
@@ -393,6 +393,11 @@ namespace MIMENIX.Framework
         /// <returns>True if item at 'p_lIndex' found, otherwise false</returns>
         private bool TryGetIndexOfKey(string p_strKey, out int p_lIndex)
         {
+            if (m_collApps.TryGetValue(p_strKey, out p_lIndex))
+            {
+                return true;
+            }
+
             foreach (var l_oEntry in m_collApps)
             {
                 if (l_oEntry.Key.Contains(p_strKey))
