@@ -151,12 +151,12 @@ namespace MIMENIX.Framework.MeasData
                                       mimenixScanDevice p_eScanDevice, 
                                       string p_strProgramNameAndVersion)
     {
-      // Only Rotation4D is treated as rotation here, while the scan-device overloads below also
-      // mark RotationSRS as 4D.
+      // Rotation4D and RotationSRS are both marked as 4D here, as in the scan-device overloads
+      // below.
       return GetFileTitle(p_oAcceleratorParams,
                           default(mimenixCurveType),  // will be ignored
                           default(mimenixProfileType),  // will be ignored
-                          p_eScanDevice == mimenixScanDevice.mimenixScanDevice_Rotation4D,
+                          GetScanDeviceFileNamePart(p_eScanDevice),
                           DateTime.Now,
                           p_strProgramNameAndVersion);
     }
