@@ -25,9 +25,8 @@ namespace MIMENIX.Interfaces
         mimenixRURotationDirection RURotationDirection { get; }
 
         /// <summary>
-        /// Declared with a setter even on this immutable view, so holders of it can change the
-        /// mounting.
+        /// Gets the mounting of the inclinometer.
         /// </summary>
-        mimenixInclinometerMounting InclinometerMounting { get; set; }
+        mimenixInclinometerMounting InclinometerMounting { get; }
     }
 }
