@@ -725,9 +725,9 @@ namespace MIMENIX.Scans.Adapter
             // for example "X_12.5". GetTimeFromGroupname reads the duration back from this
             // pattern.
             newScan.Groupname = string.Format("{0}_{1}", p_oProfileData.Direction, BaseTypes.ToString(p_fMeasDuration, ".", 1));
-            // This throws for non-startup modes with a zero interval time, and runs only after
+            // This throws for startup mode with a zero interval time, and runs only after
             // MeasTime, Task and Groupname have already been written to the new scan.
-            if (p_eNativeMeasMode != eMeasModuleMeasMode.STARTUP && CompareTools.IsEqual(p_fIntervalTime, 0.0f))
+            if (p_eNativeMeasMode == eMeasModuleMeasMode.STARTUP && CompareTools.IsEqual(p_fIntervalTime, 0.0f))
             {
                 throw new Exception("Can not save startup mode data. Interval time is zero.");
             }
