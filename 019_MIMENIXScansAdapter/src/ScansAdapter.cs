@@ -679,13 +679,12 @@ namespace MIMENIX.Scans.Adapter
         }
 
         /// <summary>
-        /// The inner adapter is asked without the dose type argument, so the requested type is not
-        /// passed on.
+        /// The inner adapter is asked with the requested dose type.
         /// </summary>
         public IMatrixData GetMatrixData(mimenixDetectorDataTypes p_eDoseType)
         {
             if (m_oDetectorArrayData != null)
-                return m_oDetectorArrayData.GetMatrixData();
+                return m_oDetectorArrayData.GetMatrixData(p_eDoseType);
             throw new Exception(string.Format("Matrix data of meas value type {0} for detector {1} is not provided by {2} object.",
                                                         p_eDoseType, DetectorKey, GetType().Name));
         }
