@@ -6,7 +6,7 @@ using System.Xml;
 namespace MIMENIX.Database.TrackItParameter {
 	public static class SettingsSerializer {
 		/// <summary>
-		/// Opens the file for writing as well, so a read-only settings file fails to load.
+		/// Opens the file for reading only, so a read-only settings file can be loaded.
 		/// </summary>
 		public static T Deserialize<T>(FileInfo p_oFile) where T : class {
 			if (p_oFile == null) {
@@ -14,7 +14,7 @@ namespace MIMENIX.Database.TrackItParameter {
 			}
 
 			try {
-				using (var oDataStream = new FileStream(p_oFile.FullName, FileMode.Open, FileAccess.ReadWrite)) {
+				using (var oDataStream = new FileStream(p_oFile.FullName, FileMode.Open, FileAccess.Read)) {
 					using (var reader = XmlReader.Create(oDataStream)) {
 						var deserializer = new DataContractSerializer(typeof(T));
 						return (T)deserializer.ReadObject(reader);
