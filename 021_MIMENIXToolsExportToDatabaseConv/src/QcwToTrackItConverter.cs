@@ -683,9 +683,9 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.QcwToTrackIt
         {
             string l_strNodeValue = TranslateTrackItToQcw(p_strKey);
 
-            // Expects a non-null AnalyzeParams element. A data type whose QCW element is missing
+            // A missing AnalyzeParams element, or a data type whose QCW element is missing,
             // is logged as an error, and no limit is created for it.
-            XElement l_oValue = p_oAnalyzeParams.Element(l_strNodeValue);
+            XElement l_oValue = p_oAnalyzeParams?.Element(l_strNodeValue);
             if (l_oValue == null)
             {
                 msro_oLogger.Error(string.Format(Resource.LOGERROR_MissingMeasurementParameter, p_strKey));
