@@ -238,9 +238,12 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         {
             unchecked
             {
-                var hash = (211 * 809) + this.Values.GetHashCode();
-                hash = (hash * 809) + this.MeasurementId.GetHashCode();
-                hash = (hash * 809) + this.ParentSequenceId.GetValueOrDefault().GetHashCode();
+                // Only the byte content is hashed, since Equals lets zero ids match any id.
+                var hash = 211;
+                foreach (var b in this.Values)
+                {
+                    hash = (hash * 809) + b;
+                }
                 return hash;
             }
         }
