@@ -279,8 +279,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         {
             unchecked
             {
-                var hash = (109 * 787) + this.Name.GetNullSafeHashCode();
-                hash = (hash * 787) + this.Id.GetHashCode();
+                var hash = 109 * 787;
                 hash = (hash * 787) + this.LowerLimit.GetValueOrDefault().GetHashCode();
                 hash = (hash * 787) + this.UpperLimit.GetValueOrDefault().GetHashCode();
                 hash = (hash * 787) + this.LowerScale.GetValueOrDefault().GetHashCode();
