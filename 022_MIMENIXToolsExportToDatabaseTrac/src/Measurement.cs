@@ -173,12 +173,10 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         /// <returns></returns>
         public override int GetHashCode()
         {
-            // The seed is 431 * 157 = 67667, and each field is folded in by multiplying by 157. A
-            // null Guid hashes like an empty string.
-            return ((((((unchecked(431 * 157)) +
-                this.Date.GetHashCode()) * 157) +
-                this.DateOffset.GetHashCode()) * 157) +              
-                (this.Guid ?? string.Empty).GetHashCode());
+            // The seed is 431 * 157 = 67667, and the date is folded in by multiplying by 157. Guid
+            // and DateOffset are left out because Equals does not compare them.
+            return unchecked(((431 * 157) +
+                this.Date.GetHashCode()) * 157);
         }
     }
 }
