@@ -357,7 +357,7 @@ namespace MIMENIX.Applications.TrackIt.Exporter
             #region IMPORTANT !!! PLEASE READ !!!
             // This handling accepts the self-signed certificate.
             // Its only use is to make testing easier. Do not use this for production systems.
-            if (p_oErrors.HasFlag(System.Net.Security.SslPolicyErrors.RemoteCertificateChainErrors))
+            if (p_oErrors == System.Net.Security.SslPolicyErrors.RemoteCertificateChainErrors)
             {
                 if (p_oChain != null)
                 {
