@@ -59,9 +59,10 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration
                 }
 
             Process oCurrentProcess = Process.GetCurrentProcess();
+            string strProcessName = string.IsNullOrEmpty( p_strAppName ) ? oCurrentProcess.ProcessName : p_strAppName;
             // Matches by process name, so instances started from other folders are found here even
             // though the mutex check keys only on the file name.
-            Process[] oProcesses = Process.GetProcessesByName( p_strAppName );
+            Process[] oProcesses = Process.GetProcessesByName( strProcessName );
 
             foreach ( Process oProcess in oProcesses )
                 {
@@ -124,7 +125,15 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration
                 bool bCreatedNew;
                 // Owning the mutex at creation tells whether another process already holds the
                 // same global name; "Global\" makes it visible across sessions.
-                ms_oMutex = new Mutex( true, @"Global\" + strAppName, out bCreatedNew );
+                try
+                    {
+                    ms_oMutex = new Mutex( true, @"Global\" + strAppName, out bCreatedNew );
+                    }
+                catch ( UnauthorizedAccessException )
+                    {
+                    // The mutex was created by another user (access denied), so another instance holds it.
+                    return true;
+                    }
 
                 if ( bCreatedNew )
                     {
