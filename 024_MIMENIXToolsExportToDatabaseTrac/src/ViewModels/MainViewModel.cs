@@ -266,7 +266,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration.ViewModels
             {
                 MessageBoxRequest loMessageBoxRequest = new MessageBoxRequest
                 {
-                    Button = MessageBoxButton.YesNo,
+                    Button = MessageBoxButton.YesNoCancel,
                     Icon = MessageBoxImage.Question,
                     DefaultResult = MessageBoxResult.Cancel,
                     Text = Resources.MSGBOX_TEXT_SaveDialog,
@@ -275,14 +275,18 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration.ViewModels
 
                 Messenger.Default.Send(loMessageBoxRequest, "ConfigurationView");
 
-                // Yes falls through to return false and the window closes; the settings are not
-                // saved here.
+                // Yes saves the settings and No discards them; both close the window. Cancel keeps it
+                // open.
                 switch (loMessageBoxRequest.Result)
                 {
                     case MessageBoxResult.Yes:
+                        SaveSettings();
                         break;
 
                     case MessageBoxResult.No:
+                        break;
+
+                    case MessageBoxResult.Cancel:
                     case MessageBoxResult.None:
                         return true;
 
