@@ -97,18 +97,16 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration.Views
         #region Value Handler
 
         /// <summary>
-        /// The flag is set before CheckForExit so validation errors raised during the exit checks
-        /// are ignored.
+        /// The flag is set only once CheckForExit lets the close go ahead, so a cancelled close
+        /// leaves validation errors counted as before.
         /// </summary>
         private void Configuration_Closing( object p_oSender, CancelEventArgs p_oEventArgs )
             {
-            // Indicate closing process
-            m_bIsClosing = true;
-
             // Perform some checks before real close
             MainViewModel oMainViewModel = ServiceLocator.Current.GetInstance<MainViewModel>();
             // The view model may veto the close, e.g. to ask about unsaved settings.
             p_oEventArgs.Cancel = oMainViewModel.CheckForExit();
+            m_bIsClosing = !p_oEventArgs.Cancel;
 
             // Release registrations and view models on real close
             if ( !p_oEventArgs.Cancel )
@@ -168,9 +166,6 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItImportConfiguration.Views
             switch ( p_oNotificationMessage )
                 {
                 case eNotificationMessage.CloseApplication:
-                    // Flag set before Close so validation errors raised during shutdown are not
-                    // forwarded.
-                    m_bIsClosing = true;
                     Close();
                     break;
                 case eNotificationMessage.ShowMimenixOnTheWeb:
