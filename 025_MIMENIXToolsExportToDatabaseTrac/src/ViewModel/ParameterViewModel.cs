@@ -869,7 +869,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
         {
                 // Double, Modality and Area values are converted to their store form. All other
                 // types are stored exactly as entered.
-                foreach (Parameter oParameter in p_oParameters)
+                foreach (Parameter oParameter in p_oParameters.ToList())
                 {
                 switch (p_oConfiguredParameter.OriginalTrackItParameter.ValueType)
                 {
