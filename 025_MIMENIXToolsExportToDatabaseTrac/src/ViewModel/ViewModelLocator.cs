@@ -62,8 +62,8 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
 
 		#region public static methods
 		/// <summary>
-		/// Returns the single shared locator and builds it, with its registrations, only on the
-		/// first call.
+		/// Returns the single shared locator and builds it, with its registrations, only when no
+		/// undisposed locator exists.
 		/// </summary>
 		public static ViewModelLocator CreateViewModelLocator()
 		{
@@ -122,6 +122,8 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
 				{
 					// View models are disposed before the data service they were constructed with.
 					Cleanup();
+					if (ms_oViewModelLocator == this)
+						ms_oViewModelLocator = null;
 				}
 			    m_bDisposed = true;
 			}
