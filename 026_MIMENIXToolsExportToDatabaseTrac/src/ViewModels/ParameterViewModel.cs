@@ -37,6 +37,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.ViewModels
         /// </summary>
         private BackgroundWorker m_oBackgroundWorkerLoadDatabase;
         private bool m_bShowProperties;
+        private bool m_bSaveFailed;
 
         public ParameterViewModel(IParameterModelDataService p_oDataService) {
             ParameterModelDataService = p_oDataService;
@@ -402,10 +403,12 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.ViewModels
         /// </summary>
         protected virtual void OnAcceptAction() {
             if (HasError == false) {
-                // SaveChanges reports its own failures, so the closing notification is sent even
-                // when saving failed.
+                // SaveChanges reports its own failures; the closing notification is only sent
+                // when saving succeeded.
                 SaveChanges();
-                Messenger.Default.Send(eNotificationMessage.ApplicationClosing, "ParametersView");
+                if (!m_bSaveFailed) {
+                    Messenger.Default.Send(eNotificationMessage.ApplicationClosing, "ParametersView");
+                }
             }
         }
 
@@ -427,6 +430,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.ViewModels
 
         #region Save Changes
         protected virtual void SaveChanges() {
+            m_bSaveFailed = false;
             try {
                 msro_oLogger.Debug("Saving changes to database...");
                 ParameterModelDataService.SaveAllChanges();
@@ -435,6 +439,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItParameterLibrary.ViewModels
                 // token-less recipients receive it.
                 Messenger.Default.Send(eNotificationMessage.ChangesSaved);
             } catch (Exception oException) {
+                m_bSaveFailed = true;
                 SendErrorRequest(oException);
             }
         }
