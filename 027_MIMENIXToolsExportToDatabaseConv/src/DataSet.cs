@@ -128,9 +128,8 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
             NumberFormatInfo nfi = new NumberFormatInfo();
             nfi.NumberDecimalSeparator = ".";
 
-            // An Item without a name attribute makes .Value throw a NullReferenceException here,
-            // unlike the ?. checks used elsewhere.
-            XElement xElementFileDepthA = p_oXElementsA?.FirstOrDefault(x => x.Attribute("name").Value == "FileDepthA");
+            // An Item without a name attribute is skipped, as with the ?. checks used elsewhere.
+            XElement xElementFileDepthA = p_oXElementsA?.FirstOrDefault(x => x.Attribute("name")?.Value == "FileDepthA");
             if (!string.IsNullOrWhiteSpace(xElementFileDepthA?.Value))
             {
                 // The value is parsed as float and widened to double, so it carries only float
@@ -141,7 +140,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.VeriSoftToTrackItConverter
                 }
             }
 
-            XElement xElementFileDepthB = p_oXElementsB?.FirstOrDefault(x => x.Attribute("name").Value == "FileDepthB");
+            XElement xElementFileDepthB = p_oXElementsB?.FirstOrDefault(x => x.Attribute("name")?.Value == "FileDepthB");
             if (!string.IsNullOrWhiteSpace(xElementFileDepthB?.Value))
             {
                 if (float.TryParse(xElementFileDepthB.Value, NumberStyles.Float, nfi, out float value))
