@@ -317,7 +317,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 
             // A single Read call is assumed to fill the buffer; files larger than int.MaxValue
             // bytes do not fit in the cast length.
-            using (FileStream fsFile = File.Open(p_strFileName, FileMode.Open))
+            using (FileStream fsFile = File.Open(p_strFileName, FileMode.Open, FileAccess.Read))
             {
                 bFile = new byte[fsFile.Length];
                 fsFile.Read(bFile, 0, (int)fsFile.Length);

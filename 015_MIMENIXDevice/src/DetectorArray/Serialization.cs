@@ -215,7 +215,7 @@ namespace MIMENIX.Device.DetectorArray
     public static T DeSerialize<T>(string p_strFileName, Format p_eDataFormat, IEnumerable<Type> p_oKnownTypes, SymmetricAlgorithm p_oCryptoProvider)
     {
       T tResult;
-      using (FileStream oFileStream = new FileStream(p_strFileName, FileMode.Open))
+      using (FileStream oFileStream = new FileStream(p_strFileName, FileMode.Open, FileAccess.Read))
       {
         switch (p_eDataFormat)        
         {

@@ -115,7 +115,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.PQASoftToTrackIt
 				foreach (FileInfo fileInfoItem in taskList.MeasurementFiles)
 				{
 					PQAMeasurement measurementDoc;
-					using (FileStream fs = new FileStream(fileInfoItem.FullName, FileMode.Open))
+					using (FileStream fs = new FileStream(fileInfoItem.FullName, FileMode.Open, FileAccess.Read))
 					{
 						XmlSerializer serializer = new XmlSerializer(typeof(PQAMeasurement));
 						measurementDoc = (PQAMeasurement)serializer.Deserialize(fs);
