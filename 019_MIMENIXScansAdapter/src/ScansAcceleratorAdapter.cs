@@ -323,8 +323,9 @@ namespace MIMENIX.Scans.Adapter
         /// p_oTarget not implement IValueCloneable. True, if not.</returns>
         public long IsEqual(IAdditionalInformation p_oTarget)
         {
-            // Throws if the target's Comment is null.
-            if (!p_oTarget.Comment.Equals(this.Comment))
+            // A null Comment, as left by the parameterless constructor, is compared without
+            // throwing.
+            if (!string.Equals(p_oTarget.Comment, this.Comment))
             {
                 return -1;
             }
