@@ -375,7 +375,6 @@ namespace MIMENIX.ApplicationData
             #region Declarations
 
             string strWorkingPath;
-            XmlDocument oDOMGlobalAccessConfig;
 
             #endregion
 
@@ -393,8 +392,6 @@ namespace MIMENIX.ApplicationData
                 SwitchSettingsAccessToLocal(e.Message);
             }
 
-            oDOMGlobalAccessConfig = new XmlDocument();
-            oDOMGlobalAccessConfig.Load(m_oSettingsAccess.NetworkAccessDefintionFile);
             strWorkingPath = m_oApplicationData.GetBundleDataPath(m_strApplicationPath) + System.IO.Path.DirectorySeparatorChar + "TemporarySettings";
 
             // This call writes the working copy back to the current share. It returns Ok at once
