@@ -103,10 +103,8 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
         {
             unchecked
             {
-                var hash = (547 * 617) + this.Value.GetHashCode();
-                hash = (hash * 617) + this.DataTypeId.GetHashCode();
-                hash = (hash * 617) + this.MeasurementId.GetHashCode();
-                return hash;
+                // Only the value is hashed, since Equals lets zero ids match any id.
+                return (547 * 617) + this.Value.GetHashCode();
             }
         }
     } // DataPoint
