@@ -30,13 +30,16 @@ namespace MIMENIX.Device.DetectorArray
             WeakReference oWeakRef;
             // A cache miss or a collected target both rebuild the ramp; the weak reference lets
             // unused ramps be reclaimed while callers holding one share the same instance.
-            if (!msro_oRampCache.TryGetValue(p_iCount, out oWeakRef) ||
-                (oRetVal = (oWeakRef.Target as ChamberValues<float>)) == null)
+            lock (msro_oRampCache)
             {
+                if (!msro_oRampCache.TryGetValue(p_iCount, out oWeakRef) ||
+                    (oRetVal = (oWeakRef.Target as ChamberValues<float>)) == null)
+                {
 
-                // Values run 1..count, so a count of 4 gives 1, 2, 3, 4.
-                oRetVal = new ChamberValues<float>(Enumerable.Range(1, p_iCount).Select((i) => (float)i));
-                msro_oRampCache[p_iCount] = new WeakReference(oRetVal);
+                    // Values run 1..count, so a count of 4 gives 1, 2, 3, 4.
+                    oRetVal = new ChamberValues<float>(Enumerable.Range(1, p_iCount).Select((i) => (float)i));
+                    msro_oRampCache[p_iCount] = new WeakReference(oRetVal);
+                }
             }
 
             return oRetVal;
