@@ -53,7 +53,10 @@ namespace MIMENIX.Device.DetectorArray
 				throw new ArgumentNullException();
 
       // create a copy of the passed values
-      m_oDictionary = new Dictionary<string, string>(p_oProperties.m_oDictionary);
+      lock (p_oProperties.m_oLock)
+      {
+        m_oDictionary = new Dictionary<string, string>(p_oProperties.m_oDictionary);
+      }
 		}
 		#endregion
 
@@ -87,7 +90,10 @@ namespace MIMENIX.Device.DetectorArray
 		public bool ContainsKey(string p_strKey)
 		{
 			// A null key makes the Dictionary throw ArgumentNullException.
-			return m_oDictionary.ContainsKey(p_strKey);
+			lock (m_oLock)
+			{
+				return m_oDictionary.ContainsKey(p_strKey);
+			}
 		}
 
 		/// <summary>
@@ -109,7 +115,10 @@ namespace MIMENIX.Device.DetectorArray
 		/// <returns><c>True</c> if the collection contains the key and the value could be read; otherwise, <c>false</c> .</returns>
 		public bool TryGetValue(string p_strKey, out string p_oValue)
 		{
-			return m_oDictionary.TryGetValue(p_strKey, out p_oValue);
+			lock (m_oLock)
+			{
+				return m_oDictionary.TryGetValue(p_strKey, out p_oValue);
+			}
 		}
 
 		/// <summary>
