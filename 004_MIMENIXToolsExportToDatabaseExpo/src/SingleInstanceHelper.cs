@@ -102,10 +102,18 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                 bool bCreatedIfNotExist;
                 // The Global prefix makes the mutex visible across all sessions on the machine,
                 // not only the current one.
-                ms_oMutex = new Mutex(
-                    true,
-                    "Global\\" + strApplicationName,
-                    out bCreatedIfNotExist);
+                try
+                {
+                    ms_oMutex = new Mutex(
+                        true,
+                        "Global\\" + strApplicationName,
+                        out bCreatedIfNotExist);
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    // The mutex was created by another user (access denied), so another instance holds it.
+                    return true;
+                }
                 // The new mutex is released at once but stays open through the static field, so
                 // the name exists while this process runs and later starts see it as taken.
                 if (bCreatedIfNotExist)
