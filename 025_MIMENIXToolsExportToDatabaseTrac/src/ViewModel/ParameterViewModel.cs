@@ -941,8 +941,9 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackItMeasParameterDlg.ViewModel
             TrackItParameterViewModel p_oConfiguredParameter)
         {
             //Check if measurement data parameter is found in the list of parameters from TIS
-            //If the parameter is already in the export list then do not add it again
-            if (p_oParameters.FirstOrDefault(x => x?.ParameterType.Name == p_oConfiguredParameter.OriginalTrackItParameter.Name) != null)
+            //If the parameter is already in the export list then do not add it again, also when
+            //the update above has already put "*" before its name
+            if (p_oParameters.FirstOrDefault(x => x?.ParameterType.Name == p_oConfiguredParameter.OriginalTrackItParameter.Name || x?.ParameterType.Name == "*" + p_oConfiguredParameter.OriginalTrackItParameter.Name) != null)
             {
                 return;
             }
