@@ -103,6 +103,21 @@ namespace MIMENIX.Tests.Converters
         }
 
         [Fact]
+        public void Job1c_EpidSoft_RequestWithoutAdditionalInformation()
+        {
+            XElement request = Request("EPIDSOFT", DataFile("EpidSoft.xml"));
+            request.Descendants("AdditionalInformation").Remove();
+            var model = new MIMENIX.Tools.ExportToDatabase.TrackitDataModel.TrackitDataModel();
+            using (var converter = Find("EPIDSOFT"))
+            {
+                converter.ExportPath = System.IO.Path.GetTempPath();
+                converter.DoConvertFromXElement(request, model);
+            }
+
+            Assert.Equal(152.5, Point(Assert.Single(model.Measurements), "SNR").Value);
+        }
+
+        [Fact]
         public void Job1d_CydaRa_ReadsTrackItExport()
         {
             var model = Convert("PTWANALYZE", DataFile("CydaRa.xml"));
@@ -166,6 +181,28 @@ namespace MIMENIX.Tests.Converters
             var content = TrackItXml(model);
             Assert.Null(content.Element("Limits"));
             Assert.Equal("caxdose(relative)", (string)XmlMeasurement(content, "qcw-1").Element("AnalyzeData").Element("AnalyzeValue").Attribute("data-type-ref"));
+        }
+
+        [Fact]
+        public void Job1h_Qcw_WorklistWithoutAnalyzeParams()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            XDocument qcw = XDocument.Load(DataFile("Qcw.xml"));
+            qcw.Descendants("AnalyzeParams").Remove();
+            qcw.Save(file);
+            try
+            {
+                var model = Convert("QCW", file);
+
+                var m = Assert.Single(model.Measurements);
+                Assert.Equal(0.5, Point(m, "CAX dose (relative)").Value);
+                Assert.Equal("Daily 6 MV", Seq(m, "Worklist").Value);
+                Assert.Empty(model.Limits);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
         }
     }
 }

@@ -162,6 +162,24 @@ namespace MIMENIX.Tests.Converters2
         }
 
         [Fact]
+        public void Job1i_VeriSoft_DataSetItemWithoutName()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            XDocument print = XDocument.Load(Data("VeriSoft/Print.xml"));
+            print.Descendants("DataSetA").Single().AddFirst(new XElement("Item", "x"));
+            print.Save(file);
+            try
+            {
+                var m = Assert.Single(Convert("VERISOFT", file).Measurements);
+                Assert.Equal("plan.dcm", Seq(m, "Data set A file 1").Value);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void VeriSoft_ProjectWithoutPrintOutput_Throws()
         {
             Assert.Throws<FileNotFoundException>(() => Run(VeriSoftRequest("1.1", Data("VeriSoft/Project.vsp"))));
