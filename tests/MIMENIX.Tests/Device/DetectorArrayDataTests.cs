@@ -120,6 +120,17 @@ namespace MIMENIX.Tests.Device
         }
 
         [Fact]
+        public void Profiles_OfARequestedSubsetAndJustBeyondTheEnds()
+        {
+            IDetectorArrayData oData = Create(mimenixDetectorKey.TwoDArray, 729, null, mimenixDetectorProfileDirections.LR);
+            IProfileData oProfile = Assert.Single(oData.GetProfilesData(mimenixDetectorDataTypes.Dose, mimenixDetectorProfilesType.None));
+            Assert.Equal(mimenixDetectorProfileDirections.LR, oProfile.Direction);
+            // positions within the margin beyond the first and the last chamber give those chambers
+            Assert.Equal(14f, oProfile.GetPoint(-130.105f).Value);
+            Assert.Equal(716f, oProfile.GetPoint(130.105f).Value);
+        }
+
+        [Fact]
         public void StarCheckCenterChamber_IsInterpolatedAboveTheThreshold()
         {
             var arrValues = Enumerable.Repeat(100f, 597).ToArray();

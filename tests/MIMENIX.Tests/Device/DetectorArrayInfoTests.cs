@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using MIMENIX.Device.DetectorArray;
+using MIMENIX.Device.DetectorArray.Chamber;
 using MIMENIX.Device.DetectorArray.Layouts;
 using MIMENIXDefinesTlb51;
 using Xunit;
@@ -107,6 +109,21 @@ namespace MIMENIX.Tests.Device
             Assert.False(oInfo.IsChamberInterpolated(MatrixDataProcessedType.Expanded, 0f, 0f));
             Assert.True(oInfo.IsChamberInterpolated(MatrixDataProcessedType.Expanded, 5f, 0f));
             Assert.Throws<Exception>(() => oInfo.IsChamberInterpolated(MatrixDataProcessedType.Expanded, 2.5f, 0f));
+        }
+
+        [Fact]
+        public void ThinnedOutMaps_GiveTheirChambersAtTheirPositions()
+        {
+            IDetectorArrayInfo o1000 = DetectorArrayInfoFactory.GetDetectorArrayInfo(mimenixDetectorKey.Octavius_1000);
+            Assert.False(o1000.IsChamberInterpolated(MatrixDataProcessedType.ThinedOut, 22, 22));
+            IList<IChamberInfo> oChambers1000 = o1000.GetPhysicalChambers(MatrixDataProcessedType.ThinedOut);
+            Assert.Equal(529, oChambers1000.Count(c => c != null));
+            Assert.Equal(489, oChambers1000.Single(c => c != null && c.OffsetCrossplane == 0f && c.OffsetInplane == 0f).ChamberNumber);
+            IDetectorArrayInfo o1500 = DetectorArrayInfoFactory.GetDetectorArrayInfo(mimenixDetectorKey.Octavius_1500);
+            Assert.False(o1500.IsChamberInterpolated(MatrixDataProcessedType.ThinedOut, 26, 26));
+            IList<IChamberInfo> oChambers1500 = o1500.GetPhysicalChambers(MatrixDataProcessedType.ThinedOut);
+            Assert.Equal(729, oChambers1500.Count(c => c != null));
+            Assert.Equal(703, oChambers1500.Single(c => c != null && c.OffsetCrossplane == 0f && c.OffsetInplane == 0f).ChamberNumber);
         }
     }
 }
