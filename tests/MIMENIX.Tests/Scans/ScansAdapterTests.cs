@@ -46,6 +46,25 @@ namespace MIMENIX.Tests.Scans
         }
 
         [Fact]
+        public void ScansAdapter_DoseDataWithoutIntervalTimeIsWritten()
+        {
+            IDetectorArrayData oData = DetectorArrayDataFactory.Create(mimenixDetectorKey.LA48, Enumerable.Range(1, 47).Select(i => (float)i), null, null, new List<int>(),
+                12.5f, new DateTime(2026, 1, 2, 3, 4, 5), 0, 0f, 0f, mimenixDetectorProfileDirections.LR, mimenixDetectorMeasMode.Standard,
+                mimenixDetectorMeasPreset.Time, mimenixDetectorInclinometer.None, mimenixLA48Orientation.Left, mimenixDetectorElectrometer.None);
+            string strFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mcc");
+            try
+            {
+                SaveAsMcc(oData, strFile);
+
+                Assert.Equal(12.5f, new FileReaderMcc(strFile).MeasDuration);
+            }
+            finally
+            {
+                File.Delete(strFile);
+            }
+        }
+
+        [Fact]
         public void FileReaderMcc_TwoScanLA48FileGivesTheProfileOfTheFirstScan()
         {
             // a scans file as written by hand: two LA48 scans (gantry 0 and 90), dose of chamber n is 0.02 n and 0.01 n
@@ -83,11 +102,14 @@ namespace MIMENIX.Tests.Scans
                 SaveAsMcc(oData, strFile);
                 File.WriteAllLines(strFile, File.ReadAllLines(strFile).Where(l => l.Split('\t').Length != 4 || l.Split('\t')[2] != "401"));
 
-                float[] afRead = new FileReaderMcc(strFile).GetStreamData().GetValues();
+                FileReaderMcc oReader = new FileReaderMcc(strFile);
+                float[] afRead = oReader.GetStreamData().GetValues();
                 Assert.Equal(729, afRead.Length);
                 Assert.Equal(400f, afRead[399]);
                 Assert.True(float.IsNaN(afRead[400]));
                 Assert.Equal(afDose.Where(f => f != 401f), afRead.Where(f => !float.IsNaN(f)));
+                // the file holds dose only: no dose rate matrix stands in for it
+                Assert.ThrowsAny<Exception>(() => oReader.GetMatrixData(mimenixDetectorDataTypes.Doserate));
             }
             finally
             {
