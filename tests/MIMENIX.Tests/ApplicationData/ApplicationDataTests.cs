@@ -85,6 +85,10 @@ namespace MIMENIX.Tests.ApplicationData
             Assert.Equal(eXMLType.ARBITRARYPATHXML, oReader.XMLType);
             Assert.Equal(3, oReader.GetInt32("Beams/Count", 0));
             Assert.Equal(6.5f, oReader.GetSingle("Beams/Energy", 0f));
+            // a copy keeps reading the same file
+            ELLETRAGeneralXML oCopy = new MIMENIXApplicationData((ELLETRAApplicationData)oReader);
+            Assert.Equal(3, oCopy.GetInt32("Beams/Count", 0));
+            Assert.Equal(strFile, oCopy.GeneralXMLDocument);
             XmlDocument oDOM = new XmlDocument();
             oDOM.Load(strFile);
             Assert.Equal("Plan1", oDOM.SelectSingleNode("/MIMENIX/Content/Name").InnerText);

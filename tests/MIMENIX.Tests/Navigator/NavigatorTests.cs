@@ -61,6 +61,18 @@ namespace MIMENIX.Tests.Navigator
         }
 
         [Fact]
+        public void LoadMergesSnippets_FavouriteWithoutFavoritesSection()
+        {
+            File.WriteAllText(Data("Navigator.xml"), BASE.Replace("<section><name>Favorites</name><group><group><name>Fav</name><visible>1</visible></group></group></section>", ""));
+            WriteSnippet("a.xml", "<modul section='Applications' group='Data' favorite='1'><name>Favourite</name><program>fav.exe</program><param/></modul>");
+            WriteSnippet("b.xml", "<modul section='Applications' group='Data'><name>Added</name><program>added.exe</program><param/></modul>");
+
+            var oManager = new ParDefFileMgr(Data("Navigator.xml"));
+
+            Assert.Equal(new[] { "Added", "Favourite", "Free", "Old" }, oManager.GetSection(Sections.Applications).GetSubgroup(0).modul.Select(m => m.name).OrderBy(x => x));
+        }
+
+        [Fact]
         public void NewerNavigatorXmlKeepsChoicesOfBackup()
         {
             File.WriteAllText(Data("Navigator.xml"), BASE.Replace("<version>1.0", "<version>2.0").Replace("old.exe", "v2.exe"));
