@@ -64,6 +64,8 @@ namespace MIMENIX.Tests.Framework
                 Assert.Equal("---", BaseTypes.ToString(-10000.0, 1, 1));
                 Assert.Equal("12.35E+03", BaseTypes.ToEngineeringFormat(12345, 4));
                 Assert.Equal("3.000E-03", BaseTypes.ToEngineeringFormat(0.003, 4));
+                // fewer digits than the mantissa has before its point
+                Assert.Equal("123E+03", BaseTypes.ToEngineeringFormat(123456, 2));
             });
         }
 
@@ -91,6 +93,7 @@ namespace MIMENIX.Tests.Framework
         {
             Assert.Equal("Rectangular field", Shape.Rectangular.GetDescription());
             Assert.Equal("Circular", Shape.Circular.GetDescription());
+            Assert.Equal("7", ((Shape)7).GetDescription());
             Assert.Equal(Shape.Rectangular, Enums.GetValueForDescription(typeof(Shape), "Rectangular field"));
             var e = Assert.Throws<Exception>(() => Enums.GetValueForDescription(typeof(Shape), "Oval"));
             Assert.Contains("Oval", e.Message);
@@ -110,6 +113,13 @@ namespace MIMENIX.Tests.Framework
             oCorrections.Clear();
             Assert.False(oCorrections.IsKTotalAvailable);
             Assert.False(oCorrections.IsEnergyValid);
+        }
+
+        [Fact]
+        public void Accelerator_WithoutCommentEqualsItsCopy()
+        {
+            var oAccelerator = new MIMENIX.Framework.Accelerator();
+            Assert.True(oAccelerator.Equals(new MIMENIX.Framework.Accelerator(oAccelerator)));
         }
     }
 }

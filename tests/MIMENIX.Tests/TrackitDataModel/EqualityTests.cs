@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using MIMENIX.Tools.ExportToDatabase.TrackitDataModel;
 using Xunit;
 
@@ -39,6 +40,7 @@ namespace MIMENIX.Tests.TrackitDataModel
             first.Parameters.Add(shared);
             second.Parameters.Add(shared);
             Assert.Equal(first, second);
+            Assert.Equal(first.GetHashCode(), second.GetHashCode());
             Assert.Equal(new DateTime(2020, 1, 2, 4, 4, 5), first.DateLocal);
 
             // Parameter sets hold references: an equal but distinct parameter is not contained.
@@ -46,6 +48,14 @@ namespace MIMENIX.Tests.TrackitDataModel
             third.Parameters.Add(new Parameter(type, true));
             Assert.NotEqual(first, third);
             Assert.NotEqual(first, new Measurement(date.AddSeconds(1)) { Parameters = { shared } });
+        }
+
+        [Fact]
+        public void Limit_EqualLimitsWithOtherNamesAreOneInASet()
+        {
+            var first = new Limit((long?)null, null, null, null, null) { Name = "A", Id = 1, LowerLimit = -2, UpperLimit = 2 };
+            var second = new Limit((long?)null, null, null, null, null) { Name = "B", Id = 2, LowerLimit = -2, UpperLimit = 2 };
+            Assert.Single(new[] { first, second }.Distinct());
         }
     }
 }
