@@ -20,9 +20,9 @@ namespace MIMENIX.Tests.Converters
             {
                 var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
                 string configuration = dir.Name;
-                while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "004_MIMENIXToolsExportToDatabaseExpo")))
+                while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "MIMENIX.Tools.ExportToDatabase.ExportService")))
                     dir = dir.Parent;
-                return Path.Combine(dir.FullName, "004_MIMENIXToolsExportToDatabaseExpo", "bin", configuration);
+                return Path.Combine(dir.FullName, "MIMENIX.Tools.ExportToDatabase.ExportService", "bin", configuration);
             }
         }
 
