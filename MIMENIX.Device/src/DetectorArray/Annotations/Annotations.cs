@@ -194,7 +194,7 @@ public sealed class PureAttribute : Attribute
 }
 
 
-// PathReferenceAttribute: one copy, in Annotations.2.cs
+// PathReferenceAttribute: one copy, in PathReferenceAnnotations.cs
 
 
 /// <summary>
