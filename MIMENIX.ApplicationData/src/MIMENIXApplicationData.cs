@@ -1799,7 +1799,7 @@ namespace MIMENIX.ApplicationData
 
 			if (oArray != null)
 			{
-			    fltReturnValues = new float[(int)oArray.Count];
+			    fltReturnValues = new float[oArray.Count];
 			    oArray.CopyTo(fltReturnValues, 0);
 			    return fltReturnValues;
 			}
@@ -1832,7 +1832,7 @@ namespace MIMENIX.ApplicationData
 
 			if (oArray != null)
 			{
-			    fltReturnValues = new double[(int)oArray.Count];
+			    fltReturnValues = new double[oArray.Count];
 			    oArray.CopyTo(fltReturnValues, 0);
 			    return fltReturnValues;
 			}
@@ -1865,7 +1865,7 @@ namespace MIMENIX.ApplicationData
 
 			if (oArray != null)
 			{
-			    bolReturnValues = new bool[(int)oArray.Count];
+			    bolReturnValues = new bool[oArray.Count];
 			    oArray.CopyTo(bolReturnValues, 0);
 			    return bolReturnValues;
 			}

@@ -107,39 +107,39 @@ namespace MIMENIX.Framework
         {
             // Each value is copied to a local before the call, so Equals runs on a float value.
             var v = CollimatorAngle;
-            if (!v.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).CollimatorAngle)) return false;
+            if (!v.Equals(p_oAcceleratorImmutable.CollimatorAngle)) return false;
 
             v = CollimatorOffsetCrossplane;
-            if (!v.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).CollimatorOffsetCrossplane)) return false;
+            if (!v.Equals(p_oAcceleratorImmutable.CollimatorOffsetCrossplane)) return false;
 
             v = CollimatorOffsetInplane;
-            if (!v.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).CollimatorOffsetInplane)) return false;
+            if (!v.Equals(p_oAcceleratorImmutable.CollimatorOffsetInplane)) return false;
 
             // A null Comment, as left by the parameterless constructor, is compared without
             // throwing.
-            if (!string.Equals(Comment, ((IAdditionalInformationImmutable)p_oAcceleratorImmutable).Comment)) return false;
+            if (!string.Equals(Comment, p_oAcceleratorImmutable.Comment)) return false;
 
             v = Energy;
-            if (!v.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).Energy)) return false;
+            if (!v.Equals(p_oAcceleratorImmutable.Energy)) return false;
 
             v = FieldCrossplane;
-            if (!v.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).FieldCrossplane)) return false;
+            if (!v.Equals(p_oAcceleratorImmutable.FieldCrossplane)) return false;
 
             v = FieldInplane;
-            if (!v.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).FieldInplane)) return false;
+            if (!v.Equals(p_oAcceleratorImmutable.FieldInplane)) return false;
 
             v = GantryAngle;
-            if (!v.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).GantryAngle)) return false;
+            if (!v.Equals(p_oAcceleratorImmutable.GantryAngle)) return false;
 
-            if (!SSD.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).SSD)) return false;
+            if (!SSD.Equals(p_oAcceleratorImmutable.SSD)) return false;
 
-            if (!Wedge.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).Wedge)) return false;
+            if (!Wedge.Equals(p_oAcceleratorImmutable.Wedge)) return false;
 
-            if (!Linac.Equals(((IAcceleratorDataImmutable)p_oAcceleratorImmutable).Linac)) return false;
+            if (!Linac.Equals(p_oAcceleratorImmutable.Linac)) return false;
 
-            if (!Modality.Equals(((IAcceleratorDataImmutable)p_oAcceleratorImmutable).Modality)) return false;
+            if (!Modality.Equals(p_oAcceleratorImmutable.Modality)) return false;
 
-            if (!Filter.Equals(((IAcceleratorSettingsImmutable)p_oAcceleratorImmutable).Filter)) return false;
+            if (!Filter.Equals(p_oAcceleratorImmutable.Filter)) return false;
 
             return true;
         }

@@ -55,66 +55,66 @@ namespace MIMENIX.Framework
 		/// </summary>
 		public bool Equals(IAcceleratorImmutable2 p_oAcceleratorImmutable2)
 		{
-			if (!this.CollimatorAngle.Equals(((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).CollimatorAngle))
+			if (!this.CollimatorAngle.Equals(p_oAcceleratorImmutable2.CollimatorAngle))
 			{
 				return false;
 			}
 
-			if (!this.CollimatorOffsetCrossplane.Equals(((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).CollimatorOffsetCrossplane))
+			if (!this.CollimatorOffsetCrossplane.Equals(p_oAcceleratorImmutable2.CollimatorOffsetCrossplane))
 			{
 				return false;
 			}
 
-			if (!this.CollimatorOffsetInplane.Equals(((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).CollimatorOffsetInplane))
+			if (!this.CollimatorOffsetInplane.Equals(p_oAcceleratorImmutable2.CollimatorOffsetInplane))
 			{
 				return false;
 			}
 
-			if (!(this.Comment == ((IAdditionalInformationImmutable)p_oAcceleratorImmutable2).Comment))
+			if (!(this.Comment == p_oAcceleratorImmutable2.Comment))
 			{
 				return false;
 			}
 
-			if (!this.Energy.Equals(((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).Energy))
+			if (!this.Energy.Equals(p_oAcceleratorImmutable2.Energy))
 			{
 				return false;
 			}
 
-			if (!this.FieldCrossplane.Equals(((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).FieldCrossplane))
+			if (!this.FieldCrossplane.Equals(p_oAcceleratorImmutable2.FieldCrossplane))
 			{
 				return false;
 			}
 
-			if (!this.FieldInplane.Equals(((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).FieldInplane))
+			if (!this.FieldInplane.Equals(p_oAcceleratorImmutable2.FieldInplane))
 			{
 				return false;
 			}
 
-			if (!this.GantryAngle.Equals(((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).GantryAngle))
+			if (!this.GantryAngle.Equals(p_oAcceleratorImmutable2.GantryAngle))
 			{
 				return false;
 			}
 
-			if (!this.SSD.Equals(((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).SSD))
+			if (!this.SSD.Equals(p_oAcceleratorImmutable2.SSD))
 			{
 				return false;
 			}
 
 			#region Settings
 
-			if (this.Applicator != ((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).Applicator)
+			if (this.Applicator != p_oAcceleratorImmutable2.Applicator)
 			{
 				return false;
 			}
 
 			// Nullable Equals is true when both WedgeType values are null or when both hold the
 			// same value.
-			if (!(this.WedgeType.Equals(((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).WedgeType)))
+			if (!(this.WedgeType.Equals(p_oAcceleratorImmutable2.WedgeType)))
 			{
 			    return false;
 			}
 
-			if (!this.WedgeAngleDeg.Equals(((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).WedgeAngleDeg))
+			if (!this.WedgeAngleDeg.Equals(p_oAcceleratorImmutable2.WedgeAngleDeg))
 			{
 				return false;
 			}
@@ -123,19 +123,19 @@ namespace MIMENIX.Framework
 
 			#region IAcceleratorData
 
-			if (this.Linac != ((IAcceleratorDataImmutable)p_oAcceleratorImmutable2).Linac)
+			if (this.Linac != p_oAcceleratorImmutable2.Linac)
 			{
 				return false;
 			}
 
-			if (!(this.Modality.Equals(((IAcceleratorDataImmutable)p_oAcceleratorImmutable2).Modality)))
+			if (!(this.Modality.Equals(p_oAcceleratorImmutable2.Modality)))
 			{
 				return false;
 			}
 
 			#endregion
 
-			if (!(this.Filter.Equals(((IAcceleratorSettingsImmutable2)p_oAcceleratorImmutable2).Filter)))
+			if (!(this.Filter.Equals(p_oAcceleratorImmutable2.Filter)))
 			{
 				return false;
 			}
@@ -222,7 +222,7 @@ namespace MIMENIX.Framework
 
             // The float tolerance is widened to double because the wedge angle is stored as
             // double.
-            if (!CompareTools.IsEqual(p_oAcceleratorSettingsImmutable2.WedgeAngleDeg, WedgeAngleDeg, (double)ANGLE_DEG_PRECISSION))
+            if (!CompareTools.IsEqual(p_oAcceleratorSettingsImmutable2.WedgeAngleDeg, WedgeAngleDeg, ANGLE_DEG_PRECISSION))
 			{
 				return -1L;
 			}

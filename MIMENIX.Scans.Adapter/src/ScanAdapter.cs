@@ -19,7 +19,7 @@ namespace MIMENIX.Scans.Adapter
                 , ScanHelper.GetOffset(p_oScan))
         {
             // Points are added in the scan's order, and each one is wrapped rather than copied.
-            foreach (ELLETRAPoint poPoint in (ELLETRAPoints)p_oScan.Points)
+            foreach (ELLETRAPoint poPoint in p_oScan.Points)
             {
                 AddPoint(new PointAdapter(poPoint));
             }

@@ -308,7 +308,7 @@ namespace MIMENIX.Scans.Adapter
         /// </summary>
         public static mimenixDetectorProfileDirections GetDetectorProfileType(this MIMENIXScansLib59.ELLETRAScan p_oScan)
         {
-            mimenixScanDiagonal scanDiagonal = (mimenixScanDiagonal)p_oScan.ScanDiagonal;
+            mimenixScanDiagonal scanDiagonal = p_oScan.ScanDiagonal;
 
             switch (scanDiagonal)
             {
@@ -495,7 +495,7 @@ namespace MIMENIX.Scans.Adapter
 
         public static bool GetIsRotationUnitUsed(MIMENIXScansLib59.ELLETRAScan p_oScan)
         {
-            switch ((mimenixScanDevice)p_oScan.ScanDevice)
+            switch (p_oScan.ScanDevice)
             {
                 case mimenixScanDevice.mimenixClinicalMP3_RU:
                 case mimenixScanDevice.mimenixMatriXXScannerRU:

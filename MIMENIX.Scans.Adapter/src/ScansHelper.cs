@@ -87,7 +87,7 @@ namespace MIMENIX.Scans.Adapter
         {
             // Passed by reference to ImportData, which may change it; the value after the call is
             // not read here.
-            short nScans = (short)1;
+            short nScans = 1;
             ELLETRAScans oScans = CreateScans();
 
             // A failed import throws, so a caller never gets back a half-loaded object.
@@ -286,7 +286,7 @@ namespace MIMENIX.Scans.Adapter
             mimenixScansError eMIMENIXScansError = oScans.ImportData(p_strFileName, ref nScans);
             if (eMIMENIXScansError != mimenixScansError.mimenixScansError_None)
             {
-                throw new Exception(string.Format("Error loading file \"{0}\". " + "{1}", p_strFileName, oScans.GetErrorString((mimenixScansError)eMIMENIXScansError)));
+                throw new Exception(string.Format("Error loading file \"{0}\". " + "{1}", p_strFileName, oScans.GetErrorString(eMIMENIXScansError)));
             }
             // An empty file is an error here, so callers can read Item(0) without checking Count.
             if (oScans.Count == 0)

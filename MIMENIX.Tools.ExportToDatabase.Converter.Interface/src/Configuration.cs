@@ -829,7 +829,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
             return l_b_existing
                 ? m_oMIMENIXConfiguration.GetBool($"{p_strApplicationIdentifier}/{p_strParameterName}/State",
                     true)
-                : (bool?)null;
+                : null;
         }
 
         public string GetPublishValue(

@@ -146,16 +146,16 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.IsoCheckEpidToTrackIt
             StandardErrorOfTheMeanStr = xDocument.XPathSelectElement("/MIMENIX/Content/Measurement/CombinedAnalysis/Item[@name='StandardErrorOfTheMean']")?.Value;
             MeanDistanceOfCaxRaysToIsocenterStr = xDocument.XPathSelectElement("/MIMENIX/Content/Measurement/CombinedAnalysis/Item[@name='MeanDistanceToCenter']")?.Value;
             ConditionNumberOfOptimizationAlgorithmStr = xDocument.XPathSelectElement("/MIMENIX/Content/Measurement/CombinedAnalysis/Item[@name='ConditionNumber']")?.Value;
-            DiameterOfIsocenterBall = DiameterOfIsocenterBallStr == null ? (double?)null : DiameterOfIsocenterBallStr.ToDouble();
-            IsocenterPositionX = IsocenterPositionXStr == null ? (double?)null : IsocenterPositionXStr.ToDouble();
-            IsocenterPositionY = IsocenterPositionYStr == null ? (double?)null : IsocenterPositionYStr.ToDouble();
-            IsocenterPositionZ = IsocenterPositionZStr == null ? (double?)null : IsocenterPositionZStr.ToDouble();
-            DistanceIsocenterPositionToOrigin = DistanceIsocenterPositionToOriginStr == null ? (double?)null : DistanceIsocenterPositionToOriginStr.ToDouble();
-            StandardErrorOfTheMean = StandardErrorOfTheMeanStr == null ? (double?)null : StandardErrorOfTheMeanStr.ToDouble();
-            StandardDeviation = StandardDeviationStr == null ? (double?)null : StandardDeviationStr.ToDouble();
+            DiameterOfIsocenterBall = DiameterOfIsocenterBallStr == null ? null : DiameterOfIsocenterBallStr.ToDouble();
+            IsocenterPositionX = IsocenterPositionXStr == null ? null : IsocenterPositionXStr.ToDouble();
+            IsocenterPositionY = IsocenterPositionYStr == null ? null : IsocenterPositionYStr.ToDouble();
+            IsocenterPositionZ = IsocenterPositionZStr == null ? null : IsocenterPositionZStr.ToDouble();
+            DistanceIsocenterPositionToOrigin = DistanceIsocenterPositionToOriginStr == null ? null : DistanceIsocenterPositionToOriginStr.ToDouble();
+            StandardErrorOfTheMean = StandardErrorOfTheMeanStr == null ? null : StandardErrorOfTheMeanStr.ToDouble();
+            StandardDeviation = StandardDeviationStr == null ? null : StandardDeviationStr.ToDouble();
             LimitState = xDocument.XPathSelectElement("/MIMENIX/Content/Measurement/CombinedAnalysis/Item[@name='LimitState']")?.Value;
-            MeanDistanceOfCaxRaysToIsocenter = MeanDistanceOfCaxRaysToIsocenterStr == null ? (double?)null : MeanDistanceOfCaxRaysToIsocenterStr.ToDouble();
-            ConditionNumberOfOptimizationAlgorithm = ConditionNumberOfOptimizationAlgorithmStr == null ? (double?)null : ConditionNumberOfOptimizationAlgorithmStr.ToDouble();
+            MeanDistanceOfCaxRaysToIsocenter = MeanDistanceOfCaxRaysToIsocenterStr == null ? null : MeanDistanceOfCaxRaysToIsocenterStr.ToDouble();
+            ConditionNumberOfOptimizationAlgorithm = ConditionNumberOfOptimizationAlgorithmStr == null ? null : ConditionNumberOfOptimizationAlgorithmStr.ToDouble();
 
             msro_oLogger.Debug($"Loading measurement '{oDirInfoMeasurementPath.Name}' finished successfully.");
             // Called last, after all values are set.

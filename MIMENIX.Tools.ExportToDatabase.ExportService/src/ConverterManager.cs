@@ -36,10 +36,10 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
         foreach (AvailableConverter available_converter in AvailableConvertersList)
         {
           // Entries are added even when instance creation left Instance null, so the check is
-          // required. The cast throws if a converter does not implement IDisposable.
+          // required.
           if (available_converter.Instance != null)
           {
-            ((IDisposable)(available_converter.Instance)).Dispose();
+            available_converter.Instance.Dispose();
             available_converter.Instance = null;
           }
         }

@@ -349,7 +349,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                 {
                     l_oServiceModel = new ExportServiceModel();
 
-                    if (!Uri.TryCreate((String)UriTools.CombineSchemeAndUri(RemoteProtocol.Https, l_oServiceModel.ExportConfiguration.TrackitUrl), UriKind.Absolute, out Uri _))
+                    if (!Uri.TryCreate(UriTools.CombineSchemeAndUri(RemoteProtocol.Https, l_oServiceModel.ExportConfiguration.TrackitUrl), UriKind.Absolute, out Uri _))
                     {
                         msro_oLogger.Error(ExportServiceResource.LOGINFO_NoDatabaseConfigured);
                         DeleteTemporaryFiles(l_oServiceModel, ExportPath);
@@ -500,7 +500,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
 
         private Boolean FillInputParameters(ExportServiceModel p_oServiceModel, InputParameters p_oInputParameters, out Int32 p_iExportTrackItDataModel)
         {
-            if (!Uri.TryCreate((String)UriTools.CombineSchemeAndUri(RemoteProtocol.Https, p_oServiceModel.ExportConfiguration.TrackitUrl), UriKind.Absolute, out Uri l_oUrl))
+            if (!Uri.TryCreate(UriTools.CombineSchemeAndUri(RemoteProtocol.Https, p_oServiceModel.ExportConfiguration.TrackitUrl), UriKind.Absolute, out Uri l_oUrl))
             {
                 p_iExportTrackItDataModel = 4;
                 return true;

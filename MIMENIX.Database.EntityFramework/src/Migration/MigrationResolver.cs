@@ -14,7 +14,7 @@ namespace MIMENIX.Database.EntityFramework.Migration {
 		}
 
 		public IEnumerable<IDatabaseUpdate> GetMigrations(Type p_oContextType) {
-			return m_oMigrations.TryGetValue(p_oContextType, out var oMigrations) ? oMigrations : (IEnumerable<IDatabaseUpdate>)new IDatabaseUpdate[0];
+			return m_oMigrations.TryGetValue(p_oContextType, out var oMigrations) ? oMigrations : new IDatabaseUpdate[0];
 		}
 	}
 }

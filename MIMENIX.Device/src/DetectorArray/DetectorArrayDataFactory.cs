@@ -200,7 +200,7 @@ namespace MIMENIX.Device.DetectorArray
       {
          // This produces an empty placeholder with no value sets. Its zero times, default
          // DateTime, undefined detector key and NoMode mark it as carrying no measurement.
-         return new DetectorArrayDataFull(null, null, null, null, default(float?), mimenixDetectorKey.None, (float)0, default(DateTime), 0, (float)0, (float)0,
+         return new DetectorArrayDataFull(null, null, null, null, default(float?), mimenixDetectorKey.None, 0, default(DateTime), 0, 0, 0,
              mimenixDetectorProfileDirections.None, mimenixDetectorMeasMode.None, mimenixDetectorMeasPreset.None, mimenixDetectorInclinometer.None, mimenixLA48Orientation.None, mimenixDetectorElectrometer.None);
       }
 

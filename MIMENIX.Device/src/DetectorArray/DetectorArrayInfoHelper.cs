@@ -75,10 +75,10 @@ namespace MIMENIX.Device.DetectorArray
         }
         // Top uses plus and bottom uses minus, which matches a y-axis growing upward, the same
         // convention as the inplane offsets.
-        var oChamberRegion = OutlineData.GetRectangle(oChamberInfo.OffsetCrossplane - ((IRegularChamberInfo)oChamberInfo).SizeCrossplane / 2, //left
-                                                       oChamberInfo.OffsetInplane + ((IRegularChamberInfo)oChamberInfo).SizeInplane / 2, //top
-                                                       oChamberInfo.OffsetCrossplane + ((IRegularChamberInfo)oChamberInfo).SizeCrossplane / 2, //right
-                                                       oChamberInfo.OffsetInplane - ((IRegularChamberInfo)oChamberInfo).SizeInplane / 2 //bottom
+        var oChamberRegion = OutlineData.GetRectangle(oChamberInfo.OffsetCrossplane - oChamberInfo.SizeCrossplane / 2, //left
+                                                       oChamberInfo.OffsetInplane + oChamberInfo.SizeInplane / 2, //top
+                                                       oChamberInfo.OffsetCrossplane + oChamberInfo.SizeCrossplane / 2, //right
+                                                       oChamberInfo.OffsetInplane - oChamberInfo.SizeInplane / 2 //bottom
                                                        );
 
         // RectangleF.IntersectsWith returns false when the shapes only touch at an edge, so a
@@ -162,10 +162,10 @@ namespace MIMENIX.Device.DetectorArray
         {
           continue;
         }
-        var oChamberRegion = OutlineData.GetRectangle(oChamberInfo.OffsetCrossplane - ((IRegularChamberInfo)oChamberInfo).SizeCrossplane / 2, //left
-                                                       oChamberInfo.OffsetInplane + ((IRegularChamberInfo)oChamberInfo).SizeInplane / 2, //top
-                                                       oChamberInfo.OffsetCrossplane + ((IRegularChamberInfo)oChamberInfo).SizeCrossplane / 2, //right
-                                                       oChamberInfo.OffsetInplane - ((IRegularChamberInfo)oChamberInfo).SizeInplane / 2 //bottom
+        var oChamberRegion = OutlineData.GetRectangle(oChamberInfo.OffsetCrossplane - oChamberInfo.SizeCrossplane / 2, //left
+                                                       oChamberInfo.OffsetInplane + oChamberInfo.SizeInplane / 2, //top
+                                                       oChamberInfo.OffsetCrossplane + oChamberInfo.SizeCrossplane / 2, //right
+                                                       oChamberInfo.OffsetInplane - oChamberInfo.SizeInplane / 2 //bottom
                                                        );
 
         if (p_oRegion.IntersectsWith(oChamberRegion))
@@ -194,10 +194,10 @@ namespace MIMENIX.Device.DetectorArray
         {
           continue;
         }
-        var oChamberRegion = OutlineData.GetRectangle(oChamberInfo.OffsetCrossplane - ((IRegularChamberInfo)oChamberInfo).SizeCrossplane / 2, //left
-                                                       oChamberInfo.OffsetInplane + ((IRegularChamberInfo)oChamberInfo).SizeInplane / 2, //top
-                                                       oChamberInfo.OffsetCrossplane + ((IRegularChamberInfo)oChamberInfo).SizeCrossplane / 2, //right
-                                                       oChamberInfo.OffsetInplane - ((IRegularChamberInfo)oChamberInfo).SizeInplane / 2 //bottom
+        var oChamberRegion = OutlineData.GetRectangle(oChamberInfo.OffsetCrossplane - oChamberInfo.SizeCrossplane / 2, //left
+                                                       oChamberInfo.OffsetInplane + oChamberInfo.SizeInplane / 2, //top
+                                                       oChamberInfo.OffsetCrossplane + oChamberInfo.SizeCrossplane / 2, //right
+                                                       oChamberInfo.OffsetInplane - oChamberInfo.SizeInplane / 2 //bottom
                                                        );
 
         if (p_oRegion.IntersectsWith(oChamberRegion))
@@ -274,10 +274,10 @@ namespace MIMENIX.Device.DetectorArray
         {
           continue;
         }
-        var oChamberRegion = OutlineData.GetRectangle(oChamberInfo.OffsetCrossplane - ((IRegularChamberInfo)oChamberInfo).SizeCrossplane / 2, //left
-                                                       oChamberInfo.OffsetInplane + ((IRegularChamberInfo)oChamberInfo).SizeInplane / 2, //top
-                                                       oChamberInfo.OffsetCrossplane + ((IRegularChamberInfo)oChamberInfo).SizeCrossplane / 2, //right
-                                                       oChamberInfo.OffsetInplane - ((IRegularChamberInfo)oChamberInfo).SizeInplane / 2 //bottom
+        var oChamberRegion = OutlineData.GetRectangle(oChamberInfo.OffsetCrossplane - oChamberInfo.SizeCrossplane / 2, //left
+                                                       oChamberInfo.OffsetInplane + oChamberInfo.SizeInplane / 2, //top
+                                                       oChamberInfo.OffsetCrossplane + oChamberInfo.SizeCrossplane / 2, //right
+                                                       oChamberInfo.OffsetInplane - oChamberInfo.SizeInplane / 2 //bottom
                                                        );
 
         if (p_oRegion.IntersectsWith(oChamberRegion))
@@ -303,10 +303,10 @@ namespace MIMENIX.Device.DetectorArray
         {
           continue;
         }
-        var oChamberRegion = OutlineData.GetRectangle(oChamberInfo.OffsetCrossplane - ((IRegularChamberInfo)oChamberInfo).SizeCrossplane / 2, //left
-                                                       oChamberInfo.OffsetInplane + ((IRegularChamberInfo)oChamberInfo).SizeInplane / 2, //top
-                                                       oChamberInfo.OffsetCrossplane + ((IRegularChamberInfo)oChamberInfo).SizeCrossplane / 2, //right
-                                                       oChamberInfo.OffsetInplane - ((IRegularChamberInfo)oChamberInfo).SizeInplane / 2 //bottom
+        var oChamberRegion = OutlineData.GetRectangle(oChamberInfo.OffsetCrossplane - oChamberInfo.SizeCrossplane / 2, //left
+                                                       oChamberInfo.OffsetInplane + oChamberInfo.SizeInplane / 2, //top
+                                                       oChamberInfo.OffsetCrossplane + oChamberInfo.SizeCrossplane / 2, //right
+                                                       oChamberInfo.OffsetInplane - oChamberInfo.SizeInplane / 2 //bottom
                                                        );
 
         if (p_oRegion.IntersectsWith(oChamberRegion))

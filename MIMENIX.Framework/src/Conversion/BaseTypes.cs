@@ -766,7 +766,7 @@ namespace MIMENIX.Framework.Conversion
         public static DateTime ToDateTime(int p_cTime)
         {
             // Based on Unix time stamp only seconds are used.
-            var l_oTimeSpan = new TimeSpan(0, 0, (int)p_cTime);
+            var l_oTimeSpan = new TimeSpan(0, 0, p_cTime);
             // The epoch has no kind, and ToLocalTime treats that as UTC, so the input counts as
             // UTC seconds.
             var l_oDateTime = new DateTime(1970, 1, 1).Add(l_oTimeSpan);

@@ -131,7 +131,7 @@ namespace MIMENIX.Framework.Corrections
         {
             if (p_oAirDensityCorrections == null)
                 throw new ArgumentException("Can not intialize air- density correction from source object.");
-            CopyFrom((IAirDensityCorrectionsImmutable)p_oAirDensityCorrections);
+            CopyFrom(p_oAirDensityCorrections);
         }
 
         public AirDensityCorrections2(IAirDensityCorrectionsImmutable3 p_oAirDensityCorrections)
@@ -342,7 +342,7 @@ namespace MIMENIX.Framework.Corrections
             m_fKUser = p_oKUser;
             // A kUser within 0.0001 of 1 adds no flag, so it is not written. A KUser flag set
             // earlier is not removed, though.
-            if (CompareTools.IsEqual((double)m_fKUser, 1.0, 0.0001))
+            if (CompareTools.IsEqual(m_fKUser, 1.0, 0.0001))
                 return;
             if (!m_oFlags.Contains(mimenixCorrections.mimenixCorrections_KUser))
                 m_oFlags.Add(mimenixCorrections.mimenixCorrections_KUser);
@@ -514,11 +514,11 @@ namespace MIMENIX.Framework.Corrections
         public long IsEqual(IAirDensityCorrectionsImmutable p_oCorrections)
         {
            long lReturn = 0;
-           if(!CompareTools.IsEqual((double)m_fTemperature,(double)p_oCorrections.Temperature, 1e-09)) lReturn |= 1;
-           if(!CompareTools.IsEqual((double)m_fReferenceTemperature,(double)p_oCorrections.ReferenceTemperature, 1e-09)) lReturn |= 2;
-           if(!CompareTools.IsEqual((double)m_fPressure,(double)p_oCorrections.Pressure, 1e-09)) lReturn |= 4;
-           if(!CompareTools.IsEqual((double)m_fReferencePressure,(double)p_oCorrections.ReferencePressure, 1e-09)) lReturn |= 8;
-           if(!CompareTools.IsEqual((double)m_fKUser,(double)p_oCorrections.KUser, 1e-09)) lReturn |= 0x10;
+           if(!CompareTools.IsEqual(m_fTemperature, (double)p_oCorrections.Temperature, 1e-09)) lReturn |= 1;
+           if(!CompareTools.IsEqual(m_fReferenceTemperature, (double)p_oCorrections.ReferenceTemperature, 1e-09)) lReturn |= 2;
+           if(!CompareTools.IsEqual(m_fPressure, (double)p_oCorrections.Pressure, 1e-09)) lReturn |= 4;
+           if(!CompareTools.IsEqual(m_fReferencePressure, (double)p_oCorrections.ReferencePressure, 1e-09)) lReturn |= 8;
+           if(!CompareTools.IsEqual(m_fKUser, (double)p_oCorrections.KUser, 1e-09)) lReturn |= 0x10;
            if(!AreListsEqual(p_oCorrections.Flags)) lReturn |= 0x20;
            return lReturn;
         }

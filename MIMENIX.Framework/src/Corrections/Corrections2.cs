@@ -68,7 +68,7 @@ namespace MIMENIX.Framework.Corrections
 
         public void CopyFrom(ICorrectionsImmutable p_oSorce)
         {
-            base.CopyFrom((IAirDensityCorrectionsImmutable)p_oSorce);
+            base.CopyFrom(p_oSorce);
             m_fCrossCalibration = p_oSorce.CrossCalibration;
             m_fEnergy = p_oSorce.Energy;
         }

@@ -58,7 +58,7 @@ namespace MIMENIX.Device.DetectorArray.Matrix
             }
             catch (Exception oException)
             {
-                throw new ArgumentException(string.Format("Can get values for a given region from matrix data object. {0}", (Object)(oException.Message)));
+                throw new ArgumentException(string.Format("Can get values for a given region from matrix data object. {0}", oException.Message));
             }
 
             // Uncorrected chamber geometry is preferred; averaged geometry is only the fallback
@@ -74,19 +74,19 @@ namespace MIMENIX.Device.DetectorArray.Matrix
             }
             catch (Exception oException)
             {
-                throw new ArgumentException(string.Format("Can get values for a given region from matrix data object. Chamber info is not available for {0}.", (Object)(eDetectorKey)), oException);
+                throw new ArgumentException(string.Format("Can get values for a given region from matrix data object. Chamber info is not available for {0}.", eDetectorKey), oException);
             }
 
             if (oPhysicalChambers == null)
             {
-                throw new ArgumentException(string.Format("Can get values for a given region from matrix data object. Chamber info is null for {0}.", (Object)(eDetectorKey)));
+                throw new ArgumentException(string.Format("Can get values for a given region from matrix data object. Chamber info is null for {0}.", eDetectorKey));
             }
 
             // Chamber i describes value i, so the two lists must have equal length; otherwise
             // indexing below could run past the values.
             if (oPhysicalChambers.Count != oMatrixValues.Length)
             {
-                throw new ArgumentException(string.Format("Can get values for a given region from matrix data object. Count of chamber object is {0} and dose not match lenght {1} of data object.", (Object)(oPhysicalChambers.Count), (Object)(oMatrixValues.Length)));
+                throw new ArgumentException(string.Format("Can get values for a given region from matrix data object. Count of chamber object is {0} and dose not match lenght {1} of data object.", oPhysicalChambers.Count, oMatrixValues.Length));
             }
 
             #endregion

@@ -37,12 +37,12 @@ namespace MIMENIX.Device.DetectorArrayCOM.ChamberCOM
     /// </summary>
     public float SizeCrossplane
     {
-      get { return ((IRegularChamberInfo)m_oChamberInfo).SizeCrossplane; }
+      get { return m_oChamberInfo.SizeCrossplane; }
     }
 
     public float SizeInplane
     {
-      get { return ((IRegularChamberInfo)m_oChamberInfo).SizeInplane; }
+      get { return m_oChamberInfo.SizeInplane; }
     }
 
     public int ChamberNumber
