@@ -83,8 +83,7 @@ namespace MIMENIX.ApplicationData
             StringBuilder strPath = new StringBuilder(260);
             // 46 = CSIDL_COMMON_DOCUMENTS
             SHGetFolderPath(IntPtr.Zero, 46, IntPtr.Zero, 0, strPath);
-			string strReturn = strPath + m_strRoot;
-			return strReturn;
+			return strPath + m_strRoot;
 		}
 
 		/// <summary>

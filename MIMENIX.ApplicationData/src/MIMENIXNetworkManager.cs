@@ -181,8 +181,7 @@ namespace MIMENIX.ApplicationData
         /// <returns>A copy of this object.</returns>
         public ELLETRANetworkManager Copy()
         {
-            ELLETRANetworkManager oNetworkManger = new MIMENIXNetworkManager(this);
-            return oNetworkManger;
+            return new MIMENIXNetworkManager(this);
         }
 
         /// <summary>

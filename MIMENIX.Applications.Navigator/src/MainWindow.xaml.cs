@@ -190,8 +190,7 @@ namespace MIMENIX.Applications.Navigator {
     private IEnumerable<NavigatorElement> GetElementsFromAppsOrTools() {
       IEnumerable<NavigatorElement> appElements = applicationGrid.Children.OfType<NavigatorElement>();
       IEnumerable<NavigatorElement> toolsElements = toolsGrid.Children.OfType<NavigatorElement>();
-      IEnumerable<NavigatorElement> l_oMyElements = appElements.Concat(toolsElements);
-      return l_oMyElements;
+      return appElements.Concat(toolsElements);
     }
 
     /// <summary>

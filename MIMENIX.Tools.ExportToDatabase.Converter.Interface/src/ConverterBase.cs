@@ -483,8 +483,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 			}
 			// A null value throws InvalidOperationException here, as it does in the long and
 			// double overloads.
-			Parameter l_oParameter = new Parameter(l_oType, p_oValue.Value);
-			return l_oParameter;
+			return new Parameter(l_oType, p_oValue.Value);
 		}
 
 		public static Parameter CreateParameter(string p_strName, ParameterValueType? p_eValueType, string p_strUnit, string p_oValue, int? p_iPrecision = -1)
@@ -494,8 +493,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 			{
 				l_oType.Unit = p_strUnit;
 			}
-			Parameter l_oParameter = new Parameter(l_oType, p_oValue);
-			return l_oParameter;
+			return new Parameter(l_oType, p_oValue);
 		}
 
 		public static Parameter CreateParameter(string p_strName, ParameterValueType? p_eValueType, string p_strUnit, long? p_oValue, int? p_iPrecision = -1)
@@ -505,8 +503,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 			{
 				l_oType.Unit = p_strUnit;
 			}
-			Parameter l_oParameter = new Parameter(l_oType, p_oValue.Value);
-			return l_oParameter;
+			return new Parameter(l_oType, p_oValue.Value);
 		}
 
 		public static Parameter CreateParameter(string p_strName, ParameterValueType? p_eValueType, string p_strUnit, double? p_oValue, int? p_iPrecision = -1)
@@ -516,8 +513,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 			{
 				l_oType.Unit = p_strUnit;
 			}
-			Parameter l_oParameter = new Parameter(l_oType, p_oValue.Value);
-			return l_oParameter;
+			return new Parameter(l_oType, p_oValue.Value);
 		}
 
 		public static Parameter CreateParameterFromTrackItPossibleValue(string p_strName, ParameterValueType? p_eValueType, string p_strUnit, string p_strValue, int? p_iPrecision = -1)

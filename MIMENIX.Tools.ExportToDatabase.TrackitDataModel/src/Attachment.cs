@@ -86,8 +86,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
             {
                 // Only FileName is hashed: equal attachments always share a name, and hashing
                 // never walks Data. A null name hashes like an empty string.
-                var hash = (239 * 673) + (this.FileName ?? string.Empty).GetHashCode();
-                return hash;
+                return (239 * 673) + (this.FileName ?? string.Empty).GetHashCode();
             }
         }
     } // Attachment

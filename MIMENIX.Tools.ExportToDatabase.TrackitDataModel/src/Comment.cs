@@ -69,8 +69,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
             unchecked
             {
                 // Hashes Text alone, matching Equals; null hashes like an empty string.
-                var hash = (547 * 617) + (this.Text ?? string.Empty).GetHashCode();
-                return hash;
+                return (547 * 617) + (this.Text ?? string.Empty).GetHashCode();
             }
         }
     } // Comment

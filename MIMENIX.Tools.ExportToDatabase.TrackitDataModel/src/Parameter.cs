@@ -251,8 +251,7 @@ namespace MIMENIX.Tools.ExportToDatabase.TrackitDataModel
             unchecked
             {
                 // Hashes Value alone, matching Equals; null hashes like an empty string.
-                var hash = (919 * 89) + (this.Value ?? string.Empty).GetHashCode();
-                return hash;
+                return (919 * 89) + (this.Value ?? string.Empty).GetHashCode();
             }
         }
     } // Parameter

@@ -383,8 +383,7 @@ namespace MIMENIX.Framework.Conversion
             string l_FormatSequence = string.Empty.PadRight(p_iBefore, '0') + "." + string.Empty.PadRight(p_iNumAfterDec, '0');
 
             // Rounds to even before formatting, so 2.5 with 0 decimals gives 2.
-            string l_Return = Math.Round(p_fVal, p_iNumAfterDec).ToString(l_FormatSequence);
-            return l_Return;
+            return Math.Round(p_fVal, p_iNumAfterDec).ToString(l_FormatSequence);
         }
 
         /// <summary>
@@ -413,8 +412,7 @@ namespace MIMENIX.Framework.Conversion
             }
 
             string l_FormatSequence = string.Empty.PadRight(p_iBefore, '0') + "." + string.Empty.PadRight(p_iNumAfterDec, '0');
-            string l_Return = Math.Round(p_dVal, p_iNumAfterDec).ToString(l_FormatSequence);
-            return l_Return;
+            return Math.Round(p_dVal, p_iNumAfterDec).ToString(l_FormatSequence);
         }
 
         /// <summary>
