@@ -61,15 +61,15 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
             {
                 if (SingleInstanceHelper.ActivateExistingInstance(Assembly.GetExecutingAssembly().GetName().Name))
                 {
-                    Environment.ExitCode = 64;
-                    return 64;
+                    Environment.ExitCode = (int)eExportServiceResult.InstanceAlreadyRunning;
+                    return (int)eExportServiceResult.InstanceAlreadyRunning;
                 }
             }
             catch (Exception)
             {
                 msro_oLogger.Fatal(ExportServiceResource.LOGERROR_ParameterMissing);
-                Environment.ExitCode = 16;
-                return 16;
+                Environment.ExitCode = (int)eExportServiceResult.GeneralException;
+                return (int)eExportServiceResult.GeneralException;
             }
 
             #endregion Check for running instance
@@ -81,7 +81,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
             if (!String.IsNullOrWhiteSpace(p_arrCommandLineArguments.FirstOrDefault(x => x.Contains(@"/r"))))
             {
                 UserCredentials.DeleteStoredCredentials();
-                return 0;
+                return (int)eExportServiceResult.Success;
             }
 
             #endregion Special Case reset user name and password.
@@ -104,8 +104,8 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                     l_oLogWindow.ShowDialog();
                     l_oLogWindow.Dispose();
                 }
-                Environment.ExitCode = 1;
-                return 1;
+                Environment.ExitCode = (int)eExportServiceResult.ParameterMissing;
+                return (int)eExportServiceResult.ParameterMissing;
             }
             String l_strFilename = p_arrCommandLineArguments[l_iIndex + 1].Trim();
 
@@ -121,8 +121,8 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                     l_oLogWindow.ShowDialog();
                     l_oLogWindow.Dispose();
                 }
-                Environment.ExitCode = 2;
-                return 2;
+                Environment.ExitCode = (int)eExportServiceResult.RequestFileNotFound;
+                return (int)eExportServiceResult.RequestFileNotFound;
             }
 
             if (l_bUseGui)
@@ -159,7 +159,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                 msro_oLogger.Error(String.Format(@"{0} - {1}", ExportServiceResource.LOGERROR_ConverterUnspecifiedException, ex));
             }
 
-            return 16;
+            return (int)eExportServiceResult.GeneralException;
         }
 
         public String ExportPath { get; set; }
@@ -207,7 +207,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                         msro_oLogger.Debug(@"Temporary files deleted.");
                         ConverterUtilities.UiInvoke();
                         l_oServiceModel.Dispose();
-                        return 128;
+                        return (int)eExportServiceResult.ServerNotAvailable;
                     }
                     Version l_oMinimumVersion = new Version(1, 1, 0, 0);
                     if (l_oVersion.CompareTo(l_oMinimumVersion) < 0)
@@ -217,7 +217,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                         msro_oLogger.Debug(@"Temporary files deleted.");
                         ConverterUtilities.UiInvoke();
                         l_oServiceModel.Dispose();
-                        return 256;
+                        return (int)eExportServiceResult.WrongServerVersion;
                     }
                     msro_oLogger.Debug(String.Format(ExportServiceResource.LOGINFO_TrackItVersionOk, l_oVersion));
                 }
@@ -227,14 +227,14 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                 msro_oLogger.Error(ex.Message);
                 ConverterUtilities.UiInvoke();
                 l_oServiceModel.Dispose();
-                return 32;
+                return (int)eExportServiceResult.ExporterException;
             }
             catch (Exception ex)
             {
                 msro_oLogger.Error(ExportServiceResource.LOGERROR_TrackItExporterUnspecifiedException, ex);
                 ConverterUtilities.UiInvoke();
                 l_oServiceModel.Dispose();
-                return 16;
+                return (int)eExportServiceResult.GeneralException;
             }
 
             try
@@ -274,7 +274,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                             }
                             ConverterUtilities.UiInvoke();
 
-                            l_iResult = 0;
+                            l_iResult = (int)eExportServiceResult.Success;
                             l_bSuccess = true;
                             msro_oLogger.Info(ExportServiceResource.LOGINFO_CompletedTransferToDatabase);
                             ConverterUtilities.UiInvoke();
@@ -310,13 +310,13 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
             {
                 msro_oLogger.Error(ex.Message);
                 ConverterUtilities.UiInvoke();
-                l_iResult = 32;
+                l_iResult = (int)eExportServiceResult.ExporterException;
             }
             catch (Exception ex)
             {
                 msro_oLogger.Error(ExportServiceResource.LOGERROR_TrackItExporterUnspecifiedException, ex);
                 ConverterUtilities.UiInvoke();
-                l_iResult = 16;
+                l_iResult = (int)eExportServiceResult.GeneralException;
             }
             finally
             {
@@ -353,7 +353,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                     {
                         msro_oLogger.Error(ExportServiceResource.LOGINFO_NoDatabaseConfigured);
                         DeleteTemporaryFiles(l_oServiceModel, ExportPath);
-                        return 4;
+                        return (int)eExportServiceResult.NoDatabaseSelected;
                     }
                     Thread.CurrentThread.CurrentUICulture = new CultureInfo(l_oServiceModel.ExportConfiguration.Language);
 
@@ -368,7 +368,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                     {
                         msro_oLogger.Fatal(String.Format(ExportServiceResource.LOGFATAL_NoConverterFound, l_strSource));
                         DeleteTemporaryFiles(l_oServiceModel, ExportPath);
-                        return 8;
+                        return (int)eExportServiceResult.ConverterNotFound;
                     }
                     msro_oLogger.Debug(String.Format(ExportServiceResource.LOGINFO_ConverterFound, l_strSource));
 
@@ -388,7 +388,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
                     {
                         DeleteTemporaryFiles(l_oServiceModel, ExportPath);
                     }
-                    return 16;
+                    return (int)eExportServiceResult.GeneralException;
                 }
                 finally
                 {
@@ -502,7 +502,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
         {
             if (!Uri.TryCreate(UriTools.CombineSchemeAndUri(RemoteProtocol.Https, p_oServiceModel.ExportConfiguration.TrackitUrl), UriKind.Absolute, out Uri l_oUrl))
             {
-                p_iExportTrackItDataModel = 4;
+                p_iExportTrackItDataModel = (int)eExportServiceResult.NoDatabaseSelected;
                 return true;
             }
             UserCredentials l_oCredentials = UserCredentials.LoadFromSettings();
@@ -510,7 +510,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
             p_oInputParameters.ServerPort = l_oUrl.Port;
             p_oInputParameters.InputFile = m_oTrackitDataModel.TrackitFileName;
             p_oInputParameters.UserName = l_oCredentials.UserName;
-            p_iExportTrackItDataModel = 0;
+            p_iExportTrackItDataModel = (int)eExportServiceResult.Success;
             return false;
         }
 
@@ -574,7 +574,7 @@ namespace MIMENIX.Tools.ExportToDatabase.ExportService
             catch (Exception ex)
             {
                 m_oWaitBoxThread?.Abort();
-                Environment.ExitCode = 16;
+                Environment.ExitCode = (int)eExportServiceResult.GeneralException;
                 msro_oLogger.Error(String.Format(@"{0} - {1}", ExportServiceResource.LOGERROR_ConverterUnspecifiedException, ex));
             }
             finally

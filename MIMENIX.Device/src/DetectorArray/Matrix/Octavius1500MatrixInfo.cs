@@ -32,7 +32,7 @@ namespace MIMENIX.Device.DetectorArray.Matrix
                 case MatrixDataProcessedType.ThinedOut:
                     // 27 chambers at 5 mm pitch span 26 × 5 = 130 mm from the corner, covering
                     // only the left half of the 260 mm square.
-                    this.NumberOfChambersCrossplane = 0x1b;
+                    this.NumberOfChambersCrossplane = 27;
                     this.NumberOfChambersInplane = this.NumberOfChambersCrossplane;
                     this.ResolutionCrossplane = 5f;
                     this.ResolutionInplane = this.ResolutionCrossplane;
@@ -43,7 +43,7 @@ namespace MIMENIX.Device.DetectorArray.Matrix
                 case MatrixDataProcessedType.MergeTarget:
                     // 53 chambers at 5 mm pitch span 52 × 5 = 260 mm, reaching from -130 to +130
                     // on both axes.
-                    this.NumberOfChambersCrossplane = 0x35;
+                    this.NumberOfChambersCrossplane = Octavius1500DetectorArrayInfo.COUNTOFCOLUMNS;
                     this.NumberOfChambersInplane = this.NumberOfChambersCrossplane;
                     this.ResolutionCrossplane = 5f;
                     this.ResolutionInplane = this.ResolutionCrossplane;
