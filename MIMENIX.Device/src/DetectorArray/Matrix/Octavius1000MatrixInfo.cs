@@ -80,7 +80,7 @@ namespace MIMENIX.Device.DetectorArray.Matrix {
                         case MatrixDataProcessedType.MergeTarget:
                         case MatrixDataProcessedType.MergeRight:
                         case MatrixDataProcessedType.MergeTargetRight:
-                            NumberOfChambersCrossplane = 45;
+                            NumberOfChambersCrossplane = Octavius1000DetectorArrayInfo.COUNTOFCOLUMNS;
                             NumberOfChambersInplane = NumberOfChambersCrossplane;
                             ResolutionCrossplane = 2.5f;
                             ResolutionInplane = ResolutionCrossplane;
