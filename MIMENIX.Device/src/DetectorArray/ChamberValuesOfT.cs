@@ -52,13 +52,7 @@ namespace MIMENIX.Device.DetectorArray
             }
 
             m_oValues = _oValues;
-
-            int _iHashCode = 263;
-            _iHashCode = (_iHashCode * 373) + p_iCount;
-            _iHashCode = (_iHashCode * 373) + p_oValue.GetHashCode();
-            _iHashCode = (_iHashCode * 373) + p_oValue.GetHashCode();
-            _iHashCode = (_iHashCode * 373) + p_oValue.GetHashCode();
-            m_iHashCode = _iHashCode;
+            m_iHashCode = ComputeHashCode(p_iCount, p_oValue, p_oValue, p_oValue);
         }
 
         public ChamberValues(IEnumerable<T> p_oValues)
@@ -74,17 +68,10 @@ namespace MIMENIX.Device.DetectorArray
                 // not show here.
                 var _oValues = p_oValues.ToArray();
 
-                int _iHashCode = 263;
-                _iHashCode = (_iHashCode * 373) + _oValues.Length;
-                _iHashCode = (_iHashCode * 373) + _oValues.First().GetHashCode();
                 // The hash samples only the length and three elements: first, middle and last. For
                 // a length of 4 the middle index is 4 / 2 = 2, the third element. For a length of
-                // 1, all three samples are the same element. Arithmetic wraps on overflow in the
-                // default unchecked context.
-                _iHashCode = (_iHashCode * 373) + _oValues.ElementAt(_oValues.Length / 2).GetHashCode();
-                _iHashCode = (_iHashCode * 373) + _oValues.Last().GetHashCode();
-
-                m_iHashCode = _iHashCode;
+                // 1, all three samples are the same element.
+                m_iHashCode = ComputeHashCode(_oValues.Length, _oValues.First(), _oValues.ElementAt(_oValues.Length / 2), _oValues.Last());
                 m_oValues = _oValues;
             }
         }
@@ -171,6 +158,20 @@ namespace MIMENIX.Device.DetectorArray
         public override int GetHashCode()
         {
             return m_iHashCode;
+        }
+
+        /// <summary>
+        /// The one hash formula of both constructors, so lists with equal contents hash alike.
+        /// Arithmetic wraps on overflow in the default unchecked context.
+        /// </summary>
+        private static int ComputeHashCode(int p_iCount, T p_oFirst, T p_oMiddle, T p_oLast)
+        {
+            int _iHashCode = 263;
+            _iHashCode = (_iHashCode * 373) + p_iCount;
+            _iHashCode = (_iHashCode * 373) + p_oFirst.GetHashCode();
+            _iHashCode = (_iHashCode * 373) + p_oMiddle.GetHashCode();
+            _iHashCode = (_iHashCode * 373) + p_oLast.GetHashCode();
+            return _iHashCode;
         }
 
         public static bool operator ==(ChamberValues<T> a, ChamberValues<T> b)

@@ -576,8 +576,9 @@ namespace MIMENIX.Device.DetectorArray
             m_oChamberInfoList = new IChamberInfo[GetPhysicalChambersCount(p_eDataProcessedType)];
 
             // Make GetChamberInfoArray according to type of data processing
-            IList<Int16> t_lstChamberIsInterpolInfo = GetMatrixInfo(p_eDataProcessedType).ChamberNumberArray;
-			return t_lstChamberIsInterpolInfo[(p_iColumnIndex) + (p_iRowIndex * GetMatrixInfo(p_eDataProcessedType).NumberOfChambersCrossplane)] < 0;
+            IMatrixInfo t_oMatrixInfo = GetMatrixInfo(p_eDataProcessedType);
+            IList<Int16> t_lstChamberIsInterpolInfo = t_oMatrixInfo.ChamberNumberArray;
+			return t_lstChamberIsInterpolInfo[(p_iColumnIndex) + (p_iRowIndex * t_oMatrixInfo.NumberOfChambersCrossplane)] < 0;
         }
 
     	#endregion
