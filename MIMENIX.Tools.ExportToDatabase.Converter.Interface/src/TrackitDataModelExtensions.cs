@@ -286,8 +286,8 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
             foreach (var l_oAnalyzeValueSubNode in l_oAnalyzeValueSubNodes)
             {
                 var l_strDataTypeRef = l_oAnalyzeValueSubNode?.Attribute("data-type-ref")?.Value;
-                // An unknown or missing data-type-ref does not skip the value. The DataPoint is
-                // still created, with a null DataType.
+                // An unknown or missing data-type-ref leaves the DataType null, which the
+                // DataPoint constructor rejects with an ArgumentNullException.
                 var l_oDataType = p_oTrackitDataModel.DataTypes.FirstOrDefault(x => x.Guid == l_strDataTypeRef);
                 var l_oValue = l_oAnalyzeValueSubNode?.Element("Value");
                 if (string.IsNullOrWhiteSpace(l_oValue?.Value))
@@ -317,7 +317,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
             {
                 var l_oValuesNode = l_oMeasValuesNode.Element("Values");
                 if (l_oValuesNode == null)
-                    return;
+                    continue;
 
                 var l_oPositionsNode = l_oMeasValuesNode.Element("Positions");
                 var l_oChamberNumbersNode = l_oMeasValuesNode.Element("ChamberNumbers");
@@ -461,7 +461,7 @@ namespace MIMENIX.Tools.ExportToDatabase.Converter.Interface
 
                 var l_strDate = l_oAdminData.Element("Date")?.Value;
                 if (string.IsNullOrWhiteSpace(l_strDate) || string.IsNullOrWhiteSpace(l_strGuid))
-                    return; 
+                    continue;
 
                 // Convert.ToDateTime parses with the current culture and throws a FormatException
                 // on text it cannot read. That failure stops all further measurements.

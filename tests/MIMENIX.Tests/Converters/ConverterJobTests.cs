@@ -44,6 +44,28 @@ namespace MIMENIX.Tests.Converters
         }
 
         [Fact]
+        public void Job1a_BeamAdjust_IncompleteEntriesSkipOnlyThemselves()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            XDocument export = XDocument.Load(DataFile("BeamAdjust.xml"));
+            var measurement = export.Descendants("Measurement").First();
+            measurement.Element("MeasData").AddFirst(new XElement("MeasValues", new XAttribute("name", "Empty"), new XAttribute("type", "Double")));
+            measurement.AddBeforeSelf(new XElement("Measurement", new XAttribute("guid", "undated"), new XElement("AdminData")));
+            export.Save(file);
+            try
+            {
+                var model = Convert("BEAMADJUST", file);
+
+                var m = Assert.Single(model.Measurements);
+                Assert.Equal("Gantry", Assert.Single(m.DataSequences).Name);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void Job1b_BeamDose_DoseMeasurement()
         {
             var model = Convert("BEAMDOSE", DataFile("BeamDose.xml"));
