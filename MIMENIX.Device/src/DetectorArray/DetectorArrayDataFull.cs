@@ -296,12 +296,18 @@ namespace MIMENIX.Device.DetectorArray {
 			if (DetectorKey != mimenixDetectorKey.StarCheckMaxi && DetectorKey != mimenixDetectorKey.StarCheckMaxiMR) {
 				throw new NotSupportedException(string.Format("Invalid detector key {0}, {1} expected.", DetectorKey, mimenixDetectorKey.StarCheckMaxi));
 			}
-			// All three dose types are read here, so each must be present in the stream. Each call
-			// replaces only its own type, so smoothing DoseRate afterwards still reads the raw
-			// DoseRate values, not smoothed Dose values.
-			SetValues(CreateSmoothedStarCheckMaxiProfiles(this, mimenixDetectorDataTypes.Dose), mimenixDetectorDataTypes.Dose);
-			SetValues(CreateSmoothedStarCheckMaxiProfiles(this, mimenixDetectorDataTypes.Doserate), mimenixDetectorDataTypes.Doserate);
-			SetValues(CreateSmoothedStarCheckMaxiProfiles(this, mimenixDetectorDataTypes.DosePerInterval), mimenixDetectorDataTypes.DosePerInterval);
+			// Each dose type the data holds is smoothed. Each call replaces only its own type, so
+			// smoothing DoseRate afterwards still reads the raw DoseRate values, not smoothed Dose
+			// values.
+			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Dose)) {
+				SetValues(CreateSmoothedStarCheckMaxiProfiles(this, mimenixDetectorDataTypes.Dose), mimenixDetectorDataTypes.Dose);
+			}
+			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.Doserate)) {
+				SetValues(CreateSmoothedStarCheckMaxiProfiles(this, mimenixDetectorDataTypes.Doserate), mimenixDetectorDataTypes.Doserate);
+			}
+			if (AvailableDataTypes.HasFlag(mimenixDetectorDataTypes.DosePerInterval)) {
+				SetValues(CreateSmoothedStarCheckMaxiProfiles(this, mimenixDetectorDataTypes.DosePerInterval), mimenixDetectorDataTypes.DosePerInterval);
+			}
 		}
 		#endregion // Implementation of ArrayData
 

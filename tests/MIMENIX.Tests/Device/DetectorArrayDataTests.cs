@@ -113,6 +113,10 @@ namespace MIMENIX.Tests.Device
             Assert.Equal(141, oMaxi.Count);
             Assert.Equal(141, oMaxi[0].ChamberNumber);
             Assert.Equal(210f, oMaxi[140].Position);
+            // a STARCHECKmaxi measurement that holds dose only is smoothed without dose rate or interval data
+            var oSmoothed = (MIMENIX.Device.DetectorArray.Mutable.IDetectorArrayDataMutable)Create(mimenixDetectorKey.StarCheckMaxi, 707);
+            oSmoothed.SmoothDataStarCheckMaxi();
+            Assert.Equal(707, oSmoothed.GetStreamData().GetValues().Length);
             // OCTAVIUS 1000: the base profiles include LR through the centre, where every position is a chamber
             IProfilesData oOctavius = Create(mimenixDetectorKey.Octavius_1000, 977).GetProfilesData(mimenixDetectorDataTypes.Dose, mimenixDetectorProfilesType.Base);
             Assert.Equal(45, oOctavius.Single(p => p.Direction == mimenixDetectorProfileDirections.LR).Count);
