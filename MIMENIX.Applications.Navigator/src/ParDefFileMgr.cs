@@ -88,11 +88,17 @@ namespace MIMENIX.Applications.Navigator
 
 			/// <summary>
 			/// Runs on the finalizer thread at an unknown time; the file is written, then copied
-			/// over the backup.
+			/// over the backup. A file that can not be written by then is left as it is, since an
+			/// exception on the finalizer thread would end the process.
 			/// </summary>
 			~ParDefFileMgr()
 			{
-				Save();
+				try
+				{
+					Save();
+				}
+				catch (IOException) { /* do nothing here */ }
+				catch (UnauthorizedAccessException) { /* do nothing here */ }
 
 				if(m_oMerger != null)
 				{

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Xml;
 using System.Xml.Linq;
@@ -112,6 +113,19 @@ namespace MIMENIX.Tests.Navigator
             Assert.Equal((byte)0, oGroup.visible);
             Assert.Equal(GUID, oGroup.modul[0].guid);
             Assert.Equal("1.0", oManager.Settings.version);
+        }
+
+        [Fact]
+        public void FinalizingWhenTheFileCanNotBeWrittenKeepsTheProcess()
+        {
+            File.WriteAllText(Data("Navigator.xml"), BASE);
+            var oManager = new ParDefFileMgr(Data("Navigator.xml"));
+            File.Delete(Data("Navigator.xml"));
+            Directory.CreateDirectory(Data("Navigator.xml"));
+            GC.SuppressFinalize(oManager);
+
+            // What the finalizer thread runs; an exception there would end the process.
+            typeof(ParDefFileMgr).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oManager, null);
         }
 
         [Fact]
