@@ -124,6 +124,8 @@ namespace MIMENIX.Tests.Device
             IList<IChamberInfo> oChambers1500 = o1500.GetPhysicalChambers(MatrixDataProcessedType.ThinedOut);
             Assert.Equal(729, oChambers1500.Count(c => c != null));
             Assert.Equal(703, oChambers1500.Single(c => c != null && c.OffsetCrossplane == 0f && c.OffsetInplane == 0f).ChamberNumber);
+            // the thinned-out matrix spans the whole field, to its bottom right chamber
+            Assert.False(o1500.IsChamberInterpolated(MatrixDataProcessedType.ThinedOut, 130f, -130f));
         }
     }
 }

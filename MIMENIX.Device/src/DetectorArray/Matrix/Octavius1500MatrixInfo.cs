@@ -30,11 +30,11 @@ namespace MIMENIX.Device.DetectorArray.Matrix
             switch (this.DataProcessedType)
             {
                 case MatrixDataProcessedType.ThinedOut:
-                    // 27 chambers at 5 mm pitch span 26 × 5 = 130 mm from the corner, covering
-                    // only the left half of the 260 mm square.
+                    // Every second row and column: 27 chambers at 10 mm pitch span 26 × 10 = 260
+                    // mm, the whole square.
                     this.NumberOfChambersCrossplane = 27;
                     this.NumberOfChambersInplane = this.NumberOfChambersCrossplane;
-                    this.ResolutionCrossplane = 5f;
+                    this.ResolutionCrossplane = 10f;
                     this.ResolutionInplane = this.ResolutionCrossplane;
                     break;
 
