@@ -220,14 +220,14 @@ namespace MIMENIX.Database.TrackItParameter.Tables
         /// </summary>
         internal TrackItPossibleValue CreateCopy()
         {
-            // The helper constructor sets IsTemplate to true and the initializer leaves it
-            // unchanged. The copy therefore stays a template while keeping the link to the same
-            // parameter object and id. Id is left at 0 and a new Guid is generated, so saving the
-            // copy adds a new row.
+            // The helper constructor marks the result as a template, so the initializer sets
+            // IsTemplate back to false. The copy keeps the link to the same parameter object and
+            // id. Id is left at 0 and a new Guid is generated, so saving the copy adds a new row.
             return new TrackItPossibleValue(Value)
             {
                 TrackItParameter = TrackItParameter,
                 TrackItParameterId = TrackItParameterId,
+                IsTemplate = false,
             };
         }
         #endregion
